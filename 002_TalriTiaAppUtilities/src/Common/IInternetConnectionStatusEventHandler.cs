@@ -1,0 +1,8 @@
+namespace TalriTiaAppUtilities.Common {
+	internal interface IInternetConnectionStatusEventHandler {
+		/// <summary>
+		/// isOnline gives the new connection state.
+		/// </summary>
+		void OnInternetConnectionStatusChanged(bool isOnline);
+	}
+}

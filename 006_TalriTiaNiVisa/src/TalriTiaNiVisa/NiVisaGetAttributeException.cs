@@ -1,0 +1,15 @@
+using TalriTiaNiVisa;
+
+namespace TalriTiaNiVisa
+{
+	/// <summary>
+	/// Same message layout as the set-attribute exception.
+	/// </summary>
+	public class NiVisaGetAttributeException : NiVisaException
+	{
+		public NiVisaGetAttributeException(int attribute, int viStatus)
+			: base(Module1.FormatAttributeMessage(attribute, viStatus), viStatus)
+		{
+		}
+	}
+}

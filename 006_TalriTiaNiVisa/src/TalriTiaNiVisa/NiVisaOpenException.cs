@@ -1,0 +1,15 @@
+using TalriTiaNiVisa;
+
+namespace TalriTiaNiVisa
+{
+	/// <summary>
+	/// Uses the resource string as the message so the failing address shows in the text.
+	/// </summary>
+	public class NiVisaOpenException : NiVisaException
+	{
+		public NiVisaOpenException(string rsrc, int viStatus)
+			: base(Module1.FormatStatusMessage(rsrc, viStatus), viStatus)
+		{
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace WelleVia.Editors.Events
+{
+    public enum AbsPowerType
+    {
+        On = 0,
+        Off,
+        Value,
+
+    }
+}

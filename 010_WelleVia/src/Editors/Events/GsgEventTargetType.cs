@@ -1,0 +1,11 @@
+namespace WelleVia.Editors.Events
+{
+    public enum GsgEventTargetType
+    {
+        Unknown = 0,
+        SatelliteId,
+        Channel,
+        Scenario,
+        SatelliteSystem
+    }
+}

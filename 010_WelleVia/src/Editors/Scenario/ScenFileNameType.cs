@@ -1,0 +1,8 @@
+namespace WelleVia.Editors.Scenario
+{
+    public enum ScenFileNameType
+    {
+        None = 0,
+        Filename
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace WelleVia.Editors.Trajectory.Core
+{
+    public interface IReducedInfoChunk
+    {
+        int StartIndex { get; }
+        int Size { get; }
+        TimeSpan? PreReminder { get; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace WelleVia.Editors.Trajectory.GoogleMaps
+{
+    public interface IPolarPositionErrorMetric
+    {
+        double Length { get; }
+        double AzimuthAngleDeg { get; }
+    }
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using TortaNia.ErrorCalculation;
+
+
+namespace WelleVia.Editors.Trajectory.GoogleMaps
+{
+    public interface IPositionDiffModel
+    {
+        void Add(WaypointTimedPair pair);
+        void Add(IList<WaypointTimedPair> pairs);
+        void Clear();
+    }
+}

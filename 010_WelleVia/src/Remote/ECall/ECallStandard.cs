@@ -1,0 +1,8 @@
+namespace WelleVia.Remote.ECall
+{
+  public enum ECallStandard
+  {
+    ECall,
+    UNR114
+  }
+}

@@ -1,0 +1,12 @@
+namespace WelleVia.Utils.Settings.Groups
+{
+    public class AppSettingGroupEvents : AppSettingGroupAbstract
+    {
+        public readonly ConfigParamBoolean HidePanel;
+
+        public AppSettingGroupEvents()
+        {
+            Add(HidePanel = new ConfigParamBoolean("EventsHidePanel", true));
+        }
+    }
+}
