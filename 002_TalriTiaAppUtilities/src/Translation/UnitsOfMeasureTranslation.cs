@@ -44,5 +44,9 @@ namespace TalriTiaAppUtilities.Translation
         public static string UnitsRadiansPerSecond() { return Translate("UnitsRadiansPerSecond"); }
         public static string UnitsSeconds() { return Translate("UnitsSeconds"); }
         public static string UnitsTemperatureDegreesCelsius() { return Translate("UnitsTemperatureDegreesCelsius"); }
+        public static string UnitsInverseSeconds() { return Translate("UnitsInverseSeconds"); }
+        public static string UnitsMilliSeconds() { return Translate("UnitsMilliSeconds"); }
+        public static string UnitsDecibelWatt() { return Translate("UnitsDecibelWatt"); }
+        public static string UnitsGainFieldPattern() { return Translate("UnitsGainFieldPattern"); }
     } // class UnitsOfMeasureTranslation
 } // namespace TalriTiaAppUtilities.Translation

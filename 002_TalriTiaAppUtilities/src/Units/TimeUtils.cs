@@ -29,7 +29,7 @@ namespace TalriTiaAppUtilities.Units {
 		/// <summary>
 		/// Saturates at TimeSpan.MaxValue or MinValue instead of throwing on overflow.
 		/// </summary>
-		public static TimeSpan AdvanceTimeSpan(TimeSpan source, TimeSpan delta) {
+		public static TimeSpan AdvanceTimeSpan(this TimeSpan source, TimeSpan delta) {
 			try {
 				return source.Add(delta);
 			}
@@ -38,7 +38,7 @@ namespace TalriTiaAppUtilities.Units {
 			}
 		}
 
-		public static TimeSpan AdvanceTimeSpan(TimeSpan source, double delta) {
+		public static TimeSpan AdvanceTimeSpan(this TimeSpan source, double delta) {
 			// Deltas beyond the TimeSpan range in seconds are clamped before conversion, because
 			// converting them to ticks would overflow.
 			if (delta >= TimeSpan.MaxValue.TotalSeconds) {
@@ -61,7 +61,7 @@ namespace TalriTiaAppUtilities.Units {
 		/// Saturates at DateTime.MaxValue or MinValue when the result falls outside the calendar
 		/// range.
 		/// </summary>
-		public static DateTime AdvanceDateTime(DateTime dateTime, TimeSpan delta) {
+		public static DateTime AdvanceDateTime(this DateTime dateTime, TimeSpan delta) {
 			try {
 				return dateTime.AddTicks(delta.Ticks);
 			}

@@ -42,6 +42,11 @@ namespace TalriTiaAppUtilities.Units {
 		TemperatureDegreesCelsius,
 		PressureMilliBars,
 		Hertz,
+
+		InverseSeconds,
+		MilliSeconds,
+		DecibelWatt,
+		GainFieldPattern,
 			
 	}
 }

@@ -52,6 +52,14 @@ namespace TalriTiaAppUtilities.Units {
 					return "UnitsPressureMilliBars";
 				case UnitsOfMeasure.Hertz:
 					return "UnitsHertz";
+				case UnitsOfMeasure.InverseSeconds:
+					return "UnitsInverseSeconds";
+				case UnitsOfMeasure.MilliSeconds:
+					return "UnitsMilliSeconds";
+				case UnitsOfMeasure.DecibelWatt:
+					return "UnitsDecibelWatt";
+				case UnitsOfMeasure.GainFieldPattern:
+					return "UnitsGainFieldPattern";
 				default:
 					return string.Empty;
 			}
@@ -77,7 +85,7 @@ namespace TalriTiaAppUtilities.Units {
 			return " (" + GetTranslatedUnitsOfMeasure(unitsOfMeasure) + ")";
 		}
 
-		public static string CombineWithUnits(string label, UnitsOfMeasure unitsOfMeasure) {
+		public static string CombineWithUnits(this string label, UnitsOfMeasure unitsOfMeasure) {
 			return label + GetTranslatedUnitsOfMeasureLabelSuffix(unitsOfMeasure);
 		}
 
