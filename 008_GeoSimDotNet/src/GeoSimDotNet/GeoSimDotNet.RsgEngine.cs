@@ -71,6 +71,11 @@ namespace GeoSimDotNet
             GC.KeepAlive(this);
         }
 
+        ~RsgEngine()
+        {
+            Dispose(false);
+        }
+
         /// <summary>
         /// Same as update(TimeSpan).
         /// </summary>
@@ -180,6 +185,91 @@ namespace GeoSimDotNet
             // disposed before this call returns.
             RsgInterface.rsgset_s_fullState(rsgEngine, state.getStatePtr());
             GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// Latitude and longitude in degrees, altitude in metres.
+        /// </summary>
+        public void setPositionLla(Triple positionLla)
+        {
+            GeoSim.Triple lla = *positionLla.getTriplePtr();
+            lla.x *= Math.PI / 180.0;
+            lla.y *= Math.PI / 180.0;
+            RsgInterface.rsgset_v_positionLla(rsgEngine, &lla);
+            GC.KeepAlive(positionLla);
+            GC.KeepAlive(this);
+        }
+
+        public void setPositionEcef(Triple positionEcef)
+        {
+            RsgInterface.rsgset_v_positionEcef(rsgEngine, positionEcef.getTriplePtr());
+            GC.KeepAlive(positionEcef);
+            GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// East, north and up speeds in m/s.
+        /// </summary>
+        public void setVelocityEnu(Triple velocityEnu)
+        {
+            RsgInterface.rsgset_v_velocityEnu(rsgEngine, velocityEnu.getTriplePtr());
+            GC.KeepAlive(velocityEnu);
+            GC.KeepAlive(this);
+        }
+
+        public void setVelocityEcef(Triple velocityEcef)
+        {
+            RsgInterface.rsgset_v_velocityEcef(rsgEngine, velocityEcef.getTriplePtr());
+            GC.KeepAlive(velocityEcef);
+            GC.KeepAlive(this);
+        }
+
+        public void setAccelerationEnu(Triple accelerationEnu)
+        {
+            RsgInterface.rsgset_v_accelerationEnu(rsgEngine, accelerationEnu.getTriplePtr());
+            GC.KeepAlive(accelerationEnu);
+            GC.KeepAlive(this);
+        }
+
+        public void setAccelerationEcef(Triple accelerationEcef)
+        {
+            RsgInterface.rsgset_v_accelerationEcef(rsgEngine, accelerationEcef.getTriplePtr());
+            GC.KeepAlive(accelerationEcef);
+            GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// Snapshot of the whole engine; loadFullState resumes from it.
+        /// </summary>
+        public RsgEngineState saveFullState()
+        {
+            GeoSim.RsgEngineState state = RsgInterface.rsgget_s_fullState(rsgEngine);
+            GC.KeepAlive(this);
+            return new RsgEngineState(&state);
+        }
+
+        public RsgState getBodyCenterState()
+        {
+            GeoSim.RsgState state = RsgInterface.rsgget_o_state(rsgEngine, PositionType.POST_UPDATE, (GeoSim.Triple*)null);
+            GC.KeepAlive(this);
+            return new RsgState(&state);
+        }
+
+        /// <summary>
+        /// Latitude and longitude in degrees, altitude in metres.
+        /// </summary>
+        public Triple getPositionLla()
+        {
+            GeoSim.Triple lla = RsgInterface.rsgget_o_positionLla(rsgEngine, PositionType.POST_UPDATE, (GeoSim.Triple*)null);
+            GC.KeepAlive(this);
+            return new Triple(lla.x * 180.0 / Math.PI, lla.y * 180.0 / Math.PI, lla.z);
+        }
+
+        public Triple getVelocityEcef()
+        {
+            GeoSim.Triple v = RsgInterface.rsgget_o_velocityEcef(rsgEngine, PositionType.POST_UPDATE, (GeoSim.Triple*)null);
+            GC.KeepAlive(this);
+            return new Triple(v.x, v.y, v.z);
         }
 
         public double getSpeedOverGround()

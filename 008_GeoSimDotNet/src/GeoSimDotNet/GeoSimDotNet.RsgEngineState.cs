@@ -19,6 +19,11 @@ namespace GeoSimDotNet
             GC.KeepAlive(this);
         }
 
+        ~RsgEngineState()
+        {
+            Dispose(false);
+        }
+
         void ReleaseInstance()
         {
             DisposeUnmanaged();

@@ -19,6 +19,11 @@ namespace GeoSimDotNet
             GC.KeepAlive(this);
         }
 
+        ~RsgState()
+        {
+            Dispose(false);
+        }
+
         void ReleaseInstance()
         {
             DisposeUnmanaged();
@@ -50,6 +55,62 @@ namespace GeoSimDotNet
             Dispose(true);
             GC.SuppressFinalize(this);
             GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// Latitude and longitude in degrees, altitude in metres.
+        /// </summary>
+        public Triple PositionLla
+        {
+            get
+            {
+                GeoSim.Triple lla = RsgInterface.rsgget_v_positionLla(instance);
+                GC.KeepAlive(this);
+                return new Triple(lla.x * 180.0 / Math.PI, lla.y * 180.0 / Math.PI, lla.z);
+            }
+        }
+
+        public double SpeedOverGround
+        {
+            get
+            {
+                double _ret_0_ = RsgInterface.rsgget_v_speedOverGround(instance);
+                GC.KeepAlive(this);
+                return _ret_0_;
+            }
+        }
+
+        /// <summary>
+        /// Rate of change of the speed over ground, m/s².
+        /// </summary>
+        public double AccelerationOverGround
+        {
+            get
+            {
+                double _ret_1_ = RsgInterface.rsgget_v_accelerationOverGround(instance);
+                GC.KeepAlive(this);
+                return _ret_1_;
+            }
+        }
+
+        public double VerticalSpeed
+        {
+            get
+            {
+                double _ret_2_ = RsgInterface.rsgget_v_verticalSpeed(instance);
+                GC.KeepAlive(this);
+                return _ret_2_;
+            }
+        }
+
+        public double HeadingRadians
+        {
+            get
+            {
+                double _ret_3_ = RsgInterface.rsgget_v_heading(instance);
+                GC.KeepAlive(this);
+                return _ret_3_;
+            }
         }
     }
 }

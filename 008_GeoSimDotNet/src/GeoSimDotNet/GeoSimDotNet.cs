@@ -38,6 +38,30 @@ namespace GeoSimDotNet
             GC.KeepAlive(this);
         }
 
+        ~Triple()
+        {
+            Dispose(false);
+        }
+
+        public double this[int index]
+        {
+            get
+            {
+                double _ret_0_ = RsgInterface.rsgget_v_triple(instance, index);
+                GC.KeepAlive(this);
+                return _ret_0_;
+            }
+        }
+
+        /// <summary>
+        /// Hands out the owned pointer without copying; it is valid only while this wrapper is
+        /// alive and not disposed.
+        /// </summary>
+        internal GeoSim.Triple* getTriplePtr()
+        {
+            return instance;
+        }
+
         void ReleaseInstance()
         {
             DisposeUnmanaged();
