@@ -4,15 +4,18 @@ using System.Security;
 
 internal partial class Module1
 {
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal extern static unsafe void* @new(uint p0);
+	/// <summary>
+	/// Allocates p0 bytes of unmanaged memory (the session's read/write buffer).
+	/// </summary>
+	internal static unsafe void* @new(uint p0)
+	{
+		return Marshal.AllocHGlobal((int)p0).ToPointer();
+	}
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal extern static unsafe void delete(void* p0);
+	internal static unsafe void delete(void* p0)
+	{
+		Marshal.FreeHGlobal(new System.IntPtr(p0));
+	}
 
 	/// <summary>
 	/// Closes the session held in r only while s is set, then clears both so a second call does
