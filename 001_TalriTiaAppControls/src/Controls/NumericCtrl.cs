@@ -43,8 +43,8 @@ namespace TalriTiaAppControls.Controls
                 // clamps so the rounded value stays within Minimum and Maximum.
                 var newValue = decimal.Round(Value, DecimalPlaces, MidpointRounding.AwayFromZero);
 
-                newValue = decimal.Min(newValue, Maximum);
-                newValue = decimal.Max(newValue, Minimum);
+                newValue = Math.Min(newValue, Maximum);
+                newValue = Math.Max(newValue, Minimum);
 
                 Value = newValue;
             }
@@ -61,8 +61,8 @@ namespace TalriTiaAppControls.Controls
         {
             // First widens the range to cover both the old and new bounds, so setting Minimum or
             // Maximum never clashes with the other bound or the current value.
-            var newMaxVal = decimal.Max(max, Maximum);
-            var newMinVal = decimal.Min(min, Minimum);
+            var newMaxVal = Math.Max(max, Maximum);
+            var newMinVal = Math.Min(min, Minimum);
 
             Minimum = newMinVal;
             Maximum = newMaxVal;

@@ -22,7 +22,8 @@ namespace TalriTiaAppControls.Controls
                 var createParams = base.CreateParams;
                 // Loading msftedit.dll registers the newer window class; when loading fails the
                 // base class name is kept, so the control still works with the older rich edit.
-                if (LoadLibrary("msftedit.dll") != IntPtr.Zero)
+                // Off Windows (Mono) there is no such library and the base class is kept too.
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT && LoadLibrary("msftedit.dll") != IntPtr.Zero)
                 {
                     createParams.ClassName = MSFTEDIT_CLASS;
                 }

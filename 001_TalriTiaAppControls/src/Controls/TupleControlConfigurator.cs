@@ -79,7 +79,7 @@ namespace TalriTiaAppControls.Controls
             return fieldTupleControl.AddTimeSpan(label, valueDesc, true);
         }
 
-        protected T AddTextBox<T>(string label, bool readOnly) where T : TextBoxBase, new()
+        protected T AddTextBox<T>(string label, bool readOnly = false) where T : TextBoxBase, new()
         {
             return fieldTupleControl.AddTextBox<T>(label, readOnly);
         }

@@ -15,7 +15,7 @@ namespace TalriTiaAppControls.PropGridEx.Items {
       CustomTypeEditor = new PropGridItemEditorDirPath();
     }
 
-    public PropGridItemDirPath(string category, string displayName, string description, string caption, System.Windows.Forms.Control parent) : this(0, category, displayName, description, caption, parent) { }
+    public PropGridItemDirPath(string category, string displayName, string description, string caption, System.Windows.Forms.Control parent = null) : this(0, category, displayName, description, caption, parent) { }
 
     /// <summary>
     /// Override to preset or replace the dialog. The editor disposes whatever is returned.

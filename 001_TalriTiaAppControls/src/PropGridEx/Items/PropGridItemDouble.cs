@@ -27,7 +27,7 @@ namespace TalriTiaAppControls.PropGridEx.Items {
         }
         // The text is parsed with the current value as its fallback. The original object is
         // stored, not the parsed double.
-        double itemValue = NumConverter.Parse(value.ToString(), System.Convert.ToDouble(base.Value));
+        double itemValue = TalriTiaAppUtilities.Converters.DblConverter.Parse(value.ToString(), System.Convert.ToDouble(base.Value));
         if(itemValue >= MinValue && itemValue <= MaxValue)
           base.Value = value;
       }
