@@ -16,7 +16,7 @@ namespace TalriTiaNmea.BaseTypes
         /// two entries for the same talker overlap, and adding an overlapping range changes which
         /// system wins.
         /// </summary>
-        private static List<GnssDescription> mapping = new List<GnssDescription>()
+        internal static List<GnssDescription> mapping = new List<GnssDescription>()
         {
             new GnssDescription(GnssType.Gps, 1, 32, 0, NmeaTalkerId.GpsTalkerId),
             new GnssDescription(GnssType.Gps, 1, 32, 0, NmeaTalkerId.GpsGlonassTalkerId),

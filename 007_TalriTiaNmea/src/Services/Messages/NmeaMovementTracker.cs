@@ -169,7 +169,7 @@ namespace TalriTiaNmea.Services.Messages
 
          // Position and altitude only change with a defined fix quality and a time that is not
          // frozen; otherwise the previous values in this epoch stay.
-         if (gga.FixQuality.HasValue && gga.FixQuality.Value != FixQuality.Undefined) {
+         if (gga.FixQuality.HasValue && gga.FixQuality.Value != FixQuality.Invalid) {
             // update values as they are only valid with particular fix quality (and not freezed - aka True/Moco)
             if (!ttr.Frozen) {
                this.movementParams.SurfacePos = gga.GeoPoint;
