@@ -3,7 +3,6 @@ using TalriTiaAppControls.Simple;
 using TalriTiaAppControls.General;
 using System.Windows.Forms;
 using TalriTiaAppControls.Controls;
-using TalriTiaAppUtilities.Language;
 using TalriTiaAppUtilities.Units;
 using TortaNia.BaseTypes;
 using TortaNiaControls.Translation;
@@ -71,9 +70,9 @@ namespace TortaNiaControls.Controls {
       GlobalToolTip.Add(numericX, AcToolTip.FormatLimits(numericX));
       GlobalToolTip.Add(numericY, AcToolTip.FormatLimits(numericY));
       GlobalToolTip.Add(numericZ, AcToolTip.FormatLimits(numericZ));
-      labelX.Text = UnitsUtils.CombineWithUnits(GisControlsTranslation.LabelX(), UnitsOfMeasure.Metres);
-      labelY.Text = UnitsUtils.CombineWithUnits(GisControlsTranslation.LabelY(), UnitsOfMeasure.Metres);
-      labelZ.Text = UnitsUtils.CombineWithUnits(GisControlsTranslation.LabelZ(), UnitsOfMeasure.Metres);
+      labelX.Text = UnitsUtils.CombineWithUnits(GisControlsTranslation.LabelX(), UnitsOfMeasure.Meters);
+      labelY.Text = UnitsUtils.CombineWithUnits(GisControlsTranslation.LabelY(), UnitsOfMeasure.Meters);
+      labelZ.Text = UnitsUtils.CombineWithUnits(GisControlsTranslation.LabelZ(), UnitsOfMeasure.Meters);
     }
 
 

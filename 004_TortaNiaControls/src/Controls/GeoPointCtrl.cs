@@ -74,7 +74,7 @@ namespace TortaNiaControls.Controls
             labelDegMin.Text = GisControlsTranslation.LabelDegMin();
             labelDegMinSec.Text = GisControlsTranslation.LabelDegMinSec();
 
-            labelAltitude.Text = UnitsUtils.CombineWithUnits(GisControlsTranslation.AltitudeAboveEllipsoid(), UnitsOfMeasure.meter);
+            labelAltitude.Text = UnitsUtils.CombineWithUnits(GisControlsTranslation.AltitudeAboveEllipsoid(), UnitsOfMeasure.Meters);
         }
 
         public bool DegMinSecVisible
@@ -194,8 +194,8 @@ namespace TortaNiaControls.Controls
             // The input boxes use signed degrees-minutes-seconds with 2 decimals. The read-only
             // views use the full style with 6, 4 and 2 decimals.
             GeoCoord.Format format = new GeoCoord.Format();
-            format.SetOutputFormat(GeoCoord.DMS.Format.DegMinSec);
-            format.SetStyle(GeoCoord.Format.Style.WithSign);
+            format.SetOutputFormat(GeoCoord.DMS.Format.DegreesMinutesSeconds);
+            format.SetHemisphere(GeoCoord.Format.Hemisphere.Sign);
             format.SetTailPrecision(2);
 
             latitudeTextBox.Text = latitude.ToString(format);
@@ -206,20 +206,20 @@ namespace TortaNiaControls.Controls
             lastLatitudeText = latitudeTextBox.Text;
             lastLongitudeText = longitudeTextBox.Text;
 
-            format.SetStyle(GeoCoord.Format.Style.Full);
-            format.SetOutputFormat(GeoCoord.DMS.Format.Deg);
+            format.SetStyle(GeoCoord.Format.Style.AllFields);
+            format.SetOutputFormat(GeoCoord.DMS.Format.DegreesOnly);
             format.SetTailPrecision(6);
 
             latitudeDeg.Text = latitude.ToString(format);
             longitudeDeg.Text = longitude.ToString(format);
 
-            format.SetOutputFormat(GeoCoord.DMS.Format.DegMin);
+            format.SetOutputFormat(GeoCoord.DMS.Format.DegreesMinutes);
             format.SetTailPrecision(4);
 
             latitudeDegMin.Text = latitude.ToString(format);
             longitudeDegMin.Text = longitude.ToString(format);
 
-            format.SetOutputFormat(GeoCoord.DMS.Format.DegMinSec);
+            format.SetOutputFormat(GeoCoord.DMS.Format.DegreesMinutesSeconds);
             format.SetTailPrecision(2);
 
             latitudeDegMinSec.Text = latitude.ToString(format);

@@ -188,7 +188,7 @@ namespace TortaNia.Formats.Nmea
 		{
 			_gga.GeoPoint = pos;
 			_gga.UtcTime = new NmeaTime(pointDate);
-			_gga.FixQuality = FixQuality.Gps;
+			_gga.FixQuality = FixQuality.SinglePointFix;
 			_gga.MslAltitude = wp.Altitude;
 			_gga.GeoidHeight = 0;
 		}

@@ -41,7 +41,7 @@ namespace TortaNia.Formats.Nmea
         /// <summary>
         /// Parameters set, which should be valid to produce full position and to call corresponding notification.
         /// </summary>
-        static readonly TrackedParams fullPositionParamsSet = TrackedParams.Position | TrackedParams.Altitude;
+        static readonly TrackedParams fullPositionParamsSet = TrackedParams.SurfacePosition | TrackedParams.Altitude;
 
         /// <summary>
         /// Parameters set, which should be valid to produce fix data and to call corresponding notification.

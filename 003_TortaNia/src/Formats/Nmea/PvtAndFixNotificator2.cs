@@ -67,8 +67,8 @@ namespace TortaNia.Formats.Nmea
 
         #region Events' notifier components
 
-        static readonly TrackedParams fullPositionParamsSet = TrackedParams.Position | TrackedParams.Altitude;
-        static readonly TrackedParams surfacePositionParamsSet = TrackedParams.Position;
+        static readonly TrackedParams fullPositionParamsSet = TrackedParams.SurfacePosition | TrackedParams.Altitude;
+        static readonly TrackedParams surfacePositionParamsSet = TrackedParams.SurfacePosition;
         static readonly TrackedParams fixParamsSet = TrackedParams.FixQuality | TrackedParams.RmcValidity;
 
 

@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using TortaNia.BaseTypes;
+using TortaNia.Formats.Csv;
+using TortaNia.Formats.Gpx;
+using TortaNia.Formats.Kml;
+using Xunit;
+
+namespace GsgStudio.Tests.TortaNia
+{
+    public class TrajectoryFileTests
+    {
+        static readonly List<GisWaypoint> Route = new List<GisWaypoint>
+        {
+            new GisWaypoint(48.137154, 11.576124, 519.5, 12.5, TimeSpan.FromSeconds(0)),
+            new GisWaypoint(48.138001, 11.577302, 521.25, 13.75, TimeSpan.FromSeconds(10)),
+            new GisWaypoint(48.139420, 11.578815, 522.0, 11.0, TimeSpan.FromSeconds(25)),
+        };
+
+        static string TempFile(string extension)
+        {
+            return Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + extension);
+        }
+
+        static void AssertSamePositions(IList<GisWaypoint> read)
+        {
+            Assert.Equal(Route.Count, read.Count);
+            for (int i = 0; i < Route.Count; i++)
+            {
+                Assert.Equal(Route[i].Latitude, read[i].Latitude, 9);
+                Assert.Equal(Route[i].Longitude, read[i].Longitude, 9);
+                Assert.Equal(Route[i].Altitude, read[i].Altitude, 6);
+            }
+        }
+
+        [Fact]
+        public void GpxTrackWrittenThenReadGivesSameWaypoints()
+        {
+            string path = TempFile(".gpx");
+            var writer = new GisGpxWptWriter();
+            writer.SetFormat(GisGpxFormat.Trk, GisGpxFormatVersion.Version10);
+            writer.Write(path, Route);
+
+            IList<GisWaypoint> read = new GisGpxWptReader().Read(path, null);
+            File.Delete(path);
+
+            AssertSamePositions(read);
+            for (int i = 0; i < Route.Count; i++)
+            {
+                Assert.Equal(Route[i].Speed, read[i].Speed, 9);
+                Assert.Equal(Route[i].Time, read[i].Time);
+            }
+        }
+
+        [Theory]
+        [InlineData(".kml")]
+        [InlineData(".kmz")]
+        public void KmlWrittenThenReadGivesSamePositions(string extension)
+        {
+            string path = TempFile(extension);
+            new GisKmlWptWriter().Write(path, Route);
+
+            IList<GisWaypoint> read = new GisKmlWptReader().Read(path);
+            File.Delete(path);
+
+            AssertSamePositions(read);
+        }
+
+        [Fact]
+        public void CsvWithBadLineIsReported()
+        {
+            string path = TempFile(".csv");
+            File.WriteAllLines(path, new[] { "Latitude,Longitude,Altitude", "48.1,11.5,500", "48.2,east,500" });
+
+            Assert.Throws<FormatException>(() => new GisCsvWptReader().Read(path, null));
+            File.Delete(path);
+        }
+    }
+}
