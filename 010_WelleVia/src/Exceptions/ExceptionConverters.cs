@@ -1,6 +1,4 @@
 using TalriTiaAppUtilities.Converters;
-using TalriTiaAppUtilities.Gui.Error;
-using TalriTiaAppUtilities.Operations;
 using TalriTiaNiVisa;
 using WelleVia.Translation;
 using System;

@@ -57,7 +57,7 @@ namespace WelleVia.Editors.Events
             };
         }
 
-        public void Set(GnssType gnss, int prn, SatelliteId.InstanceType type = SatelliteId.InstanceType.NoSbas)
+        public void Set(GnssType gnss, int prn, SatelliteId.InstanceType type = SatelliteId.InstanceType.Principal)
         {
             prnKeyword.Set();
             // Can throw for values the SatelliteId constructor rejects; Ok is set only after it

@@ -35,17 +35,17 @@ namespace WelleVia.Editors.Events
 
         private GsgEventParamKeyword systemKeyword = new GsgEventParamKeyword("SYSTEM");
 
-        private GnssType gnssType = GnssType.UNKNOWN;
+        private GnssType gnssType = GnssType.Unknown;
 
         private static SatelliteSystemKeywordDefinition[] definitions =
         {
-            new SatelliteSystemKeywordDefinition(GnssType.GPS,     "GPS"),
-            new SatelliteSystemKeywordDefinition(GnssType.GLONASS, "GLONASS", "GLO"),
-            new SatelliteSystemKeywordDefinition(GnssType.GALILEO, "GALILEO", "GAL"),
-            new SatelliteSystemKeywordDefinition(GnssType.BEIDOU,  "BEIDOU",  "BDS"),
-            new SatelliteSystemKeywordDefinition(GnssType.QZSS,    "QZSS"),
-            new SatelliteSystemKeywordDefinition(GnssType.IRNSS,   "IRNSS"),
-            new SatelliteSystemKeywordDefinition(GnssType.SBAS,    "SBAS")
+            new SatelliteSystemKeywordDefinition(GnssType.Gps,     "GPS"),
+            new SatelliteSystemKeywordDefinition(GnssType.Glonass, "GLONASS", "GLO"),
+            new SatelliteSystemKeywordDefinition(GnssType.Galileo, "GALILEO", "GAL"),
+            new SatelliteSystemKeywordDefinition(GnssType.Beidou,  "BEIDOU",  "BDS"),
+            new SatelliteSystemKeywordDefinition(GnssType.Qzss,    "QZSS"),
+            new SatelliteSystemKeywordDefinition(GnssType.Irnss,   "IRNSS"),
+            new SatelliteSystemKeywordDefinition(GnssType.Sbas,    "SBAS")
         };
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace WelleVia.Editors.Events
             // "SYSTEM" with nothing after it fails instead of reading past the end.
             if (i >= parameters.Length)
             {
-                gnssType = GnssType.UNKNOWN;
+                gnssType = GnssType.Unknown;
                 return (false);
             }
             foreach (var definition in definitions)
@@ -78,7 +78,7 @@ namespace WelleVia.Editors.Events
                     }
                 }
             }
-            gnssType = GnssType.UNKNOWN;
+            gnssType = GnssType.Unknown;
             return (false);
         }
 
@@ -98,7 +98,7 @@ namespace WelleVia.Editors.Events
         protected override void ClearImpl()
         {
             systemKeyword.Clear();
-            gnssType = GnssType.UNKNOWN;
+            gnssType = GnssType.Unknown;
         }
 
         protected override GsgEventParam CloneImpl()

@@ -125,7 +125,7 @@ namespace WelleVia.Editors.Events
         {
             get
             {
-                if (!satelliteSystem.Ok) return (GnssType.UNKNOWN);
+                if (!satelliteSystem.Ok) return (GnssType.Unknown);
                 return (satelliteSystem.Value);
             }
         }
@@ -203,7 +203,7 @@ namespace WelleVia.Editors.Events
             isOk = true;
         }
 
-        public void SetSatelliteId(GnssType gnss, int prn, SatelliteId.InstanceType type = SatelliteId.InstanceType.NoSbas)
+        public void SetSatelliteId(GnssType gnss, int prn, SatelliteId.InstanceType type = SatelliteId.InstanceType.Principal)
         {
             channel.Clear();
             scenario.Clear();

@@ -295,7 +295,7 @@ namespace WelleVia.Editors.Scenario
         public static SatelliteConstellation CreateEmptyGpsConstellation()
         {
             // Every series starts empty; the default keyword matches none of them.
-            SatelliteConstellation constellation = new SatelliteConstellation("GPS", GnssType.NAVSTAR, 1, 32, KeywordDefault);
+            SatelliteConstellation constellation = new SatelliteConstellation("GPS", GnssType.Gps, 1, 32, KeywordDefault);
             constellation.AddSatelliteSeries(SvGpsBlockII, KeywordSvGpsBlockII);
             constellation.AddSatelliteSeries(SvGpsBlockIIA, KeywordSvGpsBlockIIA);
             constellation.AddSatelliteSeries(SvGpsBlockIIR, KeywordSvGpsBlockIIR);
@@ -310,7 +310,7 @@ namespace WelleVia.Editors.Scenario
         {
             // KeywordSvGpsBlockIIR is "SvBlockIIR" and does match the IIR series' keyword, so
             // leftovers go there.
-            SatelliteConstellation constellation = new SatelliteConstellation("GPS", GnssType.NAVSTAR, 1, 32, KeywordSvGpsBlockIIR);
+            SatelliteConstellation constellation = new SatelliteConstellation("GPS", GnssType.Gps, 1, 32, KeywordSvGpsBlockIIR);
             constellation.AddSatelliteSeries(SvGpsBlockII, KeywordSvGpsBlockII);            
             constellation.AddSatelliteSeries(SvGpsBlockIIA, KeywordSvGpsBlockIIA, "G4", "G10", "G32");
             constellation.AddSatelliteSeries(SvGpsBlockIIR, KeywordSvGpsBlockIIR, "G2", "G11", "G13", "G14", "G16", "G18", "G19", "G20", "G21", "G22", "G23", "G28");
@@ -323,7 +323,7 @@ namespace WelleVia.Editors.Scenario
 
         public static SatelliteConstellation CreateEmptyGlonassConstellation()
         {
-            SatelliteConstellation constellation = new SatelliteConstellation("GLONASS", GnssType.GLONASS, 65, 88, KeywordDefault);
+            SatelliteConstellation constellation = new SatelliteConstellation("GLONASS", GnssType.Glonass, 65, 88, KeywordDefault);
             constellation.AddSatelliteSeries(SvGlonassM, KeywordSvGlonassM);
             constellation.AddSatelliteSeries(SvGlonassK1, KeywordSvGlonassK1);
 
@@ -334,7 +334,7 @@ namespace WelleVia.Editors.Scenario
         {
             // Given a series label where a keyword is expected; label and keyword are both
             // "SvGlonassM" here, so the match still works.
-            SatelliteConstellation constellation = new SatelliteConstellation("GLONASS", GnssType.GLONASS, 65, 88, SvGlonassM);
+            SatelliteConstellation constellation = new SatelliteConstellation("GLONASS", GnssType.Glonass, 65, 88, SvGlonassM);
             constellation.AddSatelliteSeries(SvGlonassM, KeywordSvGlonassM, "ALL");
             constellation.AddSatelliteSeries(SvGlonassK1, KeywordSvGlonassK1);
 

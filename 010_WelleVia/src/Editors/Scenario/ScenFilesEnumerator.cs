@@ -5,7 +5,6 @@ using System.Linq;
 using TalriTiaAppUtilities.Common;
 using TalriTiaAppUtilities.ObnevelLog;
 using WelleVia.Remote.Device.Files;
-using WelleVia.Utils;
 using WelleVia.Utils.Settings;
 
 namespace WelleVia.Editors.Scenario
@@ -88,7 +87,7 @@ namespace WelleVia.Editors.Scenario
 			}
 			catch (Exception ex)
 			{
-				ObnevelLog.Log.Error(ex);
+				Log.Error(ex);
 			}
 			return result;
 		}

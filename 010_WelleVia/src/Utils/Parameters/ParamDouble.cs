@@ -48,7 +48,7 @@ namespace WelleVia.Utils.Parameters
                 return false;
 
             double ret = 0;
-            if (!DblConverter.TryParse(strValue, out ret))
+            if (!DblConverter.TryParse(strValue, ref ret))
                 return false;
 
             Value = ret * divide;

@@ -38,7 +38,7 @@ namespace WelleVia.Utils.Parameters
 
       int z = 0;
       // Both checks must pass; the string still has to convert after the integer-format test.
-      if (!IntConverter.TryParse(strValue, out z))
+      if (!IntConverter.TryParse(strValue, ref z))
         return false;
 
       // Goes through the range check, so a well-formed out-of-range number still returns true but

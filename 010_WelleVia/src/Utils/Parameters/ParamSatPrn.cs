@@ -7,9 +7,9 @@ namespace WelleVia.Utils.Parameters
         public GnssType Gnss { get; private set; }
 
         public ParamSatPrn(string name, char separator)
-            : base(name, separator, GnssDescription.GetPrnMin(GnssType.GPS), GnssDescription.GetPrnMax(GnssType.GPS), GnssDescription.GetPrnMin(GnssType.GPS))
+            : base(name, separator, GnssDescription.GetPrnMin(GnssType.Gps), GnssDescription.GetPrnMax(GnssType.Gps), GnssDescription.GetPrnMin(GnssType.Gps))
         {
-            Gnss = GnssType.GPS;
+            Gnss = GnssType.Gps;
             // Starts at PRN 3. This assumes 3 lies within the GPS PRN range set just above.
             Value = 3;
         }

@@ -1,5 +1,4 @@
 using TalriTiaAppUtilities.ObnevelLog;
-using WelleVia.Editors.Meta;
 
 namespace WelleVia.Editors.Scenario.Parameters
 {

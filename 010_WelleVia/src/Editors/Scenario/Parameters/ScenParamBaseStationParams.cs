@@ -107,7 +107,7 @@ namespace WelleVia.Editors.Scenario.Parameters
                 int num = 0;
                 // A non-numeric entry fails the whole value, but Version has already been replaced
                 // by then.
-                if (!IntConverter.TryParse(values[i], out num))
+                if (!IntConverter.TryParse(values[i], ref num))
                     return false;
                 if (TYPES.ContainsKey(num))
                     tl.Add(num);

@@ -89,19 +89,19 @@ namespace WelleVia.Editors.Scenario.Parameters
 
             double val = 0;
             
-            if (!DblConverter.TryParse(values[0], out val))
+            if (!DblConverter.TryParse(values[0], ref val))
                 return false;
             // "degS" negates the latitude; any other text counts as north.
             Latitude = values[1].Equals("degS") ? -val : val;
 
-            if (!DblConverter.TryParse(values[2], out val))
+            if (!DblConverter.TryParse(values[2], ref val))
                 return false;
 
             // East longitudes above 180 are wrapped to negative values, for example 270 becomes
             // -90.
             Longitude = val > LongitudeMax ? val - 360 : val;
 
-            if (!DblConverter.TryParse(values[4], out val))
+            if (!DblConverter.TryParse(values[4], ref val))
                 return false;
             Elevation = val;
 

@@ -45,7 +45,7 @@ namespace WelleVia.Editors.Scenario.Parameters
 				int val = 0;
 				// A fixed offset is whole seconds from 0 to MaxOffset; negative values are
 				// rejected.
-				if (IntConverter.TryParse (strValue, out val) && val >= 0 && val <= MaxOffset)
+				if (IntConverter.TryParse (strValue, ref val) && val >= 0 && val <= MaxOffset)
 				{
 					type = Type.Fixed;
 					fixedValue = val;

@@ -66,15 +66,15 @@ namespace WelleVia.Editors.Scenario.Parameters
 
 			double val = 0;
 
-			if (!DblConverter.TryParse (values[0], out val))
+			if (!DblConverter.TryParse (values[0], ref val))
 				return false;
 			dX = val;
 
-			if (!DblConverter.TryParse (values[1], out val))
+			if (!DblConverter.TryParse (values[1], ref val))
 				return false;
 			dY = val;
 
-			if (!DblConverter.TryParse (values[2], out val))
+			if (!DblConverter.TryParse (values[2], ref val))
 				return false;
 			dZ = val;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using TalriTiaAppUtilities.ObnevelLog;
-using WelleVia.Editors.Meta;
 
 namespace WelleVia.Editors.Scenario.Parameters
 {

@@ -1,5 +1,4 @@
 using TalriTiaAppUtilities.ObnevelLog;
-using WelleVia.Utils;
 
 namespace WelleVia.Editors.Scenario.Parameters
 {

@@ -67,7 +67,7 @@ namespace WelleVia.Editors.Scenario.Parameters
             strValue = strValue.Trim();
             if (String.IsNullOrEmpty(strValue))
             {
-                ObnevelLog.Log.Error("Empty value of \"SBASSatellites\" line");
+                Log.Error("Empty value of \"SBASSatellites\" line");
                 return false;
             }
             if (String.Compare(strValue, "Off", StringComparison.OrdinalIgnoreCase) == 0)
@@ -89,7 +89,7 @@ namespace WelleVia.Editors.Scenario.Parameters
             // "S120,S124,S126,S127" is rejected because it has four fields.
             if (satellitesList.Length > MaxCount)
             {
-                ObnevelLog.Log.Error(
+                Log.Error(
                     $"More then {MaxCount} fields found in the comma delimeted list in \"SBASSatellites\" line");
                     Initialize();
                     return false;
@@ -99,7 +99,7 @@ namespace WelleVia.Editors.Scenario.Parameters
                 string prnString = satellite.Trim();
                 if (String.IsNullOrEmpty(prnString))
                 {
-                    ObnevelLog.Log.Error("Empty value of field in the comma delimeted list in \"SBASSatellites\" line");
+                    Log.Error("Empty value of field in the comma delimeted list in \"SBASSatellites\" line");
                     Initialize();
                     return false;
                 }
@@ -109,7 +109,7 @@ namespace WelleVia.Editors.Scenario.Parameters
                 int prn = 0;
                 if (!TalriTiaAppUtilities.Converters.IntConverter.TryParse(prnString, ref prn))
                 {
-                    ObnevelLog.Log.Error("Incorrect satellite name in the comma delimeted list in \"SBASSatellites\" line");
+                    Log.Error("Incorrect satellite name in the comma delimeted list in \"SBASSatellites\" line");
                     Initialize();
                     return false;
                 }
@@ -122,7 +122,7 @@ namespace WelleVia.Editors.Scenario.Parameters
                     {
                         if (sbasSatellitesList.Find(s => s.PRN == prn) != null)
                         {
-                            ObnevelLog.Log.Error("Duplicated satellite in the comma delimeted list in \"SBASSatellites\" line");
+                            Log.Error("Duplicated satellite in the comma delimeted list in \"SBASSatellites\" line");
                             Initialize();
                             return false;
                         }
@@ -133,7 +133,7 @@ namespace WelleVia.Editors.Scenario.Parameters
                 }
                 if (!isOk)
                 {
-                    ObnevelLog.Log.Error("Incorrect satellite name in the comma delimeted list in \"SBASSatellites\" line");
+                    Log.Error("Incorrect satellite name in the comma delimeted list in \"SBASSatellites\" line");
                     Initialize();
                     return false;
                 }

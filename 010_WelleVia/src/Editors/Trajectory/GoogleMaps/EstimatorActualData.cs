@@ -1,5 +1,4 @@
 using System;
-using TalriTiaAppUtilities.Map;
 using TalriTiaAppUtilities.Time;
 using TortaNia.BaseTypes;
 using TortaNia.Services.Converters;

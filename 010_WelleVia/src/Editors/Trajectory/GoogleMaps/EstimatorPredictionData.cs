@@ -1,5 +1,4 @@
 using System;
-using TortaNia.Earth;
 using TortaNia.BaseTypes;
 
 namespace WelleVia.Editors.Trajectory.GoogleMaps

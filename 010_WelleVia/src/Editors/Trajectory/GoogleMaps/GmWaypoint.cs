@@ -1,5 +1,4 @@
 using TortaNia.BaseTypes;
-using TortaNia.Earth;
 
 namespace WelleVia.Editors.Trajectory.GoogleMaps
 {

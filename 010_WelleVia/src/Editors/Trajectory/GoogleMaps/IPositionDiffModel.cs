@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TortaNia.ErrorCalculation;
 
 
 namespace WelleVia.Editors.Trajectory.GoogleMaps

@@ -51,7 +51,7 @@ namespace WelleVia.Editors.Trajectory.GoogleMaps
         {
             if (!model.BaseDateTime.HasValue)
                 model.BaseDateTime = point.Time;
-            model.Append(point.Pos, time: point.Time - model.BaseDateTime);
+            model.Append(point.Pos, point.SpeedOverGround ?? 0, time: point.Time - model.BaseDateTime);
         }
         
     }

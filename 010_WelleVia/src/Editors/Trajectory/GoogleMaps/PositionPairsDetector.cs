@@ -38,6 +38,47 @@ namespace WelleVia.Editors.Trajectory.GoogleMaps
             this.TruePoint = other.TruePoint;
             this.EstimatedPoint = other.EstimatedPoint;
         }
+
+        /// <summary>
+        /// Estimated minus true latitude (deg).
+        /// </summary>
+        public double GetLatitudeErrorDeg()
+        {
+            return this.EstimatedPoint.Latitude - this.TruePoint.Latitude;
+        }
+
+        /// <summary>
+        /// Estimated minus true longitude (deg).
+        /// </summary>
+        public double GetLongitudeErrorDeg()
+        {
+            return this.EstimatedPoint.Longitude - this.TruePoint.Longitude;
+        }
+
+        /// <summary>
+        /// The eCall conversions of ECallPositionDiffModel, at the given latitude.
+        /// </summary>
+        public double GetECallLatitudeErrorMeters(double determinedLatitudeRad)
+        {
+            return ECallPositionDiffModel.TransformLatitudeArcSecondsToMeters(
+                ECallPositionDiffModel.DegreesToArcSeconds(GetLatitudeErrorDeg()), determinedLatitudeRad);
+        }
+
+        public double GetECallLongitudeErrorMeters(double determinedLatitudeRad)
+        {
+            return ECallPositionDiffModel.TransformLongitudeArcSecondsToMeters(
+                ECallPositionDiffModel.DegreesToArcSeconds(GetLongitudeErrorDeg()), determinedLatitudeRad);
+        }
+
+        /// <summary>
+        /// Horizontal length of the latitude and longitude errors.
+        /// </summary>
+        public double GetECallFullErrorMeters(double determinedLatitudeRad)
+        {
+            double latitudeError = GetECallLatitudeErrorMeters(determinedLatitudeRad);
+            double longitudeError = GetECallLongitudeErrorMeters(determinedLatitudeRad);
+            return Math.Sqrt(latitudeError * latitudeError + longitudeError * longitudeError);
+        }
     }
 
     /// <summary>

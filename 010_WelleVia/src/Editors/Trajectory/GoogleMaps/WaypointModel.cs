@@ -151,7 +151,7 @@ namespace WelleVia.Editors.Trajectory.GoogleMaps
 			var localPlane = enuConverter.LlaToEnu(point2.GeoCoord);
 			// Ground speed is the point's speed projected onto the horizontal plane, using the
 			// climb angle in the local ENU frame.
-			var elevationAngleRad = Math.Atan2(localPlane.Z, new OrthoPoint(localPlane.X, localPlane.Y, 0).Length);
+			var elevationAngleRad = Math.Atan2(localPlane.Z, new OrthoPoint(localPlane.X, localPlane.Y, 0).GetLength());
 			return point1.Speed*Math.Cos(elevationAngleRad);
 		}
 

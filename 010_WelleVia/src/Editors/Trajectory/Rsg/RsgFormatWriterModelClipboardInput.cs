@@ -81,7 +81,7 @@ namespace WelleVia.Editors.Trajectory.Rsg
             foreach (int selIndex in this.selected)
             {
                 var item = this.inputModel.GetItem(selIndex);
-                duration = TimeUtils.AdvanceTimeSpan(duration, item.TimeLength);
+                duration = TalriTiaAppUtilities.Units.TimeUtils.AdvanceTimeSpan(duration, item.TimeLength);
             }
             return duration;
         }

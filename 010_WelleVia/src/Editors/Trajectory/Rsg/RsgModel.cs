@@ -1,4 +1,3 @@
-using TalriTiaAppUtilities;
 using TalriTiaAppUtilities.Common;
 using TalriTiaAppUtilities.UndoRedo;
 using TalriTiaAppUtilities.Units;
@@ -410,7 +409,7 @@ namespace WelleVia.Editors.Trajectory.Rsg
                     int key = index1 + index2;
                     RsgCommandsFactory.CommandTableEntry commandType = rsgItem.CommandType;
                     RsgCommandsFactory.CommandGroup group = commandType.Group;
-                    if (group == RsgCommandsFactory.CommandGroup.Basic)
+                    if (group == RsgCommandsFactory.CommandGroup.None)
                     {
                         if (!dictionary1.ContainsKey(commandType))
                             dictionary1.Add(commandType, new List<int>());
@@ -629,7 +628,7 @@ namespace WelleVia.Editors.Trajectory.Rsg
         private bool DoInsert(RsgModel.ExtendedInfo insertInfo, bool noAutoSelection = false)
         {
             Dictionary<int, IList<object>> multipleInsertion = ChunksUtils.CreateMultipleInsertion<RsgModel.ExtendedChunk>(insertInfo.Chunks, (Func<object, object>)(data => data));
-            this.items.InsertMany<RsgModelItemEx>(multipleInsertion);
+            this.items.InsertMany(multipleInsertion);
             SortedSet<int> sortedSet1 = ChunksUtils.GetInsertedPointsIndexSet<RsgModel.ExtendedChunk>(insertInfo.Chunks);
             PointsBlockStack pointsBlockStack = PointsBlockStack.BuildPointBlocks((IEnumerable<IExtendedInfoChunk>)insertInfo.Chunks, true, this.items.Count);
             int minIndex1 = sortedSet1.Min;
@@ -657,7 +656,7 @@ namespace WelleVia.Editors.Trajectory.Rsg
         private bool DoDelete(RsgModel.ReducedInfo deleteInfo)
         {
             SortedSet<int> multipleRemoval = ChunksUtils.CreateMultipleRemoval<RsgModel.ReducedChunk>(deleteInfo.Chunks);
-            this.items.RemoveMany<RsgModelItemEx>(multipleRemoval);
+            this.items.RemoveMany(multipleRemoval);
             PointsBlockStack pointsBlockStack = PointsBlockStack.BuildPointBlocks((IEnumerable<IReducedInfoChunk>)deleteInfo.Chunks, this.items.Count);
             int adjustedItemBlocks = this.AdjustItemBlocks(pointsBlockStack);
             int minIndex = multipleRemoval.Min;

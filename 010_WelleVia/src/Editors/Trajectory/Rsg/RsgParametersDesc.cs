@@ -28,13 +28,13 @@ namespace WelleVia.Editors.Trajectory.Rsg
         public static readonly ValueDescription PathDistance = new ValueDescription( UnitsOfMeasure.Meters, 0.0, 0.0, 40000000.0, 2, true, true );
         public static readonly ValueDescription Displacement = new ValueDescription( UnitsOfMeasure.Meters, 0.0, -40000000.0, 40000000.0, 2, true, true );
 
-        public static readonly ValueDescription AccelerationOverGround = new ValueDescription( UnitsOfMeasure.MetersPerSecond2, 1.0, -981.0, 981.0, 2, true, true );
+        public static readonly ValueDescription AccelerationOverGround = new ValueDescription( UnitsOfMeasure.MetersPerSecondSquared, 1.0, -981.0, 981.0, 2, true, true );
         /// <summary>
         /// Default is minus one standard gravity, a vertical acceleration pointing down.
         /// </summary>
-        public static readonly ValueDescription VerticalAcceleration = new ValueDescription( UnitsOfMeasure.MetersPerSecond2, -9.81, -981.0, 981.0, 2, true, true );
-        public static readonly ValueDescription EnuAcceleration = new ValueDescription( UnitsOfMeasure.MetersPerSecond2, 0.0, -981.0, 981.0, 2, true, true );
-        public static readonly ValueDescription EcefAcceleration = new ValueDescription( UnitsOfMeasure.MetersPerSecond2, 0.0, -981.0, 981.0, 2, true, true );
+        public static readonly ValueDescription VerticalAcceleration = new ValueDescription( UnitsOfMeasure.MetersPerSecondSquared, -9.81, -981.0, 981.0, 2, true, true );
+        public static readonly ValueDescription EnuAcceleration = new ValueDescription( UnitsOfMeasure.MetersPerSecondSquared, 0.0, -981.0, 981.0, 2, true, true );
+        public static readonly ValueDescription EcefAcceleration = new ValueDescription( UnitsOfMeasure.MetersPerSecondSquared, 0.0, -981.0, 981.0, 2, true, true );
 
         public static readonly ValueDescription Altitude = new ValueDescription( UnitsOfMeasure.Meters, 0.0, -1000.0, 20200000.0, 2, true, true );
 

@@ -178,7 +178,7 @@ namespace WelleVia.Editors.Trajectory.Rsg
 
                 Triple lla = engine.getPositionLla();
 
-                var point = new GisWaypoint( lla[0], lla[1], lla[2], vE.Magnitude, engine.getTime() );
+                var point = new GisWaypoint( lla[0], lla[1], lla[2], vE.GetLength(), engine.getTime() );
                 return point;
             }
 

@@ -156,7 +156,7 @@ namespace WelleVia.Editors.Trajectory.Rsg
         /// decide whether the bounds themselves are accepted.
         /// </summary>
         private static readonly ValueDescription TimeValueDesc = new ValueDescription(
-            UnitsOfMeasure.Second, 0.0, 0.0, TimeSpan.MaxValue.TotalSeconds, 0, true, true);
+            UnitsOfMeasure.Seconds, 0.0, 0.0, TimeSpan.MaxValue.TotalSeconds, 0, true, true);
 
         private void CheckArgumentsCount(RsgCommandsFactory.CommandTableEntry cmdType)
         {

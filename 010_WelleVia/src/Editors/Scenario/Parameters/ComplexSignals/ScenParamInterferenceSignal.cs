@@ -16,7 +16,7 @@ namespace WelleVia.Editors.Scenario.Parameters.ComplexSignals
 		public static readonly Dictionary<string, Range[]> rangesDictionary = new Dictionary<string, Range[]>
 		{
 			{
-				GnssDescription.GetName(GnssType.GPS),
+				GnssDescription.GetName(GnssType.Gps),
 				new Range[]
 				{
 					new Range ("GPSL1CA", GnssTranslation.GPSL1CA()),
@@ -29,7 +29,7 @@ namespace WelleVia.Editors.Scenario.Parameters.ComplexSignals
 				}
 			},
 			{
-				GnssDescription.GetName(GnssType.GLONASS),
+				GnssDescription.GetName(GnssType.Glonass),
 				new Range[]
 				{
 					new Range ("GLOL1", GnssTranslation.GLONASSL1()),
@@ -58,7 +58,7 @@ namespace WelleVia.Editors.Scenario.Parameters.ComplexSignals
 				}
 			},
 			{
-				GnssDescription.GetName(GnssType.QZSS),
+				GnssDescription.GetName(GnssType.Qzss),
 				new Range[]
 				{
 					new Range ("QZSSL1CA", GnssTranslation.QZSSL1CA()),
@@ -67,7 +67,7 @@ namespace WelleVia.Editors.Scenario.Parameters.ComplexSignals
 				}
 			},
 			{
-				GnssDescription.GetName(GnssType.IRNSS),
+				GnssDescription.GetName(GnssType.Irnss),
 				new Range[]
 				{
 					new Range ("IRNSSL5", GnssTranslation.IRNSSL5())
@@ -98,7 +98,7 @@ namespace WelleVia.Editors.Scenario.Parameters.ComplexSignals
 			OnPrepareSaving += PrepareSaving;
 			OnSavingDone += SavingDone;
 
-			SignalType = GnssDescription.GetName(GnssType.GPS);
+			SignalType = GnssDescription.GetName(GnssType.Gps);
 
 			ParamInteger boolean;
 			foreach (var key in rangesDictionary.Keys)
@@ -182,7 +182,7 @@ namespace WelleVia.Editors.Scenario.Parameters.ComplexSignals
 						ParamInteger signalModeSelector = GetParameterAs<ParamInteger>("GPSL1CA");
 						signalModeSelector.Value = 1;
 						Mode.Value = 0;
-						SignalType = GnssDescription.GetName(GnssType.GPS);
+						SignalType = GnssDescription.GetName(GnssType.Gps);
 						break;
 					}
 				case "GPS CARRIER":
@@ -190,7 +190,7 @@ namespace WelleVia.Editors.Scenario.Parameters.ComplexSignals
 						ParamInteger signalModeSelector = GetParameterAs<ParamInteger>("GPSL1CA");
 						signalModeSelector.Value = 1;
 						Mode.Value = 1;
-						SignalType = GnssDescription.GetName(GnssType.GPS);
+						SignalType = GnssDescription.GetName(GnssType.Gps);
 						break;
 					}
 				case "GLONASS":
@@ -198,7 +198,7 @@ namespace WelleVia.Editors.Scenario.Parameters.ComplexSignals
 						ParamInteger signalModeSelector = GetParameterAs<ParamInteger>("GLOL1");
 						signalModeSelector.Value = 1;
 						Mode.Value = 0;
-						SignalType = GnssDescription.GetName(GnssType.GLONASS);
+						SignalType = GnssDescription.GetName(GnssType.Glonass);
 						break;
 					}
 				case "GLONASS CARRIER":
@@ -206,7 +206,7 @@ namespace WelleVia.Editors.Scenario.Parameters.ComplexSignals
 						ParamInteger signalModeSelector = GetParameterAs<ParamInteger>("GLOL1");
 						signalModeSelector.Value = 1;
 						Mode.Value = 1;
-						SignalType = GnssDescription.GetName(GnssType.GLONASS);
+						SignalType = GnssDescription.GetName(GnssType.Glonass);
 						break;
 					}
 				}
@@ -239,7 +239,7 @@ namespace WelleVia.Editors.Scenario.Parameters.ComplexSignals
 			if (activeSignalsCount == 0)
 			{
 				if (string.IsNullOrEmpty(SignalType))
-					SignalType = GnssDescription.GetName(GnssType.GPS);
+					SignalType = GnssDescription.GetName(GnssType.Gps);
 
 				ParamInteger signalModeSelector = GetParameterAs<ParamInteger>(rangesDictionary[SignalType][0].RangeId);
 				signalModeSelector.Value = 1;

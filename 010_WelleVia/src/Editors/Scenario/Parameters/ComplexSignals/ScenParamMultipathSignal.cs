@@ -1,5 +1,4 @@
 using TalriTiaAppUtilities.ObnevelLog;
-using WelleVia.Utils;
 using WelleVia.Utils.Parameters;
 
 namespace WelleVia.Editors.Scenario.Parameters.ComplexSignals
