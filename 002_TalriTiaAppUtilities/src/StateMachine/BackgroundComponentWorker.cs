@@ -135,6 +135,9 @@ namespace TalriTiaAppUtilities.StateMachine
             }
             while (true)
             {
+                // Components are processed first, so each one's first pass comes before any
+                // request posted to it.
+                TimeSpan wait = ProcessDue();
                 Action action = null;
                 lock (actions)
                 {
@@ -146,20 +149,12 @@ namespace TalriTiaAppUtilities.StateMachine
                     {
                         break;
                     }
-                }
-                if (action != null)
-                {
-                    action();
-                    continue;
-                }
-                TimeSpan wait = ProcessDue();
-                lock (actions)
-                {
-                    if (actions.Count == 0 && !stopRequested)
+                    else
                     {
                         Monitor.Wait(actions, wait);
                     }
                 }
+                action?.Invoke();
             }
             foreach (var p in GetProcessables())
             {
