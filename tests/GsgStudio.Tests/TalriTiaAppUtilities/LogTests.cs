@@ -27,6 +27,7 @@ namespace GsgStudio.Tests.TalriTiaAppUtilities
                 Log.Print("some more text to pass the limit");
             Assert.True(File.Exists(path + ".old"));
             Assert.True(new FileInfo(path).Length < 200);
+            log.RemoveTarget(file);
             Directory.Delete(dir, true);
         }
     }

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using WelleVia.Shared.ECallTestControl;
-using TalriTiaAppUtilities.Logger;
 
 namespace WelleVia.Remote.ECall
 {

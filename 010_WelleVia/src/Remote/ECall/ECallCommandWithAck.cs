@@ -1,11 +1,5 @@
-using AppUtilities;
-using NmeaUtils;
-using AppUtilities.Tasks;
-using AppUtilities.PingPong;
 using GeoSim;
 using WelleVia.Translation;
-using NmeaUtils.Validation;
-using RomNavMsg;
 
 namespace WelleVia.Remote.ECall
 {

@@ -1,8 +1,5 @@
 using System;
-using AppUtilities.Tasks;
-using AppUtilities.PingPong;
 using GeoSim;
-using AppUtilities;
 
 namespace WelleVia.Remote.ECall
 {

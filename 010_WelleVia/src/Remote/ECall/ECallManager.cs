@@ -301,7 +301,7 @@ namespace WelleVia.Remote.ECall
                 // minimum firmware. Any failure throws and aborts Init.
                 switch (config.TestSuiteConfig.Standard)
                 {
-                    case ECallStandard.GostGpsGlonass:
+                    case ECallStandard.ECall:
                         gsg.GsgUnit.CheckOpt("ECL", "eCall scenarios");
                         GsgFirmwareVersion.CheckVersionThrowable(
                             gsg.Version.Version,

@@ -1,4 +1,3 @@
-using TalriTiaAppUtilities.Logger;
 
 namespace WelleVia.Remote.ECall
 {

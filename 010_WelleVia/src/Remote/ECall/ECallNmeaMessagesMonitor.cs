@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using WelleVia.Shared.ECallTestControl;
 using TalriTiaNmea.Constants;
-using TalriTiaAppUtilities.Logger;
 using WelleVia.Remote.Receiver;
 using TalriTiaAppUtilities.Common;
 using TalriTiaNmea.Services.Messages;
@@ -102,8 +100,8 @@ namespace WelleVia.Remote.ECall
                                     "Detected {0} missing NMEA {1} message(s) between rcv time {2} and {3}{4}",
                                     undersamplingInfo.MessagesMissing,
                                     msgId.ToNmeaString(),
-                                    undersamplingInfo.IntervalStart.ToString(true),
-                                    undersamplingInfo.IntervalEnd.ToString(true),
+                                    undersamplingInfo.IntervalStart.ToString(),
+                                    undersamplingInfo.IntervalEnd.ToString(),
                                     missingIntervalIsCritical ? String.Empty : ", not taking into account due to configuration");
                                 Log(info.UpdateMonotonicTime, ECallLogRecordType.Warning, notifsg);
                             }

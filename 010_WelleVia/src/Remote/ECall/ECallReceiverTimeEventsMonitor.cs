@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
 using TalriTiaNmea.Constants;
-using TalriTiaAppUtilities.Logger;
 using WelleVia.Remote.Receiver;
-using WelleVia.Shared.ECallTestControl;
 
 namespace WelleVia.Remote.ECall
 {

@@ -57,7 +57,7 @@ namespace WelleVia.Remote.ECall
 
             // Checked before the table is built because the eCall table has no GlonassOnly entry,
             // so the lookup in GetSteps would otherwise fail with a missing key.
-            if (mode == Mode.GlonassOnly && standard == ECallStandard.eCall)
+            if (mode == Mode.GlonassOnly && standard == ECallStandard.ECall)
             {
                 throw new System.ArgumentException("ECall standard doesn't assume Glonass testing");
             }
@@ -66,7 +66,7 @@ namespace WelleVia.Remote.ECall
 
             // Each mode maps to a scenario file, a log title and a base log file name; only modes
             // added here can be run.
-            if (standard == ECallStandard.eCall)
+            if (standard == ECallStandard.ECall)
             {
                 // Copypaste of ECall testing requirements
                 testData.Add(Mode.Combined, new TestStrings("eCallStatic.scen", "Combined GPS/Galileo/SBAS test case (2.2.2)", "2.2.2_gps_gal_sbas"));
@@ -114,7 +114,7 @@ namespace WelleVia.Remote.ECall
                 if (mode == Mode.GalileoOnly)
                 {
                     initialSolutionWithGPS = true;
-                    if (standard == ECallStandard.eCall)
+                    if (standard == ECallStandard.ECall)
                     {
                         scenarioNameToStart = galWithGpsScenECall;
                     }
@@ -134,7 +134,7 @@ namespace WelleVia.Remote.ECall
                     {
                         scenarioNameToStart = gloWithGpsScenUnr;
                     }
-                    else if (standard == ECallStandard.eCall)
+                    else if (standard == ECallStandard.ECall)
                     {
                         throw new ECallStandardNotSupportedForFeature(standard, "Glonass-only scenario");
                     }
@@ -226,7 +226,7 @@ namespace WelleVia.Remote.ECall
             var unr144Statistics = positionError.GetUnr144ErrorStatistics();
             // eCall judges the test by the 2-sigma horizontal error alone; a missing statistic
             // fails the test.
-            if (standard == ECallStandard.eCall)
+            if (standard == ECallStandard.ECall)
             {
                 if (positionErrorStatistics == null)
                 {
@@ -302,7 +302,7 @@ namespace WelleVia.Remote.ECall
             if (checkNmea)
             {
                 var msgCountOk = true;
-                if (standard == ECallStandard.eCall)
+                if (standard == ECallStandard.ECall)
                 {
                     Log("Results of NMEA-0183 messages output test (2.2.1)");
                 }
@@ -332,7 +332,7 @@ namespace WelleVia.Remote.ECall
                 {
                     var messagesInfo = nmeaMessageMonitor.MessagesInfo;
                     var detectedMessages = new NmeaMsgIdSet(messagesInfo.Keys);
-                    var expectedMessages = new NmeaMsgIdSet(new[] { NmeaMsgId.GGA, NmeaMsgId.VTG, NmeaMsgId.GSA, NmeaMsgId.GSV, NmeaMsgId.RMC });
+                    var expectedMessages = new NmeaMsgIdSet(new[] { NmeaMsgId.Gga, NmeaMsgId.Vtg, NmeaMsgId.Gsa, NmeaMsgId.Gsv, NmeaMsgId.Rmc });
                     // The set difference lists the expected sentences that never appeared; extra
                     // sentences that were detected do not count against the result.
                     var missingMessages = expectedMessages - detectedMessages;

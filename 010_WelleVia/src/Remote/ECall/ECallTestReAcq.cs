@@ -25,7 +25,7 @@ namespace WelleVia.Remote.ECall
             this.iterationsCount = iterations ?? 10;
             this.timeToWaitForSolution = timeToWaitForSolution ?? new System.TimeSpan(0, 15, 00);
 
-            if (standard == ECallStandard.eCall)
+            if (standard == ECallStandard.ECall)
             {
                 testString = new TestStrings("eCallReAcq226.scen", "Test of re-acquisition time of tracking signals after block out of 60 seconds (2.2.6)", "2.2.6_reacq");
             }

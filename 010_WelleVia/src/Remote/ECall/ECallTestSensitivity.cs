@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using WelleVia.Utils;
-using TalriTiaAppUtilities.Enums;
 
 namespace WelleVia.Remote.ECall {
 
@@ -26,9 +24,9 @@ namespace WelleVia.Remote.ECall {
 			this.standard = standard;
 			this.config = config;
 
-			// Only Eu and UNR114 have a scenario file and title; any other standard fails at
+			// Only ECall and UNR114 have a scenario file and title; any other standard fails at
 			// construction, before any step runs.
-			if (standard == ECallStandard.Eu) {
+			if (standard == ECallStandard.ECall) {
 				testString = new TestStrings("eCallSensitivity227.scen",
 					"Test of GNSS receiver sensitivity in cold start mode, tracking mode, and re-acquisition scenario (2.2.7)", "2.2.7_sens");
 
@@ -92,12 +90,12 @@ namespace WelleVia.Remote.ECall {
 			yield return new ECallReceiverRestartCommand(Logger);
 
 			// Step 1. Cold start + connectivity monitor
-			yield return new ECallScenarioStartCommand(logger: Logger, scenarioNameWithDefaultExtension: testString.ScenarioName,
-				mandatoryPrevStepDuration: null, monitorsParams: new IECallMonitor[] { receiverPositionAndConnectivityMonitorConnectivityOnly });
+			yield return new ECallScenarioStartCommand(logger: Logger, scenarioName: testString.ScenarioName,
+				scenarioDuration: null, monitors: new IECallMonitor[] { receiverPositionAndConnectivityMonitorConnectivityOnly });
 
 			// Just wait for TTFF. This will log all the events that happen during the test e.g. fix.
-			var ttffStatus = new ECallWaitForPositionFixStatus(Logger, succeedOnFix: true,
-				eventsAllowedDuringWaiting: new IECallMonitor[] { receiverPositionAndConnectivityMonitor, receiverTimeEventsMonitor });
+			var ttffStatus = new ECallWaitForPositionFixStatus(Logger, solutionStatusToWaitFor: true,
+				monitors: new IECallMonitor[] { receiverPositionAndConnectivityMonitor, receiverTimeEventsMonitor });
 
 			// Executing this command blocks until a fix arrives; GetLastTimeToFix below depends on
 			// it having run.
@@ -108,7 +106,7 @@ namespace WelleVia.Remote.ECall {
 
 			// Step 2. Tracking. Additional monitor for fix loss after solution availability.
 			yield return new ECallWaitTimeCommand(Logger,
-				waitDuration: timeToWaitBeforeInitialPowerDown, eventsAllowedDuringWaiting: new IECallMonitor[] { receiverPositionAndConnectivityMonitor, receiverTimeEventsMonitor });
+				timeToWait: timeToWaitBeforeInitialPowerDown, monitors: new IECallMonitor[] { receiverPositionAndConnectivityMonitor, receiverTimeEventsMonitor });
 
 			// Step 3. Initial power down of Service Provider, cold start + monitor for fix loss after power off
 			// Power off.
@@ -116,7 +114,7 @@ namespace WelleVia.Remote.ECall {
 
 			// now wait for specified time
 			yield return new ECallWaitTimeCommand(Logger,
-				waitDuration: timeToMonitorForSolutionAvailable, eventsAllowedDuringWaiting: new IECallMonitor[] { receiverPositionAndConnectivityMonitor2, receiverTimeEventsMonitor });
+				timeToWait: timeToMonitorForSolutionAvailable, monitors: new IECallMonitor[] { receiverPositionAndConnectivityMonitor2, receiverTimeEventsMonitor });
 
 			// Take into account that this is only relevant if above test run for the specified time
 			var fixLossTestPassed = !receiverPositionAndConnectivityMonitor2.CumulativeStatus.HasFlag(
@@ -129,22 +127,22 @@ namespace WelleVia.Remote.ECall {
 
 			// now wait for specified time
 			yield return new ECallWaitTimeCommand(Logger,
-				waitDuration: timeToWaitBeforePowerOutage, eventsAllowedDuringWaiting: new IECallMonitor[] { receiverPositionAndConnectivityMonitor2, receiverTimeEventsMonitor });
+				timeToWait: timeToWaitBeforePowerOutage, monitors: new IECallMonitor[] { receiverPositionAndConnectivityMonitor2, receiverTimeEventsMonitor });
 
 			// Step 5. Power outage scenario
 
 			// now disconnect antenna
-			yield return new ECallSetAntennaCableStateCommand(logger: Logger, connectCablesToAntennaSwitch: false);
+			yield return new ECallSetAntennaCableStateCommand(logger: Logger, antennaConnected: false);
 
 			// wait for specified time. 20 seconds was hardcoded according to UNR 144 A version (procedure UNR144Power33i.frp).
 			var durationToWait = TimeSpan.FromSeconds(20);
 
-			// Positional arguments here match the named waitDuration and
-			// eventsAllowedDuringWaiting used by the other waits.
+			// Positional arguments here match the named timeToWait and
+			// monitors used by the other waits.
 			yield return new ECallWaitTimeCommand(Logger, durationToWait, new IECallMonitor[] { receiverPositionAndConnectivityMonitor4, receiverTimeEventsMonitor });
 
 			// now connect antenna
-			yield return new ECallSetAntennaCableStateCommand(logger: Logger, connectCablesToAntennaSwitch: true);
+			yield return new ECallSetAntennaCableStateCommand(logger: Logger, antennaConnected: true);
 
 			// OK, now we have to wait until the BD-1 generates a fix again
 			yield return ttffStatus;

@@ -28,7 +28,7 @@ namespace WelleVia.Remote.ECall {
 			iterationsCount = iterations ?? 10;
 			testStrings = new Dictionary<Mode, TestStrings>();
 
-			if (standard == ECallStandard.Eu) {
+			if (standard == ECallStandard.ECall) {
 				testStrings[Mode.Minus130Dbm] = new TestStrings("eCallTTFF2253.scen", "Cold start time to first fix test (2.2.5.3)", "2.2.5.3_ttff");
 				testStrings[Mode.Minus140Dbm] = new TestStrings("eCallTTFF2258.scen", "Cold start time to first fix test (2.2.5.8)", "2.2.5.8_ttff");
 			} else if (standard == ECallStandard.UNR114) {
@@ -70,12 +70,12 @@ namespace WelleVia.Remote.ECall {
 					yield return new ECallReceiverRestartCommand(Logger);
 					
 					// Cold Start.
-					yield return new ECallScenarioStartCommand(logger: Logger, scenarioNameWithDefaultExtension: testStrings[mode].ScenarioName, 
-						mandatoryPrevStepDuration: null, monitorsParams: new IECallMonitor[] { receiverPositionAndConnectivityMonitor });
+					yield return new ECallScenarioStartCommand(logger: Logger, scenarioName: testStrings[mode].ScenarioName, 
+						scenarioDuration: null, monitors: new IECallMonitor[] { receiverPositionAndConnectivityMonitor });
 
 					// Just wait for TTFF. This will log all the events that happen during the test e.g. fix.
-					var ttffStatus = new ECallWaitForPositionFixStatus(Logger, succeedOnFix: true,
-						eventsAllowedDuringWaiting: new IECallMonitor[] { receiverPositionAndConnectivityMonitor, receiverTimeEventsMonitor });
+					var ttffStatus = new ECallWaitForPositionFixStatus(Logger, solutionStatusToWaitFor: true,
+						monitors: new IECallMonitor[] { receiverPositionAndConnectivityMonitor, receiverTimeEventsMonitor });
 
 					yield return ttffStatus;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using TalriTiaAppUtilities.Logging;
 using TalriTiaAppUtilities.Units;
 
 using TalriTiaNmea.Services.Messages;
@@ -64,7 +63,7 @@ namespace WelleVia.Remote.ECall
             this.waitStartTime = testControl.GetMonotonicTime();
             // Cleared on every start so a fix from an earlier run is never reported as this run's
             // result.
-            this.lastPositionFixInfo = null;
+            this.lastPositionFixInfo = default(PositionFixInfo);
             if (this.solutionStatusToWaitFor)
             {
                 Log("Waiting for navigation solution...");
@@ -83,8 +82,8 @@ namespace WelleVia.Remote.ECall
         /// <returns></returns>
         public TimeSpan GetLastTimeToFix()
         {
-            // Throws if no position fix status ack has arrived since the command began, because
-            // the info is still null.
+            // Zero if no position fix status ack has arrived since the command began, because the
+            // info is then still the empty default.
             return this.lastPositionFixInfo.Fix.TimeToPositionFix;
         }
 
@@ -173,7 +172,7 @@ namespace WelleVia.Remote.ECall
         /// <summary>
         /// Last received info that is used to calculate fixed event pulse position.
         /// </summary>
-        private PositionFixInfo lastPositionFixInfo = null;
+        private PositionFixInfo lastPositionFixInfo = default(PositionFixInfo);
 
         /// <summary>
         /// Process monotonic time ack

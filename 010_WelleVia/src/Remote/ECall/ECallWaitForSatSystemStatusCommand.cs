@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using WelleVia.Shared.ECallTestControl;
 using TalriTiaNmea.BaseTypes;
 using WelleVia.Remote.Device.Control;
 

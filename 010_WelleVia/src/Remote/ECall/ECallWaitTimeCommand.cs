@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using TalriTiaAppUtilities.Logging;
 
 using WelleVia.Remote.Device.Control;
 

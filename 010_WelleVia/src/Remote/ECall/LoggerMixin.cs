@@ -1,7 +1,4 @@
 using System;
-using WelleVia.Shared.ECallTestControl;
-using TalriTiaAppUtilities.Logger;
-using TalriTiaAppUtilities.Misc;
 
 namespace WelleVia.Remote.ECall
 {

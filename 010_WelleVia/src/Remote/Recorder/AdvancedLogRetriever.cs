@@ -10,13 +10,6 @@ using WelleVia.Translation;
 
 namespace WelleVia.Remote.Recorder
 {
-	public interface IFieldTraits<FieldType>
-	{
-		bool IsRegistered(FieldType field);
-		string GetLabel(FieldType type);
-		string GetId(FieldType type);
-	}
-
 	public abstract class LogRetrieverBase<FieldType> : ILogRetriever
 	{
 		protected const string FieldNotAvailable = "<N/A>";

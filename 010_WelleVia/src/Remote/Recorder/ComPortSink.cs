@@ -2,7 +2,6 @@ using System;
 using System.IO.Ports;
 using System.Text;
 using TalriTiaAppUtilities.Converters;
-using TalriTiaAppUtilities.Settings;
 using TalriTiaAppUtilities.ComPort;
 
 namespace WelleVia.Remote.Recorder

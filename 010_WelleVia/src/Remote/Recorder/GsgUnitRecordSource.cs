@@ -380,6 +380,7 @@ namespace WelleVia.Remote.Recorder
 			return outputFilePath;
 		}
 		
+		[Flags]
 		public enum RsgType
 		{
 			center = 1,

@@ -1,10 +1,5 @@
-using TalriTiaAppUtilities.Extensions;
-using TalriTiaAppUtilities.StringUtils;
 using WelleVia.Remote.Device.Core;
 using WelleVia.Translation;
-using NavMsgDotNet;
-using NavMsgDotNet.Messages;
-using NavMsgDotNet.RE;
 
 namespace WelleVia.Remote.Recorder
 {

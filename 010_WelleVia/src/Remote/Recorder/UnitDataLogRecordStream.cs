@@ -13,7 +13,7 @@ namespace WelleVia.Remote.Recorder
   {
     private readonly List<IRecordSink> sinks = new List<IRecordSink>();
     private readonly ILogRetriever logRetriever;
-    private TordafenUnit tordafenUnit = null;
+    private GsgUnit tordafenUnit = null;
 
     public UnitDataLogRecordStream(ILogRetriever logRetriever)
     {
@@ -45,7 +45,7 @@ namespace WelleVia.Remote.Recorder
     #endregion
 
     #region IRecordStreamWrapper
-    public void Init(TordafenUnit unit)
+    public void Init(GsgUnit unit)
     {
       this.tordafenUnit = unit;
       logRetriever.Init(unit);

@@ -107,7 +107,7 @@ namespace WelleVia.Remote.ScenarioGenerator
         {
             // Only GGA, RMC and GSV sentences are parsed; every other line yields null and is
             // skipped.
-            NmeaMsgParser parser = new NmeaMsgParser(new NmeaMsgId[] { NmeaMsgId.GPGGA, NmeaMsgId.GPRMC, NmeaMsgId.GPGSV });
+            NmeaMsgParser parser = new NmeaMsgParser(new NmeaMsgId[] { NmeaMsgId.Gga, NmeaMsgId.Rmc, NmeaMsgId.Gsv });
             return parser;
         }
 
@@ -277,7 +277,7 @@ namespace WelleVia.Remote.ScenarioGenerator
                     {
                         switch (msg.MsgId)
                         {
-                            case NmeaMsgId.GPGGA:
+                            case NmeaMsgId.Gga:
                                 {
                                     ggaCount++;
                                     NmeaMsgGga ggaMsg = (NmeaMsgGga)msg;
@@ -295,7 +295,7 @@ namespace WelleVia.Remote.ScenarioGenerator
                                     }
                                     break;
                                 }
-                            case NmeaMsgId.GPRMC:
+                            case NmeaMsgId.Rmc:
                                 {
                                     rmcCount++;
                                     NmeaMsgRmc rmcMsg = (NmeaMsgRmc)msg;
@@ -319,7 +319,7 @@ namespace WelleVia.Remote.ScenarioGenerator
                                     }
                                     break;
                                 }
-                            case NmeaMsgId.GPGSV:
+                            case NmeaMsgId.Gsv:
                                 {
                                     gsvCount++;
                                     NmeaMsgGsv gsvMsg = (NmeaMsgGsv)msg;

@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using TalriTiaAppUtilities.Common;
 using WelleVia.Remote.Device.Control;
 using WelleVia.Remote.Device.Core;
-using WelleVia.Shared;
-using WelleVia.Shared.ScenRunHub;
 using TalriTiaAppUtilities.StateMachine;
 using TalriTiaLicChecker;
 using TortaNia.BaseTypes;
-using TortaNia.GisTypes;
 using WelleVia.Remote.Receiver;
 using TalriTiaNmea.BaseTypes;
 

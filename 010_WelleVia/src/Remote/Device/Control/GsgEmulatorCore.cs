@@ -1,6 +1,4 @@
-using TalriTiaAppUtilities.ComponentRunner;
 using TalriTiaAppUtilities.Converters;
-using TalriTiaAppUtilities.Operations;
 using TalriTiaAppUtilities.Time;
 using TalriTiaAppUtilities.Units;
 using TalriTiaNmea.BaseTypes;
@@ -370,7 +368,7 @@ namespace WelleVia.Remote.Device.Control
             if (scenarioStartingTimer.GetElapsed(scenarioStateMachine.Time) >= TimeSpan.FromSeconds(5))
             {
                 scenarioStateMachine.SetActualRunningState(
-                    TalriTiaAppUtilities.StateMachine.RunningState.ScenarioStarted);
+                    TalriTiaAppUtilities.StateMachine.RunningState.Started);
             }
         }
 
@@ -404,7 +402,7 @@ namespace WelleVia.Remote.Device.Control
         private void OnStoppingWait()
         {
             scenarioStateMachine.SetActualRunningState(
-                TalriTiaAppUtilities.StateMachine.RunningState.StateMachineStopped);
+                TalriTiaAppUtilities.StateMachine.RunningState.Stopped);
         }
 
         private TimeSpan GetRelativeTime()

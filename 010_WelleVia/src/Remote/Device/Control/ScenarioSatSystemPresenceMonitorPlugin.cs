@@ -74,9 +74,9 @@ namespace WelleVia.Remote.Device.Control
                         satellitePowers[satId.Gnss][satId.Prn] = power;
                     }
                 }
-                foreach (GnssType gnss in GnssDescription.GetAllGnss())
+                foreach (GnssType gnss in GnssDescription.GetGnssTypes())
                 {
-                    // On the first complete poll every system from GetAllGnss is reported,
+                    // On the first complete poll every system from GetGnssTypes is reported,
                     // including systems with no satellite in view (Present false).
                     bool prevIsSignalPresent = prevSatellitePowers != null ? IsGnssSignalPresent(prevSatellitePowers, gnss) : false;
                     bool isSignalPresent = IsGnssSignalPresent(satellitePowers, gnss);

@@ -118,6 +118,14 @@ namespace WelleVia.Remote.Device.Files
                 return "environmentModels";
             if (fileType.StartsWith("ant"))
                 return "antennaModels";
+            if (fileType.StartsWith("obs"))
+                return "observations";
+            if (fileType.StartsWith("cal"))
+                return "calibration";
+            if (fileType.StartsWith("inx"))
+                return "atmosphericData";
+            if (fileType.StartsWith("tle"))
+                return "trajectories";
 
             throw new FormatException(String.Format("Can't determine directory for file type '{0}'", fileType));
         }
