@@ -49,6 +49,16 @@ namespace GsgUi.Common
 		[DllImport("user32.dll", EntryPoint = "AnimateWindow")]
 		private static extern int AnimateWindow(IntPtr hwand, int dwTime, int dwFlags);
 
+		/// <summary>
+		/// The fade is Windows' own; where user32 is missing (Mono) the window just shows or hides.
+		/// </summary>
+		private void Animate(int flags)
+		{
+			try { AnimateWindow(Handle, fadeAnimationDuration, flags); }
+			catch (DllNotFoundException) { }
+			catch (EntryPointNotFoundException) { }
+		}
+
 		public EditorsPreviewToolTip(ToolStripButton button)
 		{
 			this.button = button;
@@ -152,7 +162,7 @@ namespace GsgUi.Common
 			// is skipped.
 			if (Opacity >= 1d)
 			{
-				AnimateWindow(Handle, fadeAnimationDuration, AW_BLEND);
+				Animate(AW_BLEND);
 			}
 		}
 
@@ -167,7 +177,7 @@ namespace GsgUi.Common
 
 				if (Opacity >= 1d)
 				{
-					AnimateWindow(Handle, fadeAnimationDuration, (AW_HIDE | AW_BLEND));
+					Animate(AW_HIDE | AW_BLEND);
 				}
 			}
 

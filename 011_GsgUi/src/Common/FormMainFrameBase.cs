@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using GsgUi.Editors;
-using WelleVia.Project;
 using WelleVia.Utils.Security;
 using WelleVia.Utils.Settings;
 using WelleVia.Utils.Parameters;

@@ -29,6 +29,7 @@ namespace GsgStudio.Tests.Translation
             yield return Module(typeof(global::TortaNiaControls.Translation.GisControlsTranslation));
             yield return Module(typeof(global::WelleVia.Translation.WelleViaTranslation));
             yield return Module(typeof(global::WelleVia.Translation.GnssTranslation));
+            yield return Module(typeof(global::GsgUi.Translation.GsgUiTranslation));
         }
 
         private static object[] Module(Type module)
