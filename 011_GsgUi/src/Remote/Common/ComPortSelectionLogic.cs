@@ -200,6 +200,8 @@ namespace GsgUi.Remote.Common
                 string label = AppControlsTranslation.PleaseSelectSerialPort();
                 IntPtr ptr = Marshal.StringToHGlobalUni(label);
                 try { SendMessage(combo.Handle, CB_SETCUEBANNER, IntPtr.Zero, ptr); }
+                // Without user32 (Mono on Linux) the combo simply has no hint.
+                catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException) { }
                 finally { Marshal.FreeHGlobal(ptr); }
             };
             // Sorting is left off so the order from GetComboItems is kept.

@@ -37,7 +37,7 @@ namespace GsgUi.Remote.Connections
 
         protected override object ProcessBrowseButton()
         {
-            var connectionForm = new FormConnections(false, AddressType.NONE);
+            var connectionForm = new FormConnections(false, AddressType.Undefined);
             if (connectionForm.ShowDialog() != DialogResult.OK)
             {
                 return null;

@@ -127,14 +127,14 @@ namespace GsgUi.Remote.ECall
                 // own saved checkboxes and values. Both editors can then be used without
                 // overwriting each other.
                 string settingsGroupName = "ECallTestEditor";
-                if (standard == ECallStandard.GostUrn_20190621_144)
+                if (standard == ECallStandard.UNR114)
                     settingsGroupName += "URN144";
                 uiSettingsGroupWrapper = new UiSettingsGroupWrapper(settingsGroupName);
                 Dictionary<Labels, string> labels = new Dictionary<Labels, string>();
                 // Each standard fills this table with its own clause numbers. The 2018 standard
                 // has no GLONASS-only entry, so that key may only be read behind a URN 144 check.
                 // An unknown standard throws here, before any control is created.
-                if (standard == ECallStandard.FromGostRussia20180125)
+                if (standard == ECallStandard.ECall)
                 {
                     labels.Add(Labels.PositionAccuracyStaticTitle, "Assessment of positioning accuracy in autonomous static mode (2.2.2)");
                     labels.Add(Labels.PositionAccuracyStaticCombinedTest, "Static GPS/Galileo/SBAS (2.2.2 + 2.2.1)");
@@ -158,7 +158,7 @@ namespace GsgUi.Remote.ECall
                     labels.Add(Labels.SensitivityTimeToMonitorForSolutionAvailable, "Time to monitor for solution availability (2.2.7.9)");
                     labels.Add(Labels.SensitivityDelayBeforeAntennaDisconnection, "Delay before antenna disconnection (before 2.2.7.11)");
                 }
-                else if (standard == ECallStandard.GostUrn_20190621_144)
+                else if (standard == ECallStandard.UNR114)
                 {
                     labels.Add(Labels.PositionAccuracyStaticTitle, "Assessment of positioning accuracy in autonomous static mode (2.2)");
                     labels.Add(Labels.PositionAccuracyStaticCombinedTest, "Static GPS/Galileo/GLONASS/SBAS (2.2 + 2.1)");
@@ -190,7 +190,7 @@ namespace GsgUi.Remote.ECall
 
                 // Time values are given in seconds: 13 minutes (780 s), within 1 minute (60 s) to
                 // 1 hour (3600 s).
-                ValueDescription scenarioDurationDesc = new ValueDescription(UnitsOfMeasure.UomTimeHhmmss,
+                ValueDescription scenarioDurationDesc = new ValueDescription(UnitsOfMeasure.Time,
                     TimeSpan.FromMinutes(13).TotalSeconds,
                     TimeSpan.FromMinutes(1).TotalSeconds, TimeSpan.FromHours(1).TotalSeconds, 1, true, true);
 
@@ -204,7 +204,7 @@ namespace GsgUi.Remote.ECall
                 ConnectionSelectionLogic.SelectionChanged += OnChanged;
 
                 ExternalAttenuation = AddNumeric("External (RF cable) attenuation",
-                    new ValueDescription(UnitsOfMeasure.UomAmp, 1.1, 0, 60, 1, true, true));
+                    new ValueDescription(UnitsOfMeasure.Decibel, 1.1, 0, 60, 1, true, true));
                 fieldTupleControl.PopIndent();
 
                 fieldTupleControl.AddTitle("Receiver:", null);
@@ -227,7 +227,7 @@ namespace GsgUi.Remote.ECall
                 // The GLONASS-only test exists only under the URN 144 standard. For the other
                 // standard this field stays null, so every reader must use ?. as GetTestsConfig
                 // and OnUpdateUi do.
-                if (standard == ECallStandard.GostUrn_20190621_144)
+                if (standard == ECallStandard.UNR114)
                     TestECallStaticGlonass = AddCheckBox(labels[Labels.PositionAccuracyStaticGlonassOnlyTest]);
                 TestECallStaticGal = AddCheckBox(labels[Labels.PositionAccuracyStaticGalileoOnlyTest]);
                 TestECallStaticGps = AddCheckBox(labels[Labels.PositionAccuracyStaticGpsOnlyTest]);
@@ -243,13 +243,13 @@ namespace GsgUi.Remote.ECall
                 fieldTupleControl.PopIndent();
 
                 // Shared by both first-fix intervals: 0 to 30 seconds, starting at 0.
-                ValueDescription waitTimeCtrlDescr = new ValueDescription(UnitsOfMeasure.UomTimeHhmmss, 0.0, 0.0, 30.0, 1, true, true);
+                ValueDescription waitTimeCtrlDescr = new ValueDescription(UnitsOfMeasure.Time, 0.0, 0.0, 30.0, 1, true, true);
 
                 fieldTupleControl.AddTitle("Override defaults for position accuracy tests", null);
                 fieldTupleControl.PushIndent();
                 TestECallPositionAccuracyOverrideDefaults = AddCheckBox(overrideDefaultsString);
                 TestECallPositionAccuracyScenarioDuration = AddTimeSpan(scenarioDurationString, scenarioDurationDesc);
-                TestECallPositionAccuracyScenarioDuration.DisplayMode = TimeSpanCtrl.Mode.Decimal;
+                TestECallPositionAccuracyScenarioDuration.DisplayMode = TimeSpanCtrl.Mode.HourMinuteSecond100Ms;
                 TestECallExcludeNmeaChecks = AddCheckBox(labels[Labels.PositionAccuracyStaticExcludeNmeaChecks]);
                 TestECallPositionAccuracyFirstFixWithGpsRequired = AddCheckBox(labels[Labels.PositionAccuracyStaticReceiverNeedsGpsFix]);
                 TestECallPositionAccuracyDropPositionsAfterFirstFix = AddTimeSpan("Wait this time after first fix to ignore inaccurate position solutions", waitTimeCtrlDescr);
@@ -264,7 +264,7 @@ namespace GsgUi.Remote.ECall
                 TestECallTtffOverrideDefaults = AddCheckBox(overrideDefaultsString);
                 fieldTupleControl.PushIndent();
                 TestECallTtffIterationsCount = AddNumeric("Iterations",
-                    new ValueDescription(UnitsOfMeasure.UomNone, 10, 1, 1000, 0, true, true));
+                    new ValueDescription(UnitsOfMeasure.None, 10, 1, 1000, 0, true, true));
                 fieldTupleControl.PopIndent();
                 fieldTupleControl.PopIndent();
 
@@ -275,9 +275,9 @@ namespace GsgUi.Remote.ECall
                 TestECallReAcqOverrideDefaults = AddCheckBox(overrideDefaultsString);
                 fieldTupleControl.PushIndent();
                 TestECallReAcqIterationsCount = AddNumeric("Iterations",
-                    new ValueDescription(UnitsOfMeasure.UomNone, 10, 1, 1000, 0, true, true));
+                    new ValueDescription(UnitsOfMeasure.None, 10, 1, 1000, 0, true, true));
                 // Re-acquisition wait: 15 minutes (900 s), within 0 to 20 minutes (1200 s).
-                ValueDescription reacqTimeDesc = new ValueDescription(UnitsOfMeasure.UomTimeHhmmss,
+                ValueDescription reacqTimeDesc = new ValueDescription(UnitsOfMeasure.Time,
                     TimeSpan.FromMinutes(15).TotalSeconds,
                     TimeSpan.Zero.TotalSeconds, TimeSpan.FromMinutes(20).TotalSeconds, 1, true, true);
                 TestECallReAcqTimeToWaitForSolution = AddTimeSpan(labels[Labels.ReAcqWaitForSolution], reacqTimeDesc);
@@ -292,11 +292,11 @@ namespace GsgUi.Remote.ECall
 
                 // Pause: 20 s, within 0 to 3600 s. Monitoring: 600 s, which is also its maximum.
                 // Antenna delay: 20 s, within 0 to 300 s.
-                var pauseOptionsDesc = new ValueDescription(UnitsOfMeasure.UomTimeHhmmss, TimeSpan.FromSeconds(20).TotalSeconds,
+                var pauseOptionsDesc = new ValueDescription(UnitsOfMeasure.Time, TimeSpan.FromSeconds(20).TotalSeconds,
                     TimeSpan.Zero.TotalSeconds, TimeSpan.FromHours(1).TotalSeconds, 1, true, true);
-                var tickOptionsDesc = new ValueDescription(UnitsOfMeasure.UomTimeHhmmss, TimeSpan.FromSeconds(600).TotalSeconds,
+                var tickOptionsDesc = new ValueDescription(UnitsOfMeasure.Time, TimeSpan.FromSeconds(600).TotalSeconds,
                     TimeSpan.Zero.TotalSeconds, TimeSpan.FromSeconds(600).TotalSeconds, 1, true, true);
-                var delayOptionsDesc = new ValueDescription(UnitsOfMeasure.UomTimeHhmmss, TimeSpan.FromSeconds(20).TotalSeconds,
+                var delayOptionsDesc = new ValueDescription(UnitsOfMeasure.Time, TimeSpan.FromSeconds(20).TotalSeconds,
                     TimeSpan.Zero.TotalSeconds, TimeSpan.FromMinutes(5).TotalSeconds, 1, true, true);
                 TestECallSensitivityTimeToWaitBeforeInitialPowerDown =
                     AddTimeSpan(labels[Labels.SensitivityPauseAfterFirstSolution], pauseOptionsDesc);
@@ -644,7 +644,7 @@ namespace GsgUi.Remote.ECall
 
         #region interface
 
-        public ECallTestEditor(ECallStandard standard = ECallStandard.FromGostRussia20180125) : base(true /* mandatory */)
+        public ECallTestEditor(ECallStandard standard = ECallStandard.ECall) : base(true /* mandatory */)
         {
             this.standard = standard;
             InitializeComponent();
@@ -664,7 +664,7 @@ namespace GsgUi.Remote.ECall
             // scatter plot and the 2D error chart at once.
             positionErrorScatterChartLogic.DataSource = positionErrorSituation.positionErrorRecords;
             positionErrorsControl.ChartLogic.PositionErrorMode = PositionErrorChartLogic.Mode.Only2D;
-            positionErrorsControl.ChartLogic.Show2dErrorWhiskerBox = standard == ECallStandard.GostUrn_20190621_144;
+            positionErrorsControl.ChartLogic.Show2dErrorWhiskerBox = standard == ECallStandard.UNR114;
 
             paramsConfigUi = new ECallTestParamsUi(fieldTupleControl, standard);
             this.startStopButtonLogic = new StartStopButtonLogic(buttonStartStop);
@@ -702,7 +702,7 @@ namespace GsgUi.Remote.ECall
                 button.Click += (o, evnt) =>
                 {
                     if (eCallManager.GsgEmulator != null)
-                        eCallManager.GsgEmulator.RequestScenarioState(WelleVia.Remote.Device.Core.GsgUnit.State.Running, false, false);
+                        eCallManager.GsgEmulator.RequestScenarioState(WelleVia.Remote.Device.Core.GsgUnit.State.ScenarioStarted, false, false);
                 };
                 emuForm.Show();
             }
@@ -712,7 +712,7 @@ namespace GsgUi.Remote.ECall
             checkBoxShowMaxError.Click += (object o , EventArgs e) => {
                 positionErrorScatterChartLogic.SetMaxErrorCircleEnabled(checkBoxShowMaxError.Checked);
                 positionErrorsControl.ChartLogic.ShowWhiskerMaxLimit = (checkBoxShowMaxError.Checked ?
-                    PositionErrorChartLogic.LimitsIndication.Visible : PositionErrorChartLogic.LimitsIndication.Xor);
+                    PositionErrorChartLogic.LimitsIndication.Enabled : PositionErrorChartLogic.LimitsIndication.Auto);
                 positionErrorScatterChartLogic.Refresh();
                 positionErrorsControl.ChartLogic.RefreshChart();
             };
@@ -945,10 +945,10 @@ namespace GsgUi.Remote.ECall
             HtmlLogLogic.MessageType type;
             switch (logRecord.Type)
             {
-                case ECallLogRecordType.Normal:
+                case ECallLogRecordType.Info:
                     type = HtmlLogLogic.MessageType.Info;
                     break;
-                case ECallLogRecordType.Urgent:
+                case ECallLogRecordType.Warning:
                     type = HtmlLogLogic.MessageType.Warning;
                     break;
                 case ECallLogRecordType.Error:
@@ -1135,7 +1135,7 @@ namespace GsgUi.Remote.ECall
             {
                 var errorAbsoluteChart = new PositionErrorChartLogic(new Chart() { Width = 600, Height = 400 });
                 errorAbsoluteChart.PositionErrorMode = PositionErrorChartLogic.Mode.Only2D;
-                errorAbsoluteChart.Show2dErrorWhiskerBox = standard == ECallStandard.GostUrn_20190621_144;
+                errorAbsoluteChart.Show2dErrorWhiskerBox = standard == ECallStandard.UNR114;
                 errorAbsoluteChart.DataSource = positionErrorSituation.DataSource;
                 errorAbsoluteChart.WhiskerMaxLimit = positionErrorSituation.maxAbsoluteError;
                 errorAbsoluteChart.WhiskersDataSource = CreateWhiskersData();
@@ -1163,11 +1163,11 @@ namespace GsgUi.Remote.ECall
         /// </summary>
         private void OnSatellitesInViewUpdated(SatellitesInViewInfo.SourceType source, SatellitesInViewInfo info)
         {
-            if (source == SatellitesInViewInfo.SourceType.NormalGps)
+            if (source == SatellitesInViewInfo.SourceType.Receiver)
             {
                 skyViewReceiver.updateSatellites(info.Satellites);
             }
-            else if (source == SatellitesInViewInfo.SourceType.GsgSimulator)
+            else if (source == SatellitesInViewInfo.SourceType.Scenario)
             {
                 skyViewGsg.updateSatellites(info.Satellites);
             }

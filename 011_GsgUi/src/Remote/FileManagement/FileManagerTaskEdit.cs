@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using TalriTiaAppControls.Utils;
 using TalriTiaAppUtilities.Translation;
 using WelleVia.Exceptions;
-using GsgUi.Exceptions;
 
 namespace GsgUi.Remote.FileManagement
 {

@@ -4,7 +4,6 @@ using TalriTiaAppControls.Utils;
 using TalriTiaAppUtilities.Translation;
 using WelleVia.Exceptions;
 using WelleVia.Remote.FileManagement;
-using GsgUi.Exceptions;
 
 namespace GsgUi.Remote.FileManagement
 {

@@ -102,7 +102,7 @@ namespace GsgUi.Remote.FileManagement {
 
 		private void Connect( bool showDialog ) {
 			if ( showDialog ) {
-				var dlg = new FormConnections(false, AddressType.DpsSender);
+				var dlg = new FormConnections(false, AddressType.Undefined);
 				if ( dlg.ShowDialog() != DialogResult.OK ) {
 					return;
 				}

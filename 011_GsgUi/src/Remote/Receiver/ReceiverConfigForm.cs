@@ -370,8 +370,8 @@ namespace GsgUi.Remote.Receiver
                 // SetColdRestartConfig cast between the two, so the ids and the enum must stay in
                 // step.
                 coldStartMethodSelectionGroup.Add(radioButtonColdStartManual, (int)ReceiverColdRestartConfig.ColdStartMethodType.Manual);
-                coldStartMethodSelectionGroup.Add(radioButtonColdStartScript, (int)ReceiverColdRestartConfig.ColdStartMethodType.ColdStartScript);
-                coldStartMethodSelectionGroup.Add(radioButtonColdStartExternalApp, (int)ReceiverColdRestartConfig.ColdStartMethodType.ExternalExecutable);
+                coldStartMethodSelectionGroup.Add(radioButtonColdStartScript, (int)ReceiverColdRestartConfig.ColdStartMethodType.Script);
+                coldStartMethodSelectionGroup.Add(radioButtonColdStartExternalApp, (int)ReceiverColdRestartConfig.ColdStartMethodType.Executable);
                 coldStartMethodSelectionGroup.SelectionIndexChanged += base.OnChanged;
 
                 fieldTupleControl.AddTitle("Cold start configuration");
@@ -414,7 +414,7 @@ namespace GsgUi.Remote.Receiver
                     fieldTupleControl.PushIndent();
                     fieldTupleControl.PushIndent();
 
-                    externalExecutableSelectionLogic = FileSelectionLineLogic.CreateInFieldTupleControl(fieldTupleControl, "Path", FileSelectionLineLogic.DialogMode.OpenFile);
+                    externalExecutableSelectionLogic = FileSelectionLineLogic.CreateInFieldTupleControl(fieldTupleControl, "Path", FileSelectionLineLogic.DialogMode.Open);
                     externalExecutableSelectionLogic.InitialDir = WelleVia.Utils.Settings.AppSettings.Scenario.RepoPath.Value;
                     externalExecutableSelectionLogic.SelectionChanged += base.OnChanged;
 
@@ -432,7 +432,8 @@ namespace GsgUi.Remote.Receiver
                     fieldTupleControl.PopIndent();
 
                     highlighter = new AcRichTextHighlighter(coldStartScriptControl, "Courier New", 18);
-                    highlighter.Options = AcRichTextHighlighter.HighlightOptions.CopyHighlight | AcRichTextHighlighter.HighlightOptions.SaveHighlight;
+                    // Copying and saving with the colours (CopyHighlight, SaveHighlight) are not offered by
+                    // AcRichTextHighlighter; its default options are kept.
 
                     // Comment lines are matched from line start, allowing leading whitespace
                     // before the comment symbol.
@@ -569,7 +570,7 @@ namespace GsgUi.Remote.Receiver
                 rc.LineTermination = lineEndingComboBinder.GetCurrent();
                 // The executable path is kept only for the external method. The other fields are
                 // saved whatever method is chosen.
-                rc.ColdStartExecutable = x == ReceiverColdRestartConfig.ColdStartMethodType.ExternalExecutable ? externalExecutableSelectionLogic.FilePath : null;
+                rc.ColdStartExecutable = x == ReceiverColdRestartConfig.ColdStartMethodType.Executable ? externalExecutableSelectionLogic.FilePath : null;
                 rc.ExtExecutableStartOptions.ReleaseComPort = releaseNmeaComPortCheckbox.Checked;
                 rc.ExtExecutableStartOptions.IgnoreExitCode = ignoreExitCodeCheckbox.Checked;
                 rc.ExtExecutableStartOptions.StartHidden = hideWindowCheckbox.Checked;
@@ -585,7 +586,7 @@ namespace GsgUi.Remote.Receiver
                 lineEndingComboBinder.SetCurrent(config.LineTermination);
                 // The same rule applies on load: the path is dropped unless the method is
                 // external.
-                externalExecutableSelectionLogic.FilePath = config.ColdStartMethod == ReceiverColdRestartConfig.ColdStartMethodType.ExternalExecutable ? config.ColdStartExecutable : null;
+                externalExecutableSelectionLogic.FilePath = config.ColdStartMethod == ReceiverColdRestartConfig.ColdStartMethodType.Executable ? config.ColdStartExecutable : null;
                 releaseNmeaComPortCheckbox.Checked = config.ExtExecutableStartOptions.ReleaseComPort;
                 ignoreExitCodeCheckbox.Checked = config.ExtExecutableStartOptions.IgnoreExitCode;
                 hideWindowCheckbox.Checked = config.ExtExecutableStartOptions.StartHidden;
@@ -609,7 +610,7 @@ namespace GsgUi.Remote.Receiver
                         var coldRestartConfiguration = GetColdStartConfig();
                         // Only the script method sends anything. The script is built from the
                         // current, unsaved dialog values.
-                        if (coldRestartConfiguration.ColdStartMethod == ReceiverColdRestartConfig.ColdStartMethodType.ColdStartScript)
+                        if (coldRestartConfiguration.ColdStartMethod == ReceiverColdRestartConfig.ColdStartMethodType.Script)
                         {
                             var script = coldRestartConfiguration.CreateColdRestarter();
                             // The port is opened for this one test and disposed when the script

@@ -9,14 +9,12 @@ using TalriTiaAppUtilities.Translation;
 using TalriTiaAppUtilities.Units;
 using TortaNia.BaseTypes;
 using TortaNia.Formats.Nmea;
-using TortaNia.Formats.Plt;
 using TortaNia.Services.Converters;
 using TalriTiaNmea.Constants;
 using TalriTiaNmea.Services.Messages;
 using WelleVia.Editors.Trajectory.GoogleMaps;
 using WelleVia.Editors.Trajectory.Rsg;
 using WelleVia.Remote.Device.Core;
-using WelleVia.Remote.Device.Database;
 using WelleVia.Remote.Recorder;
 using WelleVia.Utils.Parameters;
 using WelleVia.Utils.Settings;
@@ -449,7 +447,7 @@ namespace GsgUi.Remote.Recorder
 			// basic state query.
 			bool scenarioStopped = features.extendedScenExecutionStateReportingSupported
 				? unit.GetExtendedExecutionState() == GsgUnit.ExtendedExecutionState.Stopped
-				: unit.CheckState() == GsgUnit.State.Stopped;
+				: unit.CheckState() == GsgUnit.State.ScenarioStopped;
 			unit.Disconnect();
 
 			BasicStreamSettings nmeaSettings = PrepareGsgNmeaSettings(paths);
@@ -653,9 +651,9 @@ namespace GsgUi.Remote.Recorder
 			settings.RedirectComPort = null;
 
 			if (ui.gsgControls.rsgFieldsLogic.checkBoxRsgRecordTypeBodyCenter.Checked)
-				settings.RecordTypes |= GsgUnitRecordSource.RsgType.BodyCenter;
+				settings.RecordTypes |= GsgUnitRecordSource.RsgType.center;
 			if (ui.gsgControls.rsgFieldsLogic.checkBoxRsgRecordTypeAntenna.Checked)
-				settings.RecordTypes |= GsgUnitRecordSource.RsgType.Antenna;
+				settings.RecordTypes |= GsgUnitRecordSource.RsgType.antenna;
 
 			// At least one RSG record type is required; an empty set is refused here even though
 			// the UI also keeps one checked.
@@ -667,12 +665,12 @@ namespace GsgUi.Remote.Recorder
 
 			// Firmware before 6.7.0 supports only the old RSG format, which allows a single record
 			// type, so choosing both types is refused in compatibility mode.
-			bool advancedRsgSupported = GsgFirmwareVersion.CheckVersion(fwVersion, GsgFirmwareVersion.CompareType.GreaterOrEqual, new GsgFirmwareVersion(6, 7, 0, null));
+			bool advancedRsgSupported = GsgFirmwareVersion.CheckVersion(fwVersion, GsgFirmwareVersion.CompareType.GreaterEqual, new GsgFirmwareVersion(6, 7, 0, null));
 			List<RsgLogFieldType> fields = ui.GetSelectedRsgFields();
 			if (!advancedRsgSupported)
 			{
-				if (settings.RecordTypes.HasFlag(GsgUnitRecordSource.RsgType.BodyCenter) &&
-					settings.RecordTypes.HasFlag(GsgUnitRecordSource.RsgType.Antenna))
+				if (settings.RecordTypes.HasFlag(GsgUnitRecordSource.RsgType.center) &&
+					settings.RecordTypes.HasFlag(GsgUnitRecordSource.RsgType.antenna))
 				{
 					MsgBox.Error(this, GsgUiTranslation.RecorderErrOnlyOneTypeOfRsgRecordsSupportedInCompatibilityMode());
 					return null;
@@ -985,7 +983,7 @@ namespace GsgUi.Remote.Recorder
 
 			switch (state)
 			{
-				case RecordSource2.AcquireState.WaitingForData:
+				case RecordSource2.AcquireState.Launching:
 					playerLogic.SetPlayerState(PlayerLogic.State.WaitingForData);
 					break;
 				case RecordSource2.AcquireState.Running:
@@ -2076,6 +2074,15 @@ namespace GsgUi.Remote.Recorder
 		}
 
 		/// <summary>
+		/// Bold title row label, as FieldTupleControl.AddTitle makes it, kept so that it can be
+		/// enabled and disabled with its options.
+		/// </summary>
+		private static Label CreateTitle(FieldTupleControl container, string title)
+		{
+			return new Label { Text = title, AutoSize = true, Anchor = AnchorStyles.Left, Font = new Font(container.Font, FontStyle.Bold) };
+		}
+
+		/// <summary>
 		/// Логика управления GUI в контексте дата-рекодера.
 		/// </summary>
 		public class GsgRecorderUi
@@ -2297,9 +2304,9 @@ namespace GsgUi.Remote.Recorder
 						StopScenario = container.AddCheckBox(GsgUiTranslation.RecorderStopScenarioAtTheEnd());
 					}
 
-					var obsRecStartSpec = new ValueDescription(UnitsOfMeasure.s, 0, 0.0, TimeSpan.FromDays(32).TotalSeconds, 1);
-					var obsRecDurationSpec = new ValueDescription(UnitsOfMeasure.s, TimeSpan.FromMinutes(1).TotalSeconds, 1.0, TimeSpan.FromDays(32).TotalSeconds, 1);
-					var obsIntSpec = new ValueDescription(UnitsOfMeasure.s, 1.0, 1.0, TimeSpan.FromHours(1).TotalSeconds, 1);
+					var obsRecStartSpec = new ValueDescription(UnitsOfMeasure.Seconds, 0, 0.0, TimeSpan.FromDays(32).TotalSeconds, 1);
+					var obsRecDurationSpec = new ValueDescription(UnitsOfMeasure.Seconds, TimeSpan.FromMinutes(1).TotalSeconds, 1.0, TimeSpan.FromDays(32).TotalSeconds, 1);
+					var obsIntSpec = new ValueDescription(UnitsOfMeasure.Seconds, 1.0, 1.0, TimeSpan.FromHours(1).TotalSeconds, 1);
 
 					RecordRinexNavigation = container.AddTitleCheckBox(GsgUiTranslation.RecorderNavigationData());
 
@@ -2434,7 +2441,7 @@ namespace GsgUi.Remote.Recorder
 					this.rxTypeComboBinder = new ComboBinder<ReceiverRecordSource.Chip>(
 						comboBoxReceiverChip, new Dictionary<ReceiverRecordSource.Chip, string>
 						{
-							{ReceiverRecordSource.Chip.Sirf, "SiRF"},
+							{ReceiverRecordSource.Chip.SiRF, "SiRF"},
 							{ReceiverRecordSource.Chip.Other, GsgUiTranslation.RecorderReceiverChipOther()}
 						},
 						container.BindingContext
@@ -2531,7 +2538,7 @@ namespace GsgUi.Remote.Recorder
 				public DataRedirectionUi(TupleControlConfigurator2 uiTracker, FieldTupleControl container)
 				{
 					// gsg redir
-					gsgRedirTitle = container.AddTitle(GsgUiTranslation.RecorderGsgNmeaDataRedirection());
+					container.AddControls(gsgRedirTitle = CreateTitle(container, GsgUiTranslation.RecorderGsgNmeaDataRedirection()));
 					container.PushIndent();
 					{
 						RedirectGsgNmea = container.AddCheckBox(GsgUiTranslation.RecorderRedirectOutputToSerialPort());
@@ -2541,7 +2548,7 @@ namespace GsgUi.Remote.Recorder
 					container.PopIndent();
 
 					// rx redir
-					rxRedirTitle = container.AddTitle(GsgUiTranslation.RecorderReceiverDataRedirection());
+					container.AddControls(rxRedirTitle = CreateTitle(container, GsgUiTranslation.RecorderReceiverDataRedirection()));
 					container.PushIndent();
 					{
 						chboxReceiverRedirectToSerial = container.AddCheckBox(GsgUiTranslation.RecorderRedirectOutputToSerialPort());
@@ -2624,7 +2631,7 @@ namespace GsgUi.Remote.Recorder
 				/// <param name="container"></param>
 				public DataAnalysisUi(TupleControlConfigurator2 uiTracker, FieldTupleControl container)
 				{
-					titleCtl = container.AddTitle(GsgUiTranslation.RecorderDataAnalysis());
+					container.AddControls(titleCtl = CreateTitle(container, GsgUiTranslation.RecorderDataAnalysis()));
 					container.PushIndent();
 					{
 						CalculatePositionErrors = container.AddCheckBox(GsgUiTranslation.RecorderPositionErrors());

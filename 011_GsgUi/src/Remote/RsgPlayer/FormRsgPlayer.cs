@@ -260,7 +260,7 @@ namespace GsgUi.Remote.RsgPlayer
         {
             if (showDialog)
             {
-                var fm = new FormConnections(false, AddressType.MessageQueue);
+                var fm = new FormConnections(false, AddressType.Undefined);
                 if (fm.ShowDialog() != DialogResult.OK)
                 {
                     return;

@@ -103,32 +103,32 @@ namespace GsgUi.Remote.RsgPlayer
 
             while (stopFlag == false)
             {
-                if (acquireState == AcquireState.Acquiring)
+                if (acquireState == RecordSource2.AcquireState.Stopped)
                 {
                     //Ждём, когда можно будет выводить сценарий
                     var state = device.CheckState();
-                    // An armed scenario is re-armed, then this loop waits for the device to reach
-                    // ReadyToStart or IsProducing.
-                    if (state == GsgUnit.State.ScenarioArmed)
+                    // A stopped scenario is armed, then this loop waits for the device to report it
+                    // armed or started.
+                    if (state == GsgUnit.State.ScenarioStopped)
                         device.ArmScenario();
-                    SetState(AcquireState.ScenarioIsProducing);
+                    SetState(RecordSource2.AcquireState.Launching);
                     Thread.Sleep(PAUSE_MILLISECONDS);
                 }
-                else if (acquireState == AcquireState.ScenarioIsProducing)
+                else if (acquireState == RecordSource2.AcquireState.Launching)
                 {
                     //Ждём, когда сценарий будет выведен
                     var state = device.CheckState();
-                    if (state == GsgUnit.State.ReadyToStart)
+                    if (state == GsgUnit.State.ScenarioArmed)
                     {
                         device.StartScenario();
                     }
-                    else if (state == GsgUnit.State.IsProducing)
+                    else if (state == GsgUnit.State.ScenarioStarted)
                     {
-                        SetState(AcquireState.PlayingScenario);
+                        SetState(RecordSource2.AcquireState.Running);
                     }
-                    else if (state == GsgUnit.State.ScenarioArmed)
+                    else if (state == GsgUnit.State.ScenarioStopped)
                     {
-                        SetState(AcquireState.Acquiring);
+                        SetState(RecordSource2.AcquireState.Stopped);
                         return;
                     }
                     else
@@ -136,7 +136,7 @@ namespace GsgUi.Remote.RsgPlayer
                         Thread.Sleep(PAUSE_MILLISECONDS);
                     }
                 }
-                else if (acquireState == AcquireState.PlayingScenario)
+                else if (acquireState == RecordSource2.AcquireState.Running)
                 {
                     //Можно проводить отправку команд
                     try
@@ -211,10 +211,10 @@ namespace GsgUi.Remote.RsgPlayer
                                 try
                                 {
                                     var stateRsp = device.CheckState();
-                                    if (stateRsp == GsgUnit.State.ScenarioArmed)
+                                    if (stateRsp == GsgUnit.State.ScenarioStopped)
                                     {
                                         stopFlag = true;
-                                        SetState(AcquireState.Acquiring);
+                                        SetState(RecordSource2.AcquireState.Stopped);
                                     }
                                 }
                                 catch (GsgUnitException e)
@@ -250,7 +250,7 @@ namespace GsgUi.Remote.RsgPlayer
             CheckErrors(device);
 
             StopScenario(device);
-            SetState(AcquireState.Acquiring);
+            SetState(RecordSource2.AcquireState.Stopped);
         }
 
         /// <summary>

@@ -177,7 +177,7 @@ namespace GsgUi.Remote.Transmission
         {
             // Rounds to one decimal in the current culture, e.g. 1234.56 shows as "1234.6"
             // followed by the meter unit.
-            labelBaseLineDistance.Text = string.Format("{0:0.0}", distance).CombineWithUnits(UnitsOfMeasure.Meter);
+            labelBaseLineDistance.Text = string.Format("{0:0.0}", distance).CombineWithUnits(UnitsOfMeasure.Meters);
         }
 
         /// <summary>

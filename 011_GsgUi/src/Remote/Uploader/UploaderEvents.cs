@@ -5,10 +5,8 @@ using System.Windows.Forms;
 using TalriTiaAppControls.ListViewEx;
 using TalriTiaAppControls.Simple;
 using TalriTiaAppControls.Utils;
-using TalriTiaAppUtilities.Messages;
 using TalriTiaAppUtilities.ObnevelLog;
 using TalriTiaAppUtilities.Translation;
-using TalriTiaAppUtilities.Translation.TranslationCommon;
 using WelleVia.Utils.Settings;
 using GsgUi.Translation;
 

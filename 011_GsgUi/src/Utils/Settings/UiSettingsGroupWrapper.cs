@@ -41,10 +41,12 @@ namespace GsgUi.Utils.Settings
 			foreach (var field in fields)
 			{
 				var attribute = field.GetCustomAttribute<UiConfigParamAttribute>();
-				if (attribute == null)
+				object control = field.GetValue(owner);
+				// A marked control that this instance doesn't create (null) has nothing to save.
+				if (attribute == null || control == null)
 					continue;
 
-				var param = new ControlParam(groupName + "." + (attribute.Name ?? field.Name), field.GetValue(owner));
+				var param = new ControlParam(groupName + "." + (attribute.Name ?? field.Name), control);
 				if (attribute.DefaultValue != null)
 					param.StringToValue(ToSettingString(attribute.DefaultValue));
 				settingsGroup.AddParam(param);

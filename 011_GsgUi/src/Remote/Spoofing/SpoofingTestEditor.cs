@@ -1,0 +1,257 @@
+using System;
+using System.Drawing;
+using System.IO.Ports;
+using System.Threading;
+using System.Windows.Forms;
+using TalriTiaAppControls.Controls;
+using TalriTiaAppControls.Utils;
+using TalriTiaAppUtilities.Translation;
+using TalriTiaNmea.BaseTypes;
+using TalriTiaNmea.Messages;
+using WelleVia.Remote;
+using WelleVia.Remote.Device.Control;
+using WelleVia.Remote.Device.Core;
+using WelleVia.Remote.Receiver;
+using WelleVia.Remote.Spoofing;
+using WelleVia.Utils.Settings;
+using GsgUi.Common;
+using GsgUi.Remote.Connections;
+using GsgUi.Remote.Receiver;
+using GsgUi.Translation;
+
+namespace GsgUi.Remote.Spoofing
+{
+    /// <summary>
+    /// Spoofing test with the unit's own commands: the scenario loaded on the unit is started,
+    /// and once the receiver reports a position fix (or, without one, after the assumed fix
+    /// timeout) the output power is set to the spoofer power and every signal is delayed by the
+    /// time offset (a constant added to the unit's clock model). While it runs the receiver's fix
+    /// status is logged; Stop puts the power and the clock model back.
+    /// </summary>
+    public class SpoofingTestEditor : FormBase
+    {
+        /// <summary>
+        /// Metres per nanosecond of signal delay.
+        /// </summary>
+        private const double SpeedOfLightMetresPerNs = 0.299792458;
+
+        private ConnectionSelectionLineControlLogic deviceLogic;
+        private NumericCtrl numericPower;
+        private NumericCtrl numericTimeOffset;
+        private CheckBox checkBoxUseReceiver;
+        private ReceiverSelectionLogic receiverLogic;
+        private CheckBox checkBoxStartOnFix;
+        private TimeSpanCtrl timeoutCtrl;
+        private Button buttonStartStop;
+        private TextBox textBoxLog;
+
+        private Thread worker;
+        private volatile bool stopRequested;
+
+        public SpoofingTestEditor() : base(true)
+        {
+            var fields = new FieldTupleControl { Dock = DockStyle.Fill };
+            deviceLogic = ConnectionSelectionLineControlLogic.CreateInFieldTupleControl(fields, GsgUiTranslation.RecorderGsgUnit());
+            numericPower = fields.AddNumeric("Spoofer power, dBm", -130, -180, 0, 1);
+            numericTimeOffset = fields.AddNumeric("Time offset, ns", 1000, -1e9, 1e9, 1);
+            checkBoxUseReceiver = fields.AddCheckBox("Use receiver");
+            fields.PushIndent();
+            receiverLogic = ReceiverSelectionLogic.CreateInFieldTupleControl(fields, GsgUiTranslation.RecorderReceiver(), null);
+            checkBoxStartOnFix = fields.AddCheckBox("Start spoofing on receiver position fix");
+            fields.PopIndent();
+            timeoutCtrl = fields.AddTimeSpan("Assumed position fix timeout", TimeSpan.FromSeconds(60), TimeSpan.Zero, TimeSpan.FromHours(1));
+            checkBoxUseReceiver.CheckedChanged += (o, e) => UpdateControlsEnableState();
+
+            textBoxLog = new TextBox { Name = "textBoxLog", Dock = DockStyle.Bottom, Height = 160, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical };
+            buttonStartStop = new Button { Name = "buttonStartStop", Dock = DockStyle.Bottom };
+            buttonStartStop.Click += OnStartStop;
+
+            Controls.Add(fields);
+            Controls.Add(buttonStartStop);
+            Controls.Add(textBoxLog);
+            Text = GsgUiTranslation.TitleSpoofingTest();
+            ClientSize = new Size(520, 480);
+            FormClosing += (o, e) => StopWorker();
+
+            var connection = RemoteClassFactory.GetConnectionManager().GetActiveConnection();
+            if (connection != null)
+                deviceLogic.SelectedObj = connection.GetAddress();
+            UpdateControlsEnableState();
+        }
+
+        private bool IsRunning
+        {
+            get { return worker != null; }
+        }
+
+        private SpoofingSettings GetSettings()
+        {
+            return new SpoofingSettings
+            {
+                SpooferPower = numericPower.DoubleValue,
+                TimeOffsetNs = numericTimeOffset.DoubleValue,
+                UseReceiver = checkBoxUseReceiver.Checked,
+                StartSpoofingOnReceiverPositionFix = checkBoxUseReceiver.Checked && checkBoxStartOnFix.Checked,
+                AssumedPositionFixTimeout = timeoutCtrl.Interval
+            };
+        }
+
+        private void UpdateControlsEnableState()
+        {
+            bool idle = !IsRunning;
+            deviceLogic.Enabled = numericPower.Enabled = numericTimeOffset.Enabled = checkBoxUseReceiver.Enabled = idle;
+            receiverLogic.Enabled = checkBoxStartOnFix.Enabled = idle && checkBoxUseReceiver.Checked;
+            timeoutCtrl.Enabled = idle;
+            buttonStartStop.Text = idle ? CommonTranslation.Start() : CommonTranslation.Stop();
+        }
+
+        private void OnStartStop(object sender, EventArgs e)
+        {
+            if (IsRunning)
+            {
+                StopWorker();
+                UpdateControlsEnableState();
+                return;
+            }
+
+            var settings = GetSettings();
+            string address = deviceLogic.ConnectionString ?? deviceLogic.CurrentText.Trim();
+            ReceiverConfig receiver = settings.UseReceiver ? receiverLogic.CurrentSelectedReceiver : null;
+            if (settings.UseReceiver && (receiver == null || receiver.GetNmeaConnection() == null))
+            {
+                WriteLog(GsgUiTranslation.RecorderErrNoSerialPortSelected());
+                return;
+            }
+
+            textBoxLog.Clear();
+            stopRequested = false;
+            worker = new Thread(() => RunTest(address, settings, receiver)) { IsBackground = true };
+            worker.Start();
+            UpdateControlsEnableState();
+        }
+
+        private void StopWorker()
+        {
+            if (worker == null)
+                return;
+            stopRequested = true;
+            // The worker logs through BeginInvoke, so waiting here cannot block it.
+            worker.Join();
+            worker = null;
+        }
+
+        private void WriteLog(string text)
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action<string>(WriteLog), text);
+                return;
+            }
+            textBoxLog.AppendText(string.Format("{0:HH:mm:ss} {1}{2}", DateTime.Now, text, Environment.NewLine));
+        }
+
+        private void RunTest(string address, SpoofingSettings settings, ReceiverConfig receiverConfig)
+        {
+            var unit = new GsgRealUnit(address);
+            SerialPort port = null;
+            bool spoofing = false;
+            double originalPower = 0;
+            ClockModelParams originalClock = new ClockModelParams();
+            try
+            {
+                unit.Connect(AppSettings.Remote.ConnectionTimeOut.Value);
+                WriteLog("Connected: " + address);
+
+                GeneralReceiver receiver = null;
+                if (settings.UseReceiver)
+                {
+                    var connection = receiverConfig.GetNmeaConnection();
+                    port = new SerialPort(connection.Port);
+                    connection.Settings.Apply(port);
+                    receiver = new GeneralReceiver(port, null);
+                    receiver.SetConnected(true);
+                }
+
+                if (unit.GetScenarioState() != GsgUnit.State.ScenarioStarted)
+                {
+                    WriteLog("Starting the scenario");
+                    unit.RequestScenarioState(GsgUnit.State.ScenarioStarted, false, true);
+                }
+
+                // Without a fix from the receiver, the fix is assumed once the timeout has passed.
+                DateTime assumedFix = DateTime.UtcNow + settings.AssumedPositionFixTimeout;
+                FixQuality? fix = null;
+                while (!stopRequested && DateTime.UtcNow < assumedFix)
+                {
+                    if (receiver != null)
+                        fix = ReadFix(receiver, fix);
+                    if (settings.StartSpoofingOnReceiverPositionFix && fix.HasValue && fix.Value != FixQuality.Invalid)
+                        break;
+                    Thread.Sleep(200);
+                }
+                if (stopRequested)
+                    return;
+
+                originalPower = unit.GetPower();
+                TimeSpan queryTime;
+                double fullBias;
+                unit.GetClockModel(out originalClock, out queryTime, out fullBias);
+                var spoofedClock = originalClock;
+                spoofedClock.distance += settings.TimeOffsetNs * SpeedOfLightMetresPerNs;
+                unit.SetPower(settings.SpooferPower);
+                unit.SetClockModel(spoofedClock);
+                spoofing = true;
+                WriteLog(string.Format("Spoofing: power {0} dBm, time offset {1} ns", settings.SpooferPower, settings.TimeOffsetNs));
+
+                while (!stopRequested)
+                {
+                    if (receiver != null)
+                        fix = ReadFix(receiver, fix);
+                    Thread.Sleep(200);
+                }
+            }
+            catch (Exception ex)
+            {
+                WriteLog(MsgBox.CombineExceptionWithDescription(ex, null, true));
+            }
+            finally
+            {
+                try
+                {
+                    if (spoofing)
+                    {
+                        unit.SetClockModel(originalClock);
+                        unit.SetPower(originalPower);
+                        WriteLog("Spoofing stopped");
+                    }
+                }
+                catch (Exception ex)
+                {
+                    WriteLog(MsgBox.CombineExceptionWithDescription(ex, null, true));
+                }
+                unit.Disconnect();
+                if (port != null)
+                    port.Close();
+                if (!stopRequested)
+                    BeginInvoke(new Action(() => { worker = null; UpdateControlsEnableState(); }));
+            }
+        }
+
+        /// <summary>
+        /// Logs a change of the receiver's GGA fix quality and returns the latest one.
+        /// </summary>
+        private FixQuality? ReadFix(GeneralReceiver receiver, FixQuality? previous)
+        {
+            var fix = previous;
+            foreach (var line in receiver.ReadNmea())
+            {
+                var gga = NmeaMsgGga.TryParse(line, false, false);
+                if (gga != null && gga.FixQuality.HasValue)
+                    fix = gga.FixQuality;
+            }
+            if (fix != previous)
+                WriteLog("Receiver fix: " + fix);
+            return fix;
+        }
+    }
+}
