@@ -75,6 +75,9 @@ namespace GsgStudioView.App
                 AppSettings.Scenario.RepoPath.Value = AppPath.GetDirAppRepo();
                 AppSettings.General.LogPath.Value = AppPath.GetDirAppLogs();
                 AppSettings.Emulator.FsRoot.Value = AppSettingGroupEmulator.GetDirAppEmuFsRoot();
+                Directory.CreateDirectory(AppSettings.Scenario.RepoPath.Value);
+                Directory.CreateDirectory(AppSettings.General.LogPath.Value);
+                Directory.CreateDirectory(AppSettings.Emulator.FsRoot.Value);
             }
 
             // Both steps read AppSettings, so they must follow Load and the reset above.
@@ -116,7 +119,8 @@ namespace GsgStudioView.App
             // uninitialize remote device provider classes
             RemoteClassFactory.UnInitialize();
 
-            // save application settings
+            // save application settings (its folder is missing on a first run)
+            Directory.CreateDirectory(AppPath.GetDirAppData());
             AppSettings.Save(AppPath.GetPathSettings());
 
             GsgUiServices.StopHttpServer();

@@ -64,7 +64,6 @@ namespace GsgUi.Common
 			layout.Controls.Add(buttonOk);
 			AcceptButton = buttonOk;
 			CancelButton = buttonOk;
-			ActiveControl = buttonOk;
 
 			Controls.Add(layout);
 		}

@@ -30,6 +30,7 @@ namespace GsgStudio.Tests.Translation
             yield return Module(typeof(global::WelleVia.Translation.WelleViaTranslation));
             yield return Module(typeof(global::WelleVia.Translation.GnssTranslation));
             yield return Module(typeof(global::GsgUi.Translation.GsgUiTranslation));
+            yield return Module(typeof(global::GsgStudioView.Translation.StudioViewTranslation));
         }
 
         private static object[] Module(Type module)

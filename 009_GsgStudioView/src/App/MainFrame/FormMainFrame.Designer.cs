@@ -86,34 +86,32 @@ namespace GsgStudioView.App.MainFrame
             // Make visible GNSS Calculator
             menuItemGnssCalculator.Visible = ProgramArguments.Instance.ExperimentalFeaturesEnabled;
 
-            menuItemExit.Click += OnExit;
-
-            RegisterLauncher(LauncherRegistration.Id.ReferenceScenarioEditor, () => new FormScenarioEditor(),
+            RegisterLauncher(LauncherRegistration.Id.ScenarioEditor, () => new FormScenarioEditor(),
                 menuItemScenarioEditor,
                 toolItemNewScen, new List<string> { "*.scen" }, false);
             RegisterLauncher(LauncherRegistration.Id.RsgEditor, () => new RsgEditor(),
                 menuItemRsgEditor,
                 toolItemNewRsgTrajectory, SupportedFileTypes.RsgTrajectoriesDataMasks, false);
-            RegisterLauncher(LauncherRegistration.Id.GMapsTrajectoryEditor, () => new FormGMapsTrajectoryEditor(),
+            RegisterLauncher(LauncherRegistration.Id.TrajectoryEditor, () => new FormGMapsTrajectoryEditor(),
                 menuItemTrajectoryEditor,
                 toolItemNewTraj, SupportedFileTypes.PointTrajectoriesDataMasks, false);
             RegisterLauncher(LauncherRegistration.Id.EventsEditor, () => new FormEventsEditor(), menuItemEventsEditor,
                 toolItemNewEvents, new List<string> { "*.even" }, false);
             RegisterLauncher(LauncherRegistration.Id.DataRecorder, () => new FormRecorder(), menuItemDataRecorder,
                 toolItemDataRecorder);
-            RegisterLauncher(LauncherRegistration.Id.EcallCompliance,
-                () => new ECallTestEditor(ECallStandard.Ecall), menuItemECallTest, toolItemECall);
-            RegisterLauncher(LauncherRegistration.Id.UnrCompliance,
-                () => new ECallTestEditor(ECallStandard.Unr), menuItemUnrTest, toolItemUnr);
-            RegisterLauncher(LauncherRegistration.Id.GsgBrowser, () => new FormGsgBrowser(), menuItemBrowser,
+            RegisterLauncher(LauncherRegistration.Id.ECallTool,
+                () => new ECallTestEditor(ECallStandard.ECall), menuItemECallTest, toolItemECall);
+            RegisterLauncher(LauncherRegistration.Id.UnrTool,
+                () => new ECallTestEditor(ECallStandard.UNR114), menuItemUnrTest, toolItemUnr);
+            RegisterLauncher(LauncherRegistration.Id.WebBrowser, () => new FormGsgBrowser(), menuItemBrowser,
                 toolItemGsgBrowser);
-            RegisterLauncher(LauncherRegistration.Id.DeviceConsole, () => new FormConsole(), menuItemDeviceConsole,
+            RegisterLauncher(LauncherRegistration.Id.Console, () => new FormConsole(), menuItemDeviceConsole,
                 toolItemConsole);
-            RegisterLauncher(LauncherRegistration.Id.DeviceFileManager, () => new FormFileManager(),
+            RegisterLauncher(LauncherRegistration.Id.FileManager, () => new FormFileManager(),
                 menuItemDeviceFileManager, toolItemFileManager);
-            RegisterLauncher(LauncherRegistration.Id.FileUploader, () => new FormUploader(""), menuItemUploader,
+            RegisterLauncher(LauncherRegistration.Id.Uploader, () => new FormUploader(""), menuItemUploader,
                 toolItemUploader);
-            RegisterLauncher(LauncherRegistration.Id.RtcmTransmission, () => new FormRtcmTransmission(),
+            RegisterLauncher(LauncherRegistration.Id.Rtcm, () => new FormRtcmTransmission(),
                 menuItemRtcmTransmission,
                 toolRtcmTransmission, nonMdi: true);
             RegisterLauncher(LauncherRegistration.Id.ScenarioGenerator, () => new FormScenarioGenerator(),
@@ -122,7 +120,7 @@ namespace GsgStudioView.App.MainFrame
             RegisterLauncher(LauncherRegistration.Id.RsgPlayer, () => new FormRsgPlayer(),
                 menuItemRealtimeScenarioPlayer,
                 toolItemRsgPlayer);
-            RegisterLauncher(LauncherRegistration.Id.SpoofingTest, () => new SpoofingTestEditor(), menuItemSpoofingTest,
+            RegisterLauncher(LauncherRegistration.Id.SpoofingTestTool, () => new SpoofingTestEditor(), menuItemSpoofingTest,
                 toolItemSpoofingTest);
             RegisterLauncher(LauncherRegistration.Id.TrajectoryConverter, () => new GmUcConverter(),
                 menuItemTrajectoryConverter,
@@ -216,7 +214,7 @@ namespace GsgStudioView.App.MainFrame
         {
             switch (StartupChecker.CheckRegistration()) {
                 case StartupChecker.CheckResult.Ok:
-                    _menuView.ShowTipsBox(showIfRegistered: false);
+                    _menuView.ShowTipsBox(forced: false);
                     break;
                 case StartupChecker.CheckResult.Restart:
                     Application.Restart();

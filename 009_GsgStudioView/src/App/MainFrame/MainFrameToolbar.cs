@@ -15,6 +15,7 @@ namespace GsgStudioView.App.MainFrame
     internal class MainFrameToolbar
     {
         private readonly FormMainFrame _form;
+        private System.Windows.Forms.ToolStrip _mergedToolStrip;
 
         public MainFrameToolbar(FormMainFrame form)
         {
@@ -30,8 +31,8 @@ namespace GsgStudioView.App.MainFrame
             _form.toolItemDataRecorder.Text = GsgUiTranslation.Recorder();
             // The eCall and UNR buttons are labelled with their test procedure names rather than
             // with translated strings.
-            _form.toolItemECall.Text = ECallStandardUtils.GetTestProcedureName(ECallStandard.ECallStandard);
-            _form.toolItemUnr.Text = ECallStandardUtils.GetTestProcedureName(ECallStandard.eUNR);
+            _form.toolItemECall.Text = ECallStandardUtils.GetTestProcedureName(ECallStandard.ECall);
+            _form.toolItemUnr.Text = ECallStandardUtils.GetTestProcedureName(ECallStandard.UNR114);
             _form.toolItemRsgPlayer.Text = GsgUiTranslation.TitleRsgPlayer();
             _form.toolItemUploader.Text = GsgUiTranslation.TitleUploader();
             _form.toolItemConsole.Text = GsgUiTranslation.TitleConsole();
@@ -54,8 +55,11 @@ namespace GsgStudioView.App.MainFrame
             // reverted, which leaves its own items.
             var childToolStrip = _form.GetActiveEditor() == null ? null : _form.GetActiveEditor().GetToolStrip();
             // Any earlier merge is undone first. Otherwise items from a previously active editor
-            // would stay on the toolbar next to the new editor's items.
-            System.Windows.Forms.ToolStripManager.RevertMerge(_form.toolStrip);
+            // would stay on the toolbar next to the new editor's items. Mono's RevertMerge(target)
+            // throws when nothing is merged, so the merged strip is kept and named.
+            if (_mergedToolStrip != null)
+                System.Windows.Forms.ToolStripManager.RevertMerge(_form.toolStrip, _mergedToolStrip);
+            _mergedToolStrip = childToolStrip;
             if (childToolStrip != null)
             {
                 System.Windows.Forms.ToolStripManager.Merge(childToolStrip, _form.toolStrip);

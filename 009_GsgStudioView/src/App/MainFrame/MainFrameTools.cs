@@ -41,7 +41,7 @@ namespace GsgStudioView.App.MainFrame
             _form.menuItemAntennaPatternEditor.Text = GsgUiTranslation.TitleEdAntennaPattern();
             _form.emergencyCallSystemsToolStripMenuItem.Text = GsgUiTranslation.MenuItemAccidentEmergencyCallSystems();
             _form.menuItemECallTest.Text = ECallStandardUtils.GetTestProcedureName(ECallStandard.ECall);
-            _form.menuItemUnrTest.Text = ECallStandardUtils.GetTestProcedureName(ECallStandard.Unr);
+            _form.menuItemUnrTest.Text = ECallStandardUtils.GetTestProcedureName(ECallStandard.UNR114);
             _form.menuItemSpoofingTest.Text = GsgUiTranslation.TitleSpoofingTest();
 
             ApplyRegistrationMenuTools();

@@ -1,6 +1,5 @@
 using TalriTiaAppControls.Forms;
 using TalriTiaAppControls.Translation;
-using TalriTiaAppUtilities.Messages;
 using TalriTiaAppUtilities.Translation;
 using GsgUi.Common;
 using GsgUi.Translation;

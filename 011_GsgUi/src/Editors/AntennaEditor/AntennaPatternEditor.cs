@@ -254,7 +254,7 @@ namespace GsgUi.Editors.AntennaEditor
 
         private void UpdateModel(int meassurement, int row)
         {
-            if (row < 0 || meassurement < 0)
+            if (row < 0 || meassurement < 0 || tvAntenna.Rows[row].Cells[2].Value == null)
             {
                 return;
             }
@@ -263,7 +263,10 @@ namespace GsgUi.Editors.AntennaEditor
             // this runs again for that row. Header edits arrive with row -1 and are dropped by the
             // guard above.
             double value = TryParseDouble(tvAntenna.Rows[row].Cells[2].Value.ToString());
-            model.Edit(meassurement, row, value);
+            // Mono also raises CellValueChanged while rows are added (the value cell still empty,
+            // guarded above) and for equal values, so an unchanged value is not written back.
+            if (model.Measurements[meassurement].Data[row].Value != value)
+                model.Edit(meassurement, row, value);
         }
 
         private void ShowAddMeassurementDialog()

@@ -17,7 +17,7 @@ namespace GsgUi.Editors.Calculator
         /// </summary>
         public Beidou2D2NavMessageInfoControls(FieldTupleControl fieldTupleControl,
                                                GnssMessageParams navMessageParams)
-            : base(fieldTupleControl, GnssType.BEIDOU, navMessageParams) {}
+            : base(fieldTupleControl, GnssType.Beidou, navMessageParams) {}
 
         protected override void InitControls(FieldTupleControl fieldTupleControl)
         {

@@ -41,7 +41,7 @@ namespace GsgUi.Editors.Calculator
             directDistanceTextBox.Text = GisDistance.GetDirectDistance(pos0, pos1).ToString();
             // Haversine takes radians, so degrees from the controls are converted first; altitudes
             // are not used here.
-            orthoDistanceTextBox.Text = GisDistance.GetHaversineM(pos0.Latitude.DegToRad(), pos0.Longitude.DegToRad(), pos1.Latitude.DegToRad(), pos1.Longitude.DegToRad()).ToString();
+            orthoDistanceTextBox.Text = GisDistance.GetHaversineM(GisUnits.DegToRad(pos0.Latitude), GisUnits.DegToRad(pos0.Longitude), GisUnits.DegToRad(pos1.Latitude), GisUnits.DegToRad(pos1.Longitude)).ToString();
         }
 
         readonly GeoPointTinyCtrl geoPointCtrl0, geoPointCtrl1;

@@ -29,7 +29,7 @@ namespace GsgUi.Editors.Calculator
             try
             {
                 // Seconds of week are taken in Galileo time before mapping to F/NAV positions.
-                var td = new TimeDecomposition(GnssType.GALILEO, refTime.Time);
+                var td = new TimeDecomposition(GnssType.Galileo, refTime.Time);
                 var timeMoment = msgParams.GetNavMessageTimeMoment(td.Sow);
                 SetTimeMoment(timeMoment);
             }

@@ -35,7 +35,7 @@ namespace GsgUi.Editors.Calculator
             {
                 // Seconds of week are taken in Galileo time, not in the reference time's own
                 // system.
-                var td = new TimeDecomposition(GnssType.GALILEO, refTime.Time);
+                var td = new TimeDecomposition(GnssType.Galileo, refTime.Time);
                 var timeMoment = msgParams.GetNavMessageTimeMoment(td.Sow);
                 SetTimeMoment(timeMoment);
             }

@@ -13,6 +13,6 @@ namespace GsgUi.Editors.Calculator
         /// </summary>
         public GlonassNavMessageInfoControls(FieldTupleControl fieldTupleControl,
                                              GnssMessageParams navMessageParams)
-            : base(fieldTupleControl, GnssType.GLONASS, navMessageParams) { }
+            : base(fieldTupleControl, GnssType.Glonass, navMessageParams) { }
     }
 }

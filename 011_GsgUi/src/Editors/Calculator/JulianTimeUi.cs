@@ -57,7 +57,7 @@ namespace GsgUi.Editors.Calculator
         {
             try
             {
-                var td = new TimeDecomposition(GnssType.NAVSTAR, calendar.Value);
+                var td = new TimeDecomposition(GnssType.Gps, calendar.Value);
                 julianDay.Text = td.JulianDay.ToString();
                 sod.Text = td.Sod.ToString();
             }

@@ -31,7 +31,7 @@ namespace GsgUi.Editors.Calculator
         {
             // GLONASS calls its units frame and string; the other systems use frame/page and
             // subframe.
-            var useFrameTerminology = gnssType == GnssType.GLONASS;
+            var useFrameTerminology = gnssType == GnssType.Glonass;
             string frameStr = (useFrameTerminology ? "Frame" : "Frame/page"),
                    subframeStr = (useFrameTerminology ? "String" : "Subframe"),
                    dataBitStr = "Data bit in " + (useFrameTerminology ? "string" : "subframe");

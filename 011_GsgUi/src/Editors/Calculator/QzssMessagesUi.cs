@@ -25,7 +25,7 @@ namespace GsgUi.Editors.Calculator
         {
             try
             {
-                var td = new TimeDecomposition(GnssType.QZSS, qzssDateTime);
+                var td = new TimeDecomposition(GnssType.Qzss, qzssDateTime);
                 var timeMoment = QzssLnavMessageParams.Instance.GetNavMessageTimeMoment(td.Sow);
                 if ((timeMoment.Subframe == 4) ||
                     (timeMoment.Subframe == 5))

@@ -154,7 +154,7 @@ namespace GsgUi.Editors.Calculator
                 string dayOfWeekStr = null;
                 // Only GPS has its day index mapped onto DayOfWeek names; other systems show the
                 // bare number.
-                if (gnssType == GnssType.GPS)
+                if (gnssType == GnssType.Gps)
                 {
                     DayOfWeek dow = (DayOfWeek) td.Dow;
                     dayOfWeekStr = dow.ToString();

@@ -5,11 +5,10 @@ using System.Drawing;
 using System.Windows.Forms;
 using TalriTiaAppControls.Controls;
 using TalriTiaAppControls.Simple;
-using TalriTiaAppUtilities.Logging;
 using TalriTiaAppUtilities.Translation;
 using TalriTiaAppUtilities.Units;
 using TalriTiaNmea.BaseTypes;
-using TalriTiaNmea.BaseTypes.SatelliteId;
+using static TalriTiaNmea.BaseTypes.SatelliteId;
 using WelleVia.Editors.Events;
 using GsgUi.Common;
 using GsgUi.Translation;
@@ -71,7 +70,7 @@ namespace GsgUi.Editors.EventEditor
             isChangeEventLocked = true;
 
             Text                                            = GsgUiTranslation.TitleEdEventsEvent();
-            labelEventTime.Text                             = CommonTranslation.Time().CombineWithUnits(UnitsOfMeasure.Second);
+            labelEventTime.Text                             = CommonTranslation.Time().CombineWithUnits(UnitsOfMeasure.Seconds);
             labelEventTarget.Text                           = GsgUiTranslation.EventTarget();
             labelEventType.Text                             = GsgUiTranslation.EventType();
             labelEventTarget.Text                           = GsgUiTranslation.EventTarget();
@@ -123,9 +122,9 @@ namespace GsgUi.Editors.EventEditor
             SatelliteId.InstanceType result;
 
             if (activeEvent.IsSatelliteIdTarget() && activeEvent.IsDuplicateSatelliteIdSupported())
-                result = checkBoxSatelliteIdDuplicate.Checked ? SatelliteId.InstanceType.DUPLICATE : SatelliteId.InstanceType.MAIN;
+                result = checkBoxSatelliteIdDuplicate.Checked ? SatelliteId.InstanceType.Duplicate : SatelliteId.InstanceType.Principal;
             else
-                result = SatelliteId.InstanceType.MAIN;
+                result = SatelliteId.InstanceType.Principal;
 
             return result;
         }
@@ -162,7 +161,7 @@ namespace GsgUi.Editors.EventEditor
 
             if (activeEvent.IsSatelliteIdTargetSupported())
                 foreach (GnssType value in GnssDescription.GetGnssTypes())
-                    if (value == GnssType.SBAS)
+                    if (value == GnssType.Sbas)
                     {
                         // The SBAS PRN target is offered only when the event type accepts SBAS
                         // satellite IDs.
@@ -266,7 +265,7 @@ namespace GsgUi.Editors.EventEditor
             // Each case then falls back to a target the type does support.
             switch (GetSelectedEventTargetType())
             {
-                case GsgEventTargetType.SCENARIO:
+                case GsgEventTargetType.Scenario:
                     if (activeEvent.IsScenarioTargetSupported())
                         activeEvent.SetScenarioTarget();
                     else if (activeEvent.IsChannelTargetSupported())
@@ -275,7 +274,7 @@ namespace GsgUi.Editors.EventEditor
                         activeEvent.SetDefaultSatelliteIdTarget();
                     break;
 
-                case GsgEventTargetType.CHANNEL:
+                case GsgEventTargetType.Channel:
                     if (activeEvent.IsChannelTargetSupported())
                         activeEvent.SetChannelTarget(numericEventTarget.IntValue);
                     else if (activeEvent.IsSatelliteIdTargetSupported())
@@ -284,9 +283,9 @@ namespace GsgUi.Editors.EventEditor
                         activeEvent.SetScenarioTarget();
                     break;
 
-                case GsgEventTargetType.PRN_GNSS:
+                case GsgEventTargetType.SatelliteId:
                     if (activeEvent.IsSatelliteIdTargetSupported())
-                        if (activeEvent.IsSbasSatelliteIdSupported() || GetSelectedSatelliteSystem() != GnssType.SBAS)
+                        if (activeEvent.IsSbasSatelliteIdSupported() || GetSelectedSatelliteSystem() != GnssType.Sbas)
                             activeEvent.SetSatelliteIdTarget(GetSelectedSatelliteSystem(), numericEventTarget.IntValue, GetSelectedSatelliteIdInstanceType());
                         else
                             activeEvent.SetDefaultSatelliteIdTarget();
@@ -297,7 +296,7 @@ namespace GsgUi.Editors.EventEditor
 
                     break;
 
-                case GsgEventTargetType.SATELLITE_SYSTEM:
+                case GsgEventTargetType.SatelliteSystem:
                     if (activeEvent.IsSatelliteSystemTargetSupported())
                         activeEvent.SetSatelliteSystemTarget(GetSelectedSatelliteSystem());
                     else if (activeEvent.IsSatelliteIdTargetSupported())
@@ -342,18 +341,18 @@ namespace GsgUi.Editors.EventEditor
             // numericEventTarget.
             switch (GetSelectedEventTargetType())
             {
-                case GsgEventTargetType.CHANNEL:
+                case GsgEventTargetType.Channel:
                     GsgEventEditor.SetupIntNumericCtrl(numericEventTarget, 1, 1, 64, GsgUiTranslation.EventChannelDescr());
                     break;
 
-                case GsgEventTargetType.PRN_GNSS:
+                case GsgEventTargetType.SatelliteId:
                     GsgEventEditor.SetupIntNumericCtrl(numericEventTarget, GnssDescription.GetPrnMin(GetSelectedSatelliteSystem()), GnssDescription.GetPrnMin(GetSelectedSatelliteSystem()), GnssDescription.GetPrnMax(GetSelectedSatelliteSystem()), GsgUiTranslation.EventPrnDescr());
                     break;
 
-                case GsgEventTargetType.SCENARIO:
+                case GsgEventTargetType.Scenario:
                     break;
 
-                case GsgEventTargetType.SATELLITE_SYSTEM:
+                case GsgEventTargetType.SatelliteSystem:
                     break;
 
             }

@@ -39,7 +39,7 @@ namespace GsgUi.Editors.EventEditor
         public override void EventToView(GsgEvent gsgEvent)
         {
             // An event of another type leaves any previously bound event in place.
-            if (gsgEvent.Type != GsgEventType.SetAbsPower)
+            if (gsgEvent.Type != GsgEventType.AbsPower)
             {
                 return;
             }

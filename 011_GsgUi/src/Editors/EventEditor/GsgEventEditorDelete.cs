@@ -30,7 +30,7 @@ namespace GsgUi.Editors.EventEditor
         #region Public interface
         public override void EventToView(GsgEvent gsgEvent)
         {
-            if (gsgEvent.Type != GsgEventType.DeleteEphemeris)
+            if (gsgEvent.Type != GsgEventType.Delete)
             {
                 return;
             }

@@ -103,10 +103,10 @@ namespace GsgUi.Editors.EventEditor
         private void Localize()
         {
             // Labels
-            this.labelRelRange.Text         = GsgUiTranslation.EventParamRelRangeLabel().CombineWithUnits(UnitsOfMeasure.Meter);
-            this.labelRelDoppler.Text       = GsgUiTranslation.EventParamRelDopplerLabel().CombineWithUnits(UnitsOfMeasure.InvSec);
-            this.labelRelPower.Text         = GsgUiTranslation.EventParamRelPowerLabel().CombineWithUnits(UnitsOfMeasure.dBW);
-            this.labelEffectiveTime.Text    = GsgUiTranslation.EventParamEffectTimeLabel().CombineWithUnits(UnitsOfMeasure.mSec);
+            this.labelRelRange.Text         = GsgUiTranslation.EventParamRelRangeLabel().CombineWithUnits(UnitsOfMeasure.Meters);
+            this.labelRelDoppler.Text       = GsgUiTranslation.EventParamRelDopplerLabel().CombineWithUnits(UnitsOfMeasure.InverseSeconds);
+            this.labelRelPower.Text         = GsgUiTranslation.EventParamRelPowerLabel().CombineWithUnits(UnitsOfMeasure.DecibelWatt);
+            this.labelEffectiveTime.Text    = GsgUiTranslation.EventParamEffectTimeLabel().CombineWithUnits(UnitsOfMeasure.MilliSeconds);
             this.labelTargetChannel.Text    = GsgUiTranslation.EventParamDuplicateTargetChannelLabel();
         }
 

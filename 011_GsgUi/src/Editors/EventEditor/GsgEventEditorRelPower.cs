@@ -21,7 +21,7 @@ namespace GsgUi.Editors.EventEditor
 
         private void Localize()
         {
-            labelRelPower.Text = TalriTiaAppUtilities.Units.UnitsUtils.CombineWithUnits(GsgUiTranslation.EventParamRelPowerLabel(), UnitsOfMeasure.dB);
+            labelRelPower.Text = TalriTiaAppUtilities.Units.UnitsUtils.CombineWithUnits(GsgUiTranslation.EventParamRelPowerLabel(), UnitsOfMeasure.Decibel);
             checkBoxDontAdjustNoise.Text = GsgUiTranslation.EventParamDontAdjustNoisePower();
         }
 

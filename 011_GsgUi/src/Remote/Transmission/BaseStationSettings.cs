@@ -219,7 +219,7 @@ namespace GsgUi.Remote.Transmission
             }
             // Each state change made here raises ItemCheck, which refreshes checkedTypes and
             // raises ValueChanged once per change.
-            foreach (int index in listBoxMessageTypes.CheckedIndices)
+            foreach (int index in listBoxMessageTypes.CheckedIndices.Cast<int>().ToList())
             {
                 listBoxMessageTypes.SetItemCheckState(index, CheckState.Unchecked);
             }

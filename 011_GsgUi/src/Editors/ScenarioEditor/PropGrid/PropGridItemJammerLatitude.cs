@@ -1,11 +1,10 @@
 using System;
-using PropertyGridEx;
+using TalriTiaAppControls.PropGridEx;
 using System.ComponentModel;
 using System.Windows.Forms;
 using TalriTiaAppControls.PropGridEx.Base;
 using TortaNia.BaseTypes;
 using System.Globalization;
-using WelleVia;
 
 namespace GsgUi.Editors.ScenarioEditor.PropGrid
 {
@@ -53,8 +52,8 @@ namespace GsgUi.Editors.ScenarioEditor.PropGrid
         {
             // Output is degrees and decimal minutes with degree and minute symbols, and two digits
             // after the decimal point of the last field.
-            format.SetOutputFormat(GeoCoord.DMS.Format.DDDMMMMMM);
-            format.SetStyle(GeoCoord.Format.Style.Symbol);
+            format.SetOutputFormat(GeoCoord.DMS.Format.DegreesMinutes);
+            format.SetSeparator(GeoCoord.Format.Separator.Degree);
             format.SetTailPrecision(2);
         }
 

@@ -46,7 +46,7 @@ namespace GsgUi.Editors.Trajectory.GoogleMaps
             labelPauseDuration.Text = GsgUiTranslation.TrajFormDuplicatePointDuration();
             labelSpeedOnSecondPoint.Text = UnitsUtils.CombineWithUnits(
                 GsgUiTranslation.TrajFormDuplicatePointEndSpeed(),
-                UnitsOfMeasure.Velocity);          
+                UnitsOfMeasure.MetersPerSecond);          
         }
 
         private void InitNumerics()

@@ -7,19 +7,13 @@ using TalriTiaAppControls.Simple;
 using TalriTiaAppControls.Utils;
 using TalriTiaAppUtilities.Application;
 using TalriTiaAppUtilities.Common;
-using TalriTiaAppUtilities.Helpers;
-using TalriTiaAppUtilities.Logger;
-using TalriTiaAppUtilities.Resources;
 using TalriTiaAppUtilities.Translation;
 using TalriTiaAppUtilities.Units;
-using TortaNia.Exceptions;
 using TortaNia.Formats.Base;
 using TortaNia.Formats.Gpx;
 using TortaNia.Formats.Kml;
 using TortaNia.Formats.Nmea;
-using TortaNia.Internal;
 using TortaNia.Services.GisMath;
-using WelleVia.Editors.Common;
 using WelleVia.Editors.Scenario;
 using WelleVia.Editors.Trajectory.Core;
 using WelleVia.Editors.Trajectory.Exporter;
@@ -178,7 +172,7 @@ namespace GsgUi.Editors.Trajectory.GoogleMaps
       tabPageInterpolation.Text = GsgUiTranslation.TrajConvInterpolation();
       checkBoxInterpolationEnabled.Text = GsgUiTranslation.TrajConvInterpolationEnabled();
       labelInterpolationStep.Text = UnitsUtils.CombineWithUnits(
-          GsgUiTranslation.TrajConvInterpolationStep(), UnitsOfMeasure.TimeSeconds);
+          GsgUiTranslation.TrajConvInterpolationStep(), UnitsOfMeasure.Seconds);
 
       tabPageOtherSettings.Text = GsgUiTranslation.TrajConvParamsEqualization();
       checkBoxAlt.Text = UnitsUtils.CombineWithUnits(
@@ -188,7 +182,7 @@ namespace GsgUi.Editors.Trajectory.GoogleMaps
 
       tabPageNmea.Text = GsgUiTranslation.TrajConvParamsNmea();
       checkBoxStationaryPeriod.Text = UnitsUtils.CombineWithUnits(
-          GsgUiTranslation.TrajConvStationaryPeriod(), UnitsOfMeasure.TimeSeconds);
+          GsgUiTranslation.TrajConvStationaryPeriod(), UnitsOfMeasure.Seconds);
 
       buttonHelp.Text = CommonTranslation.Help();
     }
@@ -561,18 +555,18 @@ namespace GsgUi.Editors.Trajectory.GoogleMaps
 
     private static GisGpxFormat GpxSaveFormatToGpxFormat(GpxFormat gpxSaveFormat)
     {
-      // Both Garmin track extension versions map to one GIS format. Any format not listed throws
+      // Both track versions map to one GIS format. Any format not listed throws
       // FormatException.
-      if (gpxSaveFormat == GpxFormat.Gpx) return GisGpxFormat.Gpx;
-      if (gpxSaveFormat == GpxFormat.GarminTrackExtensionsV1 ||
-          gpxSaveFormat == GpxFormat.GarminTrackExtensionsV2)
+      if (gpxSaveFormat == GpxFormat.Route) return GisGpxFormat.Rte;
+      if (gpxSaveFormat == GpxFormat.Track ||
+          gpxSaveFormat == GpxFormat.Track10)
       {
-        return GisGpxFormat.GarminTrackExtensions;
+        return GisGpxFormat.Trk;
       }
 
-      if (gpxSaveFormat == GpxFormat.Gpxx)
+      if (gpxSaveFormat == GpxFormat.Waypoints)
       {
-        return GisGpxFormat.Gpxx;
+        return GisGpxFormat.Wpt;
       }
 
       #region Throw exception
@@ -598,8 +592,8 @@ namespace GsgUi.Editors.Trajectory.GoogleMaps
 
     private void SetUpWriter(GisGpxWptWriter gpxWriter)
     {
-      // The format is always Gpxx at version 1.1, whatever the target GPX file held.
-      gpxWriter.SetFormat(GpxSaveFormatToGpxFormat(GpxFormat.Gpxx), GisGpxFormatVersion.V1_1);
+      // The format is always a track at version 1.1, whatever the target GPX file held.
+      gpxWriter.SetFormat(GpxSaveFormatToGpxFormat(GpxFormat.Track), GisGpxFormatVersion.Version11);
       // The dynamic call picks TuneUpGpxWriter from the runtime type of the inner writer. The 1.1
       // overload also applies the 1.0 settings, and a type matching neither overload fails at
       // runtime.

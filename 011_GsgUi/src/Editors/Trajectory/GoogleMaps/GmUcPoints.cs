@@ -47,10 +47,10 @@ namespace GsgUi.Editors.Trajectory.GoogleMaps
         private void Localize()
         {
             LvHdrTime.Text = CommonTranslation.Time();
-            LvHdrAltitude.Text = UnitsUtils.CombineWithUnits(CommonTranslation.AltitudeShort(), UnitsOfMeasure.Metre);
-            LvHdrSpeed.Text = UnitsUtils.CombineWithUnits(CommonTranslation.SpeedShort(), UnitsOfMeasure.MetrePerSecond);
-            LvHdrLatitude.Text = UnitsUtils.CombineWithUnits(GisControlsTranslation.Latitude(), UnitsOfMeasure.Degree);
-            LvHdrLongitude.Text = UnitsUtils.CombineWithUnits(GisControlsTranslation.Longitude(), UnitsOfMeasure.Degree);
+            LvHdrAltitude.Text = UnitsUtils.CombineWithUnits(CommonTranslation.AltitudeShort(), UnitsOfMeasure.Meters);
+            LvHdrSpeed.Text = UnitsUtils.CombineWithUnits(CommonTranslation.SpeedShort(), UnitsOfMeasure.MetersPerSecond);
+            LvHdrLatitude.Text = UnitsUtils.CombineWithUnits(GisControlsTranslation.Latitude(), UnitsOfMeasure.Degrees);
+            LvHdrLongitude.Text = UnitsUtils.CombineWithUnits(GisControlsTranslation.Longitude(), UnitsOfMeasure.Degrees);
 
             buttonDuplicate.ToolTipText = buttonDuplicate.Text = GsgUiTranslation.GmUcPointsButtonDuplicate();
             buttonAdd.ToolTipText = buttonAdd.Text = GsgUiTranslation.GmUcPointsButtonAdd();
@@ -141,10 +141,10 @@ namespace GsgUi.Editors.Trajectory.GoogleMaps
             // The copy is inserted at the selected index, so the original point moves to index +
             // 1.
             model.Insert(index, 
-                isSpeedVariant: true,
-                geoCoord: new GisGeoPointConst(point.Latitude, point.Longitude, point.Altitude), 
+                afterBasePoint: false,
+                coord: new GisGeoPointConst(point.Latitude, point.Longitude, point.Altitude), 
                 velocity: point.Speed,
-                durationValue: null);
+                time: null);
 
             // A nonzero duration gives the inserted copy a value of 0 through Modify. The original
             // then gets the exit speed and its time advanced by the duration, e.g. 12.0 s plus 5 s
@@ -190,10 +190,10 @@ namespace GsgUi.Editors.Trajectory.GoogleMaps
 
 
             model.Insert(frm.Index - 1, 
-                isSpeedVariant: false,
-                geoCoord: new GisGeoPointConst(frm.Point.GeoCoord.Latitude, frm.Point.GeoCoord.Longitude, frm.Point.GeoCoord.Altitude), 
+                afterBasePoint: false,
+                coord: new GisGeoPointConst(frm.Point.GeoCoord.Latitude, frm.Point.GeoCoord.Longitude, frm.Point.GeoCoord.Altitude), 
                 velocity: frm.Point.Velocity,
-                durationValue: null);
+                time: null);
             model.Select(frm.Index - 1);
         }
 

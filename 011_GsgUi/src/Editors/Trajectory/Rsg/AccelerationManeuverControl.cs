@@ -170,19 +170,19 @@ namespace GsgUi.Editors.Trajectory.Rsg
             radioButtonDuration.Text = GsgUiTranslation.RsgEditorManeuverDuration();
 
             radioButtonDistance.Text = vertical ? GsgUiTranslation.RsgEditorManeuverVerticalPathLength() : GsgUiTranslation.RsgEditorManeuverOverGroundPathLength();
-            radioButtonDistance.Text += UnitsUtils.GetTranslatedUnitsOfMeasureLabelSuffix(UnitsOfMeasure.Distance);
+            radioButtonDistance.Text += UnitsUtils.GetTranslatedUnitsOfMeasureLabelSuffix(UnitsOfMeasure.Meters);
 
             radioButtonDisplacement.Text = vertical ? GsgUiTranslation.RsgEditorManeuverVerticalDisplacement() : GsgUiTranslation.RsgEditorManeuverDisplacementOverGround();
-            radioButtonDisplacement.Text += UnitsUtils.GetTranslatedUnitsOfMeasureLabelSuffix(UnitsOfMeasure.Distance);
+            radioButtonDisplacement.Text += UnitsUtils.GetTranslatedUnitsOfMeasureLabelSuffix(UnitsOfMeasure.Meters);
 
             checkBoxInitialSpeed.Text = vertical ? GsgUiTranslation.RsgEditorManeuverInitialVerticalSpeed() : GsgUiTranslation.RsgEditorManeuverInitialSpeed();
-            checkBoxInitialSpeed.Text += UnitsUtils.GetTranslatedUnitsOfMeasureLabelSuffix(UnitsOfMeasure.Speed);
+            checkBoxInitialSpeed.Text += UnitsUtils.GetTranslatedUnitsOfMeasureLabelSuffix(UnitsOfMeasure.MetersPerSecond);
 
             labelFinalSpeed.Text = vertical ? GsgUiTranslation.RsgEditorManeuverFinalVerticalSpeed() : GsgUiTranslation.RsgEditorManeuverFinalSpeed();
-            labelFinalSpeed.Text += UnitsUtils.GetTranslatedUnitsOfMeasureLabelSuffix(UnitsOfMeasure.Speed);
+            labelFinalSpeed.Text += UnitsUtils.GetTranslatedUnitsOfMeasureLabelSuffix(UnitsOfMeasure.MetersPerSecond);
 
             labelAcceleration.Text = vertical ? GsgUiTranslation.RsgEditorManeuverVerticalAcceleration() : GsgUiTranslation.RsgEditorManeuverAccelerationOverGround();
-            labelAcceleration.Text += UnitsUtils.GetTranslatedUnitsOfMeasureLabelSuffix(UnitsOfMeasure.Acceleration);
+            labelAcceleration.Text += UnitsUtils.GetTranslatedUnitsOfMeasureLabelSuffix(UnitsOfMeasure.MetersPerSecondSquared);
 
             checkBoxSpeedChangesSign.Text = GsgUiTranslation.RsgEditorManeuverSpeedChangesItsSign();
         }

@@ -62,7 +62,7 @@ namespace GsgUi.Editors.Trajectory.Rsg {
 			var input = new RsgFormatWriterModelClipboardInput(model, cutMode, stateProvider);
 			// Comment tags and long upper-case SCPI headers are written so that the same text
 			// reads back in through the paste path.
-			var output = new RsgFormatWriter(input) { WriteKeepGoingCommentTags = true, HeadersStyle = TortaNia.Protocols.Scpi.HeaderFormat.OutputStyle.LONG_UPPER };
+			var output = new RsgFormatWriter(input) { WriteKeepGoingCommentTags = true, HeadersStyle = TortaNia.Protocols.Scpi.HeaderFormat.OutputStyle.LongUpper };
 			var writer = new StringWriter();
 
 			output.Write(writer);

@@ -22,7 +22,7 @@ namespace GsgUi.Editors.Trajectory.Rsg {
 		/// relies on this count.
 		/// </summary>
 		private const int tailingExtraLinesCount = 1;
-		private static readonly ValueDescription TimeValueDesc = new ValueDescription(UnitsOfMeasure.TIME_SECOND, 0, 0, TimeSpan.MaxValue.TotalSeconds, 0, true, true);
+		private static readonly ValueDescription TimeValueDesc = new ValueDescription(UnitsOfMeasure.Seconds, 0, 0, TimeSpan.MaxValue.TotalSeconds, 0, true, true);
 
 		private enum Columns {
 			TIME,
@@ -40,7 +40,7 @@ namespace GsgUi.Editors.Trajectory.Rsg {
 			}
 
 			private static string[] CommandToStrings(RsgModelItem item) {
-				var scpiSerializer = new ScpiSerializer(TortaNia.Protocols.Scpi.HeaderFormat.OutputStyle.LONG_UPPER);
+				var scpiSerializer = new ScpiSerializer(TortaNia.Protocols.Scpi.HeaderFormat.OutputStyle.LongUpper);
 				item.AcceptVisitor(scpiSerializer);
 
 				return new[] {
@@ -229,9 +229,8 @@ namespace GsgUi.Editors.Trajectory.Rsg {
 
 			int topItemPos = ListViewItems.GetTopItemPosition(backend);
 
-			// This also removes the end row. UpdateFields adds it back with the current
-			// TimeLength.
-			int lastRowToDelete = backend.Items.Count - 1 - startRow;
+			// The end row stays: UpdateFields replaces it with one for the current TimeLength.
+			int lastRowToDelete = backend.Items.Count - 2 - startRow;
 
 			ListViewItems.RemoveListViewItems(backend, startRow, lastRowToDelete);
 

@@ -44,8 +44,8 @@ internal class ScenGeneralDur
         _uc.numericDurDays.Value = p.Days;
         _uc.numericDurHours.Value = p.Hours;
         _uc.numericDurMinutes.Value = p.Minutes;
-        _uc.radioOnce.Checked = p.Repeat == ScenRepeatMode.Once;
-        _uc.radioLooping.Checked = p.Repeat == ScenRepeatMode.Repeat;
+        _uc.radioOnce.Checked = p.Repeat == ScenRepeatMode.Off;
+        _uc.radioLooping.Checked = p.Repeat == ScenRepeatMode.Loop;
         _uc.radioForever.Checked = p.Repeat == ScenRepeatMode.Forever;
         // Enabled state follows the stored mode, not the radios, so it must run after they are
         // set.
@@ -74,11 +74,11 @@ internal class ScenGeneralDur
             // newly checked one sets the mode.
             if (sender == _uc.radioOnce && _uc.radioOnce.Checked)
             {
-                _uc.Params.Duration.Repeat = ScenRepeatMode.Once;
+                _uc.Params.Duration.Repeat = ScenRepeatMode.Off;
             }
             else if (sender == _uc.radioLooping && _uc.radioLooping.Checked)
             {
-                _uc.Params.Duration.Repeat = ScenRepeatMode.Repeat;
+                _uc.Params.Duration.Repeat = ScenRepeatMode.Loop;
             }
             else if (sender == _uc.radioForever && _uc.radioForever.Checked)
             {

@@ -30,8 +30,8 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.Navigation
         public void ParamsToView()
         {
             RefreshFilesList();
-            _uc.comboBoxEnvironment.Enabled = _uc.Params.EnvironmentModel.ParamType == ScenFileNameType.File;
-            _uc.radioButtonEnvironmentFile.Checked = _uc.Params.EnvironmentModel.ParamType == ScenFileNameType.File;
+            _uc.comboBoxEnvironment.Enabled = _uc.Params.EnvironmentModel.ParamType == ScenFileNameType.Filename;
+            _uc.radioButtonEnvironmentFile.Checked = _uc.Params.EnvironmentModel.ParamType == ScenFileNameType.Filename;
             _uc.radioButtonEnvironmentNone.Checked = _uc.Params.EnvironmentModel.ParamType == ScenFileNameType.None;
             _uc.comboBoxEnvironment.Text = _uc.Params.EnvironmentModel.FileName;
         }
@@ -62,7 +62,7 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.Navigation
             if (_uc.radioButtonEnvironmentNone.Checked)
                 _uc.Params.EnvironmentModel.ParamType = ScenFileNameType.None;
             else
-                _uc.Params.EnvironmentModel.ParamType = ScenFileNameType.File;
+                _uc.Params.EnvironmentModel.ParamType = ScenFileNameType.Filename;
             // The file name is stored even when None is picked, so switching back to File keeps
             // the last typed or chosen name.
             _uc.Params.EnvironmentModel.FileName = _uc.comboBoxEnvironment.Text;

@@ -32,9 +32,9 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.Navigation
             // The list is refilled before the text is set, so that the combo shows the stored file
             // name against the current set of event files.
             RefreshFilesList();
-            _uc.comboEventsFile.Enabled = _uc.Params.EventData.ParamType == ScenFileNameType.file;
-            _uc.radioEventsFile.Checked = _uc.Params.EventData.ParamType == ScenFileNameType.file;
-            _uc.radioEventsNone.Checked = _uc.Params.EventData.ParamType == ScenFileNameType.none;
+            _uc.comboEventsFile.Enabled = _uc.Params.EventData.ParamType == ScenFileNameType.Filename;
+            _uc.radioEventsFile.Checked = _uc.Params.EventData.ParamType == ScenFileNameType.Filename;
+            _uc.radioEventsNone.Checked = _uc.Params.EventData.ParamType == ScenFileNameType.None;
             _uc.comboEventsFile.Text = _uc.Params.EventData.FileName;
         }
 
@@ -59,9 +59,9 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.Navigation
                 return;
 
             if (_uc.radioEventsNone.Checked)
-                _uc.Params.EventData.ParamType = ScenFileNameType.none;
+                _uc.Params.EventData.ParamType = ScenFileNameType.None;
             else
-                _uc.Params.EventData.ParamType = ScenFileNameType.file;
+                _uc.Params.EventData.ParamType = ScenFileNameType.Filename;
             // The combo text is stored even when "none" is chosen, so the last file name is kept
             // if the user switches back to a file.
             _uc.Params.EventData.FileName = _uc.comboEventsFile.Text;

@@ -51,7 +51,7 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.Navigation
 
             _uc.radioNavdataDefault.Checked = val == ScenNavData.Default;
             _uc.radioNavdataDownload.Checked = val == ScenNavData.Download;
-            _uc.radioNavdataFiles.Checked = val == ScenNavData.Files;
+            _uc.radioNavdataFiles.Checked = val == ScenNavData.Filename;
             FilesToView();
 
             UpdateControlsEnableState();
@@ -70,7 +70,7 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.Navigation
             if (_uc.radioNavdataDownload.Checked)
                 _uc.Params.Navdata.ParamType = ScenNavData.Download;
             else if (_uc.radioNavdataFiles.Checked)
-                _uc.Params.Navdata.ParamType = ScenNavData.Files;
+                _uc.Params.Navdata.ParamType = ScenNavData.Filename;
             else 
                 _uc.Params.Navdata.ParamType = ScenNavData.Default;
 
@@ -132,7 +132,7 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.Navigation
 
         private void UpdateControlsEnableState()
         {
-            var forFiles = _uc.Params.Navdata.ParamType == ScenNavData.Files;
+            var forFiles = _uc.Params.Navdata.ParamType == ScenNavData.Filename;
 
             _uc.tvEphemeris.Enabled = forFiles;
             _uc.buttonNavdataEdit.Enabled = forFiles;
@@ -142,7 +142,7 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.Navigation
 
             // When the scenario repeats forever, only the Download option stays enabled; Default
             // and Files are greyed out.
-            var noDownload = _uc.Params.Duration.Repeat == ScenRepeatMode.Infinite;
+            var noDownload = _uc.Params.Duration.Repeat == ScenRepeatMode.Forever;
             _uc.radioNavdataDefault.Enabled = !noDownload;
             _uc.radioNavdataFiles.Enabled = !noDownload;
         }

@@ -101,8 +101,8 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.Navigation
         private void TypeToView()
         {
             RefreshFilesList();
-            _uc.radioTraj3gpp.Checked = _uc.Params.TrajUser.ParamType == ScenTraj.ThreeGPP;
-            _uc.radioTrajFile.Checked = _uc.Params.TrajUser.ParamType == ScenTraj.File;
+            _uc.radioTraj3gpp.Checked = _uc.Params.TrajUser.ParamType == ScenTraj.Gpp3;
+            _uc.radioTrajFile.Checked = _uc.Params.TrajUser.ParamType == ScenTraj.Filename;
             _uc.radioTrajCircle.Checked = _uc.Params.TrajUser.ParamType == ScenTraj.Circle;
             _uc.radioTrajStatic.Checked = _uc.Params.TrajUser.ParamType == ScenTraj.Static;
             
@@ -125,7 +125,7 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.Navigation
             _uc.numericTrajCircSpeed.Value = (decimal) _uc.Params.TrajParams.CircSpeed;
             var dir = _uc.Params.TrajParams.CircDirection;
             _uc.radioTrajCircClock.Checked = dir == ScenTrajCircDir.Clockwise;
-            _uc.radioTrajCircAntiClock.Checked = dir == ScenTrajCircDir.Anticlockwise;
+            _uc.radioTrajCircAntiClock.Checked = dir == ScenTrajCircDir.AntiClockwise;
         }
 
 
@@ -155,10 +155,10 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.Navigation
             _uc.Params.TrajUser.FileLooping = false;
 
             if (_uc.radioTraj3gpp.Checked)
-                _uc.Params.TrajUser.ParamType = ScenTraj.ThreeGPP;  
+                _uc.Params.TrajUser.ParamType = ScenTraj.Gpp3;  
             else if (_uc.radioTrajFile.Checked)
             {
-                _uc.Params.TrajUser.ParamType = ScenTraj.File;
+                _uc.Params.TrajUser.ParamType = ScenTraj.Filename;
                 _uc.Params.TrajUser.FileLooping = _uc.checkBoxFileLooping.Checked;
             }
             else if (_uc.radioTrajCircle.Checked)
@@ -184,7 +184,7 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.Navigation
             else
                 _uc.Params.TrajParams.CircDirection = _uc.radioTrajCircClock.Checked
                                                           ? ScenTrajCircDir.Clockwise
-                                                          : ScenTrajCircDir.Anticlockwise;
+                                                          : ScenTrajCircDir.AntiClockwise;
             _uc.FireParamsChanged();
         }
 

@@ -32,9 +32,9 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.Navigation
             // The file list is reloaded before the combo text is set, so the text is shown against
             // the current list of vehicle files.
             RefreshFilesList();
-            _uc.comboBoxVehicle.Enabled = _uc.Params.VehicleModel.ParamType == ScenFileNameType.file;
-            _uc.radioButtonVehicleFile.Checked = _uc.Params.VehicleModel.ParamType == ScenFileNameType.file;
-            _uc.radioButtonVehicleNone.Checked = _uc.Params.VehicleModel.ParamType == ScenFileNameType.none;
+            _uc.comboBoxVehicle.Enabled = _uc.Params.VehicleModel.ParamType == ScenFileNameType.Filename;
+            _uc.radioButtonVehicleFile.Checked = _uc.Params.VehicleModel.ParamType == ScenFileNameType.Filename;
+            _uc.radioButtonVehicleNone.Checked = _uc.Params.VehicleModel.ParamType == ScenFileNameType.None;
             _uc.comboBoxVehicle.Text = _uc.Params.VehicleModel.FileName;
         }
 
@@ -60,9 +60,9 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.Navigation
                 return;
         
             if (_uc.radioButtonVehicleNone.Checked)
-                _uc.Params.VehicleModel.ParamType = ScenFileNameType.none;
+                _uc.Params.VehicleModel.ParamType = ScenFileNameType.None;
             else   
-                _uc.Params.VehicleModel.ParamType = ScenFileNameType.file;
+                _uc.Params.VehicleModel.ParamType = ScenFileNameType.Filename;
             // The file name is stored even in "none" mode, so the earlier choice comes back when
             // the user selects a file again.
             _uc.Params.VehicleModel.FileName = _uc.comboBoxVehicle.Text;

@@ -99,7 +99,7 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.Navigation
         {
             if (mode == UpdateViewMode.Update)
             {
-                var bVehicleOrScenEnv = Settings.AppSettings.Scenario.UseSketchupModels.Value != 0 || Params.VehicleModel.ParamType != 0 || Params.EnvironmentModel.ParamType != 0;
+                var bVehicleOrScenEnv = WelleVia.Utils.Settings.AppSettings.Scenario.UseSketchupModels.Value != 0 || Params.VehicleModel.ParamType != 0 || Params.EnvironmentModel.ParamType != 0;
                 groupBoxVehicle.Visible = bVehicleOrScenEnv;
                 groupBoxEnvironment.Visible = bVehicleOrScenEnv;
             }

@@ -165,7 +165,7 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.SatellitePreview
                 satNumberConstrainsPanel = new TableLayoutPanel();
                 // Both counts share one description, so min and max each start at 8 within 1 to
                 // 20.
-                var countParams = new ValueDescription(UnitsOfMeasure.None, 8.0, 1.0, 20.0);
+                var countParams = new ValueDescription(UnitsOfMeasure.None, 8.0, 1.0, 20.0, 0);
                 minSatellitesCount = new NumericCtrl();
                 maxSatellitesCount = new NumericCtrl();
                 UnitsDisplayUtils.ConfigureNumericControl(minSatellitesCount, countParams);
@@ -207,7 +207,7 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.SatellitePreview
                 gnssComboBinder = new ComboBinder<GnssType>(systemsComboBox, GnssDescription.GetGnssToNameDict(), control.BindingContext);
 
                 // Both DOP bounds default to 2.00 in the range 0 to 15, with two decimals.
-                var dopParams = new ValueDescription(UnitsOfMeasure.None, 2.0, 0, 15.0, decimalPlaces: 2);
+                var dopParams = new ValueDescription(UnitsOfMeasure.None, 2.0, 0, 15.0, precision: 2);
                 DesiredMinDopValue = this.AddNumeric("Desired min DOP value", dopParams);
                 DesiredMaxDopValue = this.AddNumeric("Desired max DOP value", dopParams);
 
@@ -215,7 +215,8 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.SatellitePreview
                 control.AddControl("Use only duration-visible satellites", checkBoxUseOnlyDurationVisibleSats);
                 control.AddControl("Supress satellites visibility changes", checkBoxSupressSatelliteVisibilityChange);
                 // Default 200 in steps of 10, up to 10000; this value is sent as PopulationSize.
-                variationsCount = control.AddNumeric("Variations on each step", new ValueDescription(UnitsOfMeasure.None, 200, decimalPlaces: 0, stepIncrement: 10, maxValue:10000));
+                variationsCount = control.AddNumeric("Variations on each step", new ValueDescription(UnitsOfMeasure.None, 200, 0, 10000, 0));
+                variationsCount.Increment = 10;
                 uiSettingsGroupWrapper.AddControlSettingsAutomatically(this);
             }
 

@@ -85,7 +85,7 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.SatellitePreview
                 for (int s = 1; s <= 37; s++)
                     satEnabledCheckBoxes[new SatId(s, gnss)] = new CheckBox()
                     {
-                        Text = new SatelliteId(gnss, s, SatelliteId.InstanceType.Basic).ToString(),
+                        Text = new SatelliteId(gnss, s, SatelliteId.InstanceType.Principal).ToString(),
                         Checked = true,
                         Parent = panel,
                         Margin = new Padding(0),
@@ -310,7 +310,7 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.SatellitePreview
                     var id = pair.Key;
                     var satData = pair.Value;
 
-                    var satInfo = TalriTiaNmea.Messages.SatelliteInfo.CreateSatelliteInfo(new SatelliteId(id.Sys, id.Id, SatelliteId.InstanceType.Basic), satData.elevation, satData.azimuth,
+                    var satInfo = TalriTiaNmea.Messages.SatelliteInfo.CreateSatelliteInfo(new SatelliteId(id.Sys, id.Id, SatelliteId.InstanceType.Principal), satData.elevation, satData.azimuth,
                         satData.elevation >= data.ElevationMask ? 100 : 0, 0);
 
                     // Key is whole seconds since the first waypoint. It is created only when the
@@ -663,7 +663,7 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.SatellitePreview
             var duration = new TimeSpan((int)d.Days, (int)d.Hours, (int)d.Minutes, 0);
             
             WaypointModel model = null;
-            if (paramsManager.TrajUser.ParamType == ScenTraj.File)
+            if (paramsManager.TrajUser.ParamType == ScenTraj.Filename)
             {
                 model = GetTrajectory(paramsManager.TrajUser.FileName);
             }
@@ -675,7 +675,7 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.SatellitePreview
 
                 // Waypoints are generated for the constant start position only,
                 // so for any other trajectory type the user is warned.
-                if (paramsManager.TrajUser.ParamType != ScenTraj.TrajExact)
+                if (paramsManager.TrajUser.ParamType != ScenTraj.Static)
                 {
                     MsgBox.Warning(this, GsgUiTranslation.SatellitesPreviewForStartPosition());
                 }

@@ -308,35 +308,35 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.Signals
 			string name = GsgUiTranslation.ScenSignInterSatId();
 			string descr = GsgUiTranslation.ScenSignInterSatIdDescr();
 
-			if (newSignalType.Equals(GnssDescription.GetName(GnssType.GnssType_GPS)))
+			if (newSignalType.Equals(GnssDescription.GetName(GnssType.Gps)))
 			{
-				Signal.SatId.SetPrnType(GnssType.GnssType_GPS);
-				AddRangesForSignalType(GnssDescription.GetName(GnssType.GnssType_GPS), initializeRanges);
+				Signal.SatId.SetPrnType(GnssType.Gps);
+				AddRangesForSignalType(GnssDescription.GetName(GnssType.Gps), initializeRanges);
 			}
-			else if (newSignalType.Equals(GnssDescription.GetName(GnssType.GnssType_GLONASS)))
+			else if (newSignalType.Equals(GnssDescription.GetName(GnssType.Glonass)))
 			{
-				Signal.SatId.SetPrnType(GnssType.GnssType_GLONASS);
-				AddRangesForSignalType(GnssDescription.GetName(GnssType.GnssType_GLONASS), initializeRanges);
+				Signal.SatId.SetPrnType(GnssType.Glonass);
+				AddRangesForSignalType(GnssDescription.GetName(GnssType.Glonass), initializeRanges);
 			}
-			else if (newSignalType.Equals(GnssDescription.GetName(GnssType.GnssType_Galileo)))
+			else if (newSignalType.Equals(GnssDescription.GetName(GnssType.Galileo)))
 			{
-				Signal.SatId.SetPrnType(GnssType.GnssType_Galileo);
-				AddRangesForSignalType(GnssDescription.GetName(GnssType.GnssType_Galileo), initializeRanges);
+				Signal.SatId.SetPrnType(GnssType.Galileo);
+				AddRangesForSignalType(GnssDescription.GetName(GnssType.Galileo), initializeRanges);
 			}
-			else if (newSignalType.Equals(GnssDescription.GetName(GnssType.GnssType_BeiDou)))
+			else if (newSignalType.Equals(GnssDescription.GetName(GnssType.Beidou)))
 			{
-				Signal.SatId.SetPrnType(GnssType.GnssType_BeiDou);
-				AddRangesForSignalType(GnssDescription.GetName(GnssType.GnssType_BeiDou), initializeRanges);
+				Signal.SatId.SetPrnType(GnssType.Beidou);
+				AddRangesForSignalType(GnssDescription.GetName(GnssType.Beidou), initializeRanges);
 			}
-			else if (newSignalType.Equals(GnssDescription.GetName(GnssType.GnssType_QZSS)))
+			else if (newSignalType.Equals(GnssDescription.GetName(GnssType.Qzss)))
 			{
-				Signal.SatId.SetPrnType(GnssType.GnssType_QZSS);
-				AddRangesForSignalType(GnssDescription.GetName(GnssType.GnssType_QZSS), initializeRanges);
+				Signal.SatId.SetPrnType(GnssType.Qzss);
+				AddRangesForSignalType(GnssDescription.GetName(GnssType.Qzss), initializeRanges);
 			}
-			else if (newSignalType.Equals(GnssDescription.GetName(GnssType.GnssType_IRNSS)))
+			else if (newSignalType.Equals(GnssDescription.GetName(GnssType.Irnss)))
 			{
-				Signal.SatId.SetPrnType(GnssType.GnssType_IRNSS);
-				AddRangesForSignalType(GnssDescription.GetName(GnssType.GnssType_IRNSS), initializeRanges);
+				Signal.SatId.SetPrnType(GnssType.Irnss);
+				AddRangesForSignalType(GnssDescription.GetName(GnssType.Irnss), initializeRanges);
 			}
 
 			Signal.SignalType = newSignalType;

@@ -69,7 +69,7 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.Signals
             _uc.signalsIrnssL5.Text = WelleVia.Translation.GnssTranslation.IRNSSL5();
             _uc.signalsSbasL1.Text = WelleVia.Translation.GnssTranslation.SBASL1SBAS();
             _uc.signalsSbasL5.Text = WelleVia.Translation.GnssTranslation.SBASL5SBAS();
-            _uc.labelElevMask.Text = UnitsUtils.CombineWithUnits(GsgUi.Translation.GsgUiTranslation.ScenSignElevationMask(), UnitsOfMeasure.Degree);
+            _uc.labelElevMask.Text = UnitsUtils.CombineWithUnits(GsgUi.Translation.GsgUiTranslation.ScenSignElevationMask(), UnitsOfMeasure.Degrees);
         }
 
         public void InitToolTips()

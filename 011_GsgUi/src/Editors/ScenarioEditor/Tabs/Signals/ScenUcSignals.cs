@@ -193,7 +193,7 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.Signals
 
             // Setting Checked here raises CheckedChanged when the state differs. The handler then
             // writes the same value back to Params and calls FireParamsChanged.
-            checkBoxRandomMpCp.Checked = Params.SignalsRandomMpCp.Value == ScenRandomMpCp.Include;
+            checkBoxRandomMpCp.Checked = Params.SignalsRandomMpCp.Value == ScenRandomMpCp.On;
 
             // Only a mode of exactly 1 shows as checked. OnDisableSignalPowerOffsetsChanged writes
             // only 1 or 0.
@@ -273,8 +273,8 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.Signals
         private void OnRandomMpCpCheckedChanged(object sender, EventArgs e)
         {
             Params.SignalsRandomMpCp.Value = checkBoxRandomMpCp.Checked
-                ? ScenRandomMpCp.Include
-                : ScenRandomMpCp.Exclude;
+                ? ScenRandomMpCp.On
+                : ScenRandomMpCp.Off;
 
             FireParamsChanged();
         }

@@ -1,0 +1,49 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using global::GsgUi.Editors.AntennaEditor;
+using GsgStudio.Tests.GsgUi;
+using WelleVia.Editors.Antenna;
+using Xunit;
+
+namespace GsgStudio.Tests.GsgUiEditors
+{
+    [Collection(GsgUiStateCollection.Name)]
+    public class AntennaEditorTests
+    {
+        [Fact]
+        public void FrequencyAddedAsACopyThroughTheAddDialogIsSaved()
+        {
+            EditorTestSetup.Prepare();
+            string path = EditorTestSetup.TempPath(".ant");
+            // A small 2 x 2 pattern keeps the table quick to fill.
+            var measurement = new AntennaModel.Measurement { Frequency = 1575420000, ThetaCount = 2, PhiCount = 2 };
+            measurement.Data.AddRange(new[]
+            {
+                new AntennaModel.Item(0, 0, 1.5), new AntennaModel.Item(90, 0, -2),
+                new AntennaModel.Item(0, 90, 3), new AntennaModel.Item(90, 90, -4),
+            });
+            Assert.True(AntennaFileWriter.TryWriteAntennaModel(path, new AntennaModel(new List<AntennaModel.Measurement> { measurement })));
+
+            var editor = new AntennaPatternEditor();
+            editor.Show();
+            Assert.True(editor.Open(path));
+            EditorTestSetup.AnswerDialog<AddMeasurementControl>(dialog =>
+            {
+                EditorTestSetup.Find<NumericUpDown>(dialog, "numericFrequency").Value = 1227600000;
+                EditorTestSetup.Find<Button>(dialog, "buttonOk").PerformClick();
+            });
+            EditorTestSetup.Find<Button>(editor, "btnAddFrequency").PerformClick();
+            Assert.True(editor.IsModified());
+            Assert.True(editor.Save());
+            editor.Close();
+
+            var read = new AntennaModel();
+            Assert.True(AntennaFileReader.TryReadAntennaModel(path, read));
+            File.Delete(path);
+            Assert.Equal(new[] { 1575420000.0, 1227600000.0 }, read.GetFrequencies());
+            Assert.Equal(new[] { 1.5, -2, 3, -4 }, read.Measurements[1].Data.Select(item => item.Value));
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using System.IO;
+using System.Windows.Forms;
+using global::GsgUi.Editors.ScenarioEditor;
+using GsgStudio.Tests.GsgUi;
+using WelleVia.Editors.Scenario;
+using Xunit;
+
+namespace GsgStudio.Tests.GsgUiEditors
+{
+    [Collection(GsgUiStateCollection.Name)]
+    public class ScenarioEditorTests
+    {
+        [Fact]
+        public void DurationSetInTheGeneralTabIsSavedAndShownInThePanel()
+        {
+            EditorTestSetup.Prepare();
+            string path = EditorTestSetup.TempPath(".scen");
+            var written = new ScenParamsManager();
+            written.Duration.Hours = 2;
+            written.Temperature.Value = 25;
+            Assert.True(written.Save(path));
+
+            var editor = new FormScenarioEditor();
+            editor.Show();
+            Assert.True(editor.Open(path));
+            var hours = EditorTestSetup.Find<NumericUpDown>(editor, "numericDurHours");
+            Assert.Equal(2, hours.Value);
+            Assert.False(editor.IsModified());
+
+            hours.Value = 5;
+            Assert.True(editor.IsModified());
+            Assert.True(editor.Save());
+            string panel = EditorTestSetup.Find<RichTextBox>(editor, "textScenario").Text;
+            editor.Close();
+
+            var read = new ScenParamsManager();
+            read.Load(path);
+            File.Delete(path);
+            Assert.Equal(5, read.Duration.Hours);
+            Assert.Equal(25, read.Temperature.Value);
+            // The side panel shows the text that was saved.
+            Assert.Equal(read.Serialize().Replace("\r\n", "\n"), panel.Replace("\r\n", "\n"));
+        }
+    }
+}

@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using TalriTiaAppControls.Controls;
+using TortaNia.BaseTypes;
+using WelleVia.Editors.Trajectory.Rsg;
+using global::GsgUi.Editors.Trajectory.Rsg;
+using GsgStudio.Tests.GsgUiEditors;
+using Xunit;
+
+namespace GsgStudio.Tests.GsgUiTrajectory
+{
+    public class RsgEditorTests
+    {
+        [Fact]
+        public void CommandEditedInRsgEditorIsSavedAndReadBack()
+        {
+            TrajectoryTestSetup.Prepare();
+            var path = EditorTestSetup.TempPath(".traj");
+            var source = new RsgModel { StartPosition = new GisGeoPointConst(55.5, 37.25, 150) };
+            source.SetItems(new List<RsgModelItem>
+            {
+                RsgModel.CreateModelItem(new SpeedCommand(TimeSpan.Zero, 10)),
+                RsgModel.CreateModelItem(new HeadingCommand(TimeSpan.FromSeconds(10), 90)),
+            }, TimeSpan.FromSeconds(20));
+            RsgFileWriter.Write(path, source);
+            try
+            {
+                using (var editor = new RsgEditor())
+                {
+                    editor.Show();
+                    Assert.True(editor.Open(path));
+                    Assert.False(editor.IsModified());
+
+                    // Edit the speed command through the command dialog: 10 m/s becomes 7 m/s.
+                    editor.Model.Select(0);
+                    EditorTestSetup.AnswerDialog<CommandEditorControl>(dialog =>
+                    {
+                        TrajectoryTestSetup.Descendants(dialog).OfType<NumericCtrl>().Single().DoubleValue = 7;
+                        ((Button)dialog.AcceptButton).PerformClick();
+                    });
+                    EditorTestSetup.Find<ToolStrip>(editor, "toolStrip").Items["toolItemEdit"].PerformClick();
+
+                    Assert.True(editor.IsModified());
+                    Assert.True(editor.Save());
+                }
+
+                var loaded = new RsgModel();
+                RsgFileReader.Read(path, loaded);
+                var speed = loaded.GetItem(0);
+                Assert.Equal(source.GetItem(0).Name, speed.Name);
+                Assert.Equal(7.0, RsgModel.GetCommandArgumentsList(speed)[0].Value, 6);
+                Assert.Equal(TimeSpan.FromSeconds(20), loaded.TimeLength);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+    }
+}
