@@ -44,7 +44,7 @@ namespace GsgStudio.Tests.GsgStudioView
             this.output = output;
         }
 
-        [Fact(Skip = "Under Mono it hangs (a busy loop) while Window > Close all closes the launched windows; open in issue 12")]
+        [Fact]
         public void MainFrameOpensEveryToolAndMenuActionThenExitsWithTheSettingsSaved()
         {
             // Program.Main runs on an STA thread; so does this.
@@ -74,6 +74,8 @@ namespace GsgStudio.Tests.GsgStudioView
             AppSettings.Emulator.FsRoot.Value = Path.Combine(dir, "Emulator", "FsRoot") + Path.DirectorySeparatorChar;
             AppSettings.Emulator.IsUsed.Value = 1;
             Directory.CreateDirectory(AppSettings.Scenario.RepoPath.Value);
+            // Mono's file dialogs start in the desktop folder and refuse to work without it.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
             Directory.CreateDirectory(AppSettings.Emulator.FsRoot.Value);
             TranslationEngine.CurrentLanguage = SupportedLanguages.GetLanguageByName(AppSettings.General.UiLanguageName.Value);
             Logger log = Log.Create("AppLog");
@@ -149,8 +151,7 @@ namespace GsgStudio.Tests.GsgStudioView
                 { form.menuItemRealtimeScenarioPlayer, "FormRsgPlayer" },
                 { form.menuItemSpoofingTest, "SpoofingTestEditor" },
                 { form.menuItemTrajectoryConverter, "GmUcConverter" },
-                // The antenna pattern editor (its own test opens, edits and saves a pattern) is
-                // left out here: under Mono, closing its OpenGL view inside this MDI frame hangs.
+                { form.menuItemAntennaPatternEditor, "AntennaPatternEditor" },
             };
             foreach (var launcher in launchers)
             {
@@ -237,7 +238,9 @@ namespace GsgStudio.Tests.GsgStudioView
                 {
                     FileNameBox(dialog).Text = nextFileName;
                     nextFileName = null;
-                    ((Button)dialog.AcceptButton).PerformClick();
+                    // Posted, so this tick ends and the next one can answer a box the dialog opens.
+                    var accept = (Button)dialog.AcceptButton;
+                    dialog.BeginInvoke((Action)accept.PerformClick);
                 }
                 else
                 {
