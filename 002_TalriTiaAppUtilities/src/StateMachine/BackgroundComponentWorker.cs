@@ -26,8 +26,6 @@ namespace TalriTiaAppUtilities.StateMachine
             this.name = name;
         }
 
-        public bool IsRunning { get { return thread != null; } }
-
         public void Attach(IProcessable processable)
         {
             lock (actions)

@@ -8,8 +8,6 @@ namespace TalriTiaAppUtilities.StateMachine
     {
         private BackgroundComponentWorker worker;
 
-        protected BackgroundComponentWorker Worker { get { return worker; } }
-
         /// <summary>
         /// The core to attach to the worker, or null when there is none.
         /// </summary>
