@@ -10,12 +10,15 @@ using System.Windows.Forms;
 using TalriTiaAppControls.Utils;
 using TalriTiaAppUtilities.ObnevelLog;
 using TalriTiaAppUtilities.Translation;
+using TortaNia.BaseTypes;
+using WelleVia.Editors.Trajectory.Rsg;
 using WelleVia.Exceptions;
 using WelleVia.Remote;
 using WelleVia.Remote.Device.Core;
 using WelleVia.Utils.Security;
 using WelleVia.Utils.Settings;
 using GsgUi.Common;
+using GsgUi.Editors.Trajectory.Rsg;
 using GsgStudio.Tests.WelleViaRemote;
 using GsgStudioView.App;
 using GsgStudioView.App.MainFrame;
@@ -174,14 +177,23 @@ namespace GsgStudio.Tests.GsgStudioView
             form.menuItemCloseAll.PerformClick();
             Pump(() => form.MdiChildren.Length == 0);
             Assert.Empty(form.MdiChildren);
+            // Save As is the one the File menu shows while the editor is active (after the
+            // editors opened and closed above).
             form.menuItemRsgEditor.PerformClick();
             Pump(() => form.GetActiveEditor() != null);
-            Assert.True(form.menuItemSaveAs.Enabled);
+            var saveAs = FileMenuItem(form, CommonTranslation.MenuItemSaveAs());
+            Assert.True(saveAs.Enabled);
             string path = Path.Combine(AppSettings.Scenario.RepoPath.Value, "test.traj");
             nextFileName = path;
-            form.menuItemSaveAs.PerformClick();
+            saveAs.PerformClick();
             Assert.True(File.Exists(path), "Save As wrote no " + path);
             Assert.Equal(path, form.GetActiveEditor().GetPath());
+            // A changed start position, then File > Save as shown writes it.
+            ((RsgEditor)form.GetActiveEditor()).Model.StartPosition = new GisGeoPointConst(10, 20, 30);
+            FileMenuItem(form, CommonTranslation.MenuItemSave()).PerformClick();
+            var saved = new RsgModel();
+            RsgFileReader.Read(path, saved);
+            Assert.Equal(10, saved.StartPosition.Latitude, 6);
 
             // File > Recent reopens it, File > Open opens it through the open dialog.
             form.menuItemCloseAll.PerformClick();
@@ -247,6 +259,14 @@ namespace GsgStudio.Tests.GsgStudioView
                     dialog.Close();
                 }
             }
+        }
+
+        /// <summary>
+        /// The item with this text that the main frame's File menu holds.
+        /// </summary>
+        private static ToolStripItem FileMenuItem(FormMainFrame form, string text)
+        {
+            return form.menuItemFile.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == text);
         }
 
         /// <summary>

@@ -22,6 +22,11 @@ namespace GsgStudioView.App.MainFrame
             _form.menuItemSaveAs.Text = CommonTranslation.MenuItemSaveAs();
             _form.menuItemRecent.Text = CommonTranslation.MenuItemRecent();
             _form.menuItemExit.Text = CommonTranslation.MenuItemExit();
+            // Mono merges the active editor's File items into this drop-down again at each
+            // activation, but its revert does not put back the Save and Save As they replaced,
+            // so both vanish. Kept out of Mono's merge, the drop-down keeps its own, which save the
+            // active editor. .NET merges the items of a drop-down without asking its AllowMerge.
+            _form.menuItemFile.DropDown.AllowMerge = false;
             // handlers
             UpdateMenuItems();
             // Clicks on recent files go to the private path overload of OnOpen. The public OnOpen
