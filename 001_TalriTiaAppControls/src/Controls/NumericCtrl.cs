@@ -36,6 +36,10 @@ namespace TalriTiaAppControls.Controls
         /// <inheritdoc />
         protected override void OnValidating(CancelEventArgs e)
         {
+            // The typed text is taken first. After the program has set the same text again, Mono
+            // does not mark the next typing as a user edit, and Value would keep the old number.
+            ValidateEditText();
+
             //Round the value according to precision.
             if (DecimalPlaces > 0)
             {

@@ -54,5 +54,40 @@ namespace GsgStudio.Tests.GsgUiEditors
             Assert.Equal(2, saved.ChannelNumber);
             Assert.Equal(2, read.Events.Count);
         }
+
+        [Fact]
+        public void PrnTypedIntoTheEventDialogIsTheOneSaved()
+        {
+            EditorTestSetup.Prepare();
+            string path = EditorTestSetup.TempPath(".even");
+            var written = new GsgEventsManager();
+            written.Events.Add(new GsgEventAbsPower { Time = 10 });
+            Assert.True(written.Save(path));
+            var editor = new FormEventsEditor();
+            editor.Show();
+            Assert.True(editor.Open(path));
+
+            // Add, a multipath event, PRN 5 typed (the text box's text changes), then OK takes
+            // the focus.
+            EditorTestSetup.AnswerDialog<FormGsgEventParams>(dialog =>
+            {
+                var type = EditorTestSetup.Find<ComboBox>(dialog, "comboEventType");
+                type.SelectedIndex = type.FindString(GsgEventUiAdaptor.GetEventTypeString(GsgEventType.Multipath));
+                var prn = EditorTestSetup.Find<NumericCtrl>(dialog, "numericEventTarget");
+                prn.Select();
+                prn.Controls.OfType<TextBox>().Single().Text = "5";
+                var ok = EditorTestSetup.Find<Button>(dialog, "btnOk");
+                ok.Select();
+                ok.PerformClick();
+            });
+            EditorTestSetup.Find<ToolStrip>(editor, "toolStrip").Items["toolItemAdd"].PerformClick();
+            Assert.True(editor.Save());
+            editor.Close();
+
+            var read = new GsgEventsManager();
+            read.Load(path);
+            File.Delete(path);
+            Assert.Equal(5, read.Events.OfType<GsgEventMultipath>().Single().SatelliteId.Prn);
+        }
     }
 }
