@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using TortaNia.BaseTypes;
 using TortaNia.Formats.Csv;
 using TortaNia.Formats.Gpx;
 using TortaNia.Formats.Kml;
+using TortaNia.Formats.Nmea;
 using Xunit;
 
 namespace GsgStudio.Tests.TortaNia
@@ -65,6 +67,26 @@ namespace GsgStudio.Tests.TortaNia
             File.Delete(path);
 
             AssertSamePositions(read);
+        }
+
+        [Fact]
+        public void NmeaLogWithGgaBeforeRmcOfAnotherDayReadsEverySecond()
+        {
+            // Each second a GGA (no date: today is assumed), then the RMC dated 23 March 1994.
+            Func<string, string> sentence = body => "$" + body + "*" + body.Aggregate(0, (c, ch) => c ^ ch).ToString("X2");
+            string path = TempFile(".nmea");
+            File.WriteAllLines(path, Enumerable.Range(0, 5).SelectMany(i => new[]
+            {
+                sentence($"GPGGA,12000{i}.00,4807.0{i}000,N,01131.00000,E,1,08,0.9,545.4,M,46.9,M,,"),
+                sentence($"GPRMC,12000{i}.00,A,4807.0{i}000,N,01131.00000,E,0.0,0.0,230394,,"),
+            }));
+
+            IList<GisWaypoint> read = new GisNmeaWptReader().Read(path, null);
+            File.Delete(path);
+
+            Assert.Equal(5, read.Count);
+            Assert.Equal(TimeSpan.FromSeconds(4), read[4].Time);
+            Assert.Equal(48 + 7.04 / 60, read[4].Latitude, 9);
         }
 
         [Fact]

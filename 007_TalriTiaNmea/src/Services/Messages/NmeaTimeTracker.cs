@@ -166,7 +166,8 @@ namespace TalriTiaNmea.Services.Messages
       public DateTime CurrentDateTime => current.Time;
 
       /// <summary>
-      /// The tracked time went back or became unknown.
+      /// The tracked time went back or became unknown, or an RMC showed the date assumed for it
+      /// wrong.
       /// </summary>
       public event EventHandler Invalidated;
 
@@ -280,6 +281,10 @@ namespace TalriTiaNmea.Services.Messages
             dayReported = true;
             // a date learned for a time tracked so far without one applies to the current epoch
             if (rawCurrent.TimeState == TimeState.TimeOnly) {
+               // the date assumed so far was wrong: what users took with it is no longer valid
+               if (rawCurrent.Time.Date != date.Date) {
+                  Invalidated?.Invoke(this, EventArgs.Empty);
+               }
                rawCurrent = new NmeaDateTime(date.Date + rawCurrent.Time.TimeOfDay, TimeState.DateTimeValid);
             }
             return new NmeaDateTime(time.Combine(date), TimeState.DateTimeValid);
