@@ -239,8 +239,8 @@ namespace GsgUi.Editors.AntennaEditor
 
             foreach (AntennaModel.Item item in measurement.Data)
             {
-                var thetaWithUnits = UnitsUtils.CombineWithUnits(item.Theta.ToString(), UnitsOfMeasure.Radians);
-                var phiWithUnits = UnitsUtils.CombineWithUnits(item.Phi.ToString(), UnitsOfMeasure.Radians);
+                var thetaWithUnits = UnitsUtils.CombineWithUnits(item.Theta.ToString(), UnitsOfMeasure.Degrees);
+                var phiWithUnits = UnitsUtils.CombineWithUnits(item.Phi.ToString(), UnitsOfMeasure.Degrees);
                 tvAntenna.Rows.Add(thetaWithUnits, phiWithUnits, item.Value);
             }
         }
