@@ -186,8 +186,9 @@ namespace GsgStudioView.App.MainFrame
         private void ShowChildForm(Form form, bool nonMdi)
         {
             if (nonMdi) {
-                form.Show(this);
-                form.Owner = null;
+                // Owned by no form: under Mono, a form whose owner is taken back after Show
+                // moves into a hidden window.
+                form.Show();
             }
             else
                 ShowMdiChild(form, FormWindowState.Maximized);
