@@ -68,6 +68,15 @@ namespace TalriTiaAppControls.Controls
         }
 
         /// <summary>
+        /// The size of the rows: the table's preferred size and the padding. Mono leaves the width
+        /// of a control docked at the top out of its container's preferred size.
+        /// </summary>
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            return table.GetPreferredSize(proposedSize) + Padding.Size;
+        }
+
+        /// <summary>
         /// Fixed widths of the label and control columns and of one indent step, applied to the
         /// rows already added too.
         /// </summary>

@@ -20,6 +20,20 @@ namespace GsgStudio.Tests.GsgUiTrajectory
         }
 
         [Fact]
+        public void TimePanelIsAsWideAsItsRows()
+        {
+            TrajectoryTestSetup.Prepare();
+            using (var form = new CalculatorForm())
+            {
+                form.Show();
+                var gps = EditorTestSetup.Find<FieldTupleControl>(form, "gpsTimeFieldsControlLeft");
+                var week = Field(gps, "Week (full)");
+                Assert.InRange(week.Parent.PreferredSize.Width, 1, gps.Width);
+                Assert.InRange(week.Right, week.Left + 1, gps.Width);
+            }
+        }
+
+        [Fact]
         public void GpsWeekAndSecondsBecomeTheReferenceTime()
         {
             TrajectoryTestSetup.Prepare();
