@@ -11,6 +11,10 @@ namespace TalriTiaAppControls.Controls
     public class ExplicitRadioButtonGroup
     {
         private readonly Dictionary<AdvancedRadioButton, int> buttons = new Dictionary<AdvancedRadioButton, int>();
+        /// <summary>
+        /// The button selected last; Mono checks or unchecks a clicked button before its Click.
+        /// </summary>
+        private AdvancedRadioButton selectedButton;
 
         /// <summary>
         /// Raised when a click or SetSelectionIndex selects another button.
@@ -49,15 +53,16 @@ namespace TalriTiaAppControls.Controls
 
         private void Select(AdvancedRadioButton selected)
         {
-            if (GetSelectionIndex() == (selected != null ? buttons[selected] : -1))
-            {
-                return;
-            }
+            bool changed = selected != selectedButton;
+            selectedButton = selected;
             foreach (var button in buttons.Keys)
             {
                 button.Checked = button == selected;
             }
-            SelectionIndexChanged?.Invoke(this, EventArgs.Empty);
+            if (changed)
+            {
+                SelectionIndexChanged?.Invoke(this, EventArgs.Empty);
+            }
         }
     }
 }
