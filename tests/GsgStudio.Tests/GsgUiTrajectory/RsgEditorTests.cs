@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using TalriTiaAppControls.Controls;
 using TortaNia.BaseTypes;
+using TortaNiaControls.Controls;
 using WelleVia.Editors.Trajectory.Rsg;
 using global::GsgUi.Editors.Trajectory.Rsg;
 using GsgStudio.Tests.GsgUiEditors;
@@ -59,5 +60,41 @@ namespace GsgStudio.Tests.GsgUiTrajectory
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void PositionCommandIsEditedInItsGeoPointControl()
+        {
+            TrajectoryTestSetup.Prepare();
+            var path = EditorTestSetup.TempPath(".traj");
+            var source = new RsgModel();
+            source.SetItems(new List<RsgModelItem> { RsgModel.CreateModelItem(new PositionCommand(TimeSpan.Zero, 55.5, 37.25, 150)) }, TimeSpan.FromSeconds(20));
+            RsgFileWriter.Write(path, source);
+            try
+            {
+                using (var editor = new RsgEditor())
+                {
+                    editor.Show();
+                    Assert.True(editor.Open(path));
+                    editor.Model.Select(0);
+                    // The dialog shows the position; its altitude becomes 200 m.
+                    EditorTestSetup.AnswerDialog<CommandEditorControl>(dialog =>
+                    {
+                        TrajectoryTestSetup.Descendants(dialog).OfType<GeoPointCtrl>().Single().numericAltitude.Value = 200;
+                        ((Button)dialog.AcceptButton).PerformClick();
+                    });
+                    EditorTestSetup.Find<ToolStrip>(editor, "toolStrip").Items["toolItemEdit"].PerformClick();
+                    Assert.True(editor.Save());
+                }
+
+                var loaded = new RsgModel();
+                RsgFileReader.Read(path, loaded);
+                Assert.Equal(new[] { 55.5, 37.25, 200 }, RsgModel.GetCommandArgumentsList(loaded.GetItem(0)).Select(a => Math.Round(a.Value, 6)));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
     }
 }
