@@ -96,5 +96,27 @@ namespace GsgStudio.Tests.GsgUiTrajectory
             }
         }
 
+        [Fact]
+        public void CommandSelectedInAddDialogShowsItsParameters()
+        {
+            TrajectoryTestSetup.Prepare();
+            using (var editor = new RsgEditor())
+            {
+                editor.Show();
+                // Selecting a node from code gives the action Mono gives a mouse click: Unknown.
+                EditorTestSetup.AnswerDialog<CommandEditorControl>(dialog =>
+                {
+                    var tree = EditorTestSetup.Find<TreeView>(dialog, "treeViewCommands");
+                    tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(g => g.Nodes.Cast<TreeNode>()).First(n => n.Text.StartsWith("SPEed"));
+                    var speed = TrajectoryTestSetup.Descendants(dialog).OfType<NumericCtrl>().SingleOrDefault();
+                    if (speed != null)
+                        speed.DoubleValue = 12;
+                    ((Button)(speed != null ? dialog.AcceptButton : dialog.CancelButton)).PerformClick();
+                });
+                EditorTestSetup.Find<ToolStrip>(editor, "toolStrip").Items["toolItemAdd"].PerformClick();
+
+                Assert.Equal(12.0, RsgModel.GetCommandArgumentsList(editor.Model.GetItem(0))[0].Value, 6);
+            }
+        }
     }
 }

@@ -118,9 +118,9 @@ namespace GsgUi.Editors.Trajectory.Rsg {
             RsgCommandControlNode commandNode = this.FindCommandControlNode( baseItem );
 
             if( commandNode!=null ) {
-                // Setting SelectedNode from code raises AfterSelect with action Unknown, which
-                // OnAfterTreeNodeSelect ignores. So the node is activated explicitly here, with
-                // baseItem, to pre-fill its editor.
+                // Setting SelectedNode from code raises AfterSelect when the tree has a handle, by
+                // then for the current node, which OnAfterTreeNodeSelect ignores. So the node is
+                // activated explicitly here, with baseItem, to pre-fill its editor.
                 this.treeViewCommands.SelectedNode = commandNode;
                 this.SetCurrentNode( commandNode, baseItem );
                 // This runs before Load. OnLoad replaces it with Time when the caller has set
@@ -445,8 +445,9 @@ namespace GsgUi.Editors.Trajectory.Rsg {
         /// <param name="sender">Event sender</param>
         /// <param name="e">Event parameter</param>
         private void OnAfterTreeNodeSelect( object sender, TreeViewEventArgs e ) {
-            // This ignores selections made from code, such as the one in the constructor.
-            if( e.Action==TreeViewAction.Unknown ) return;
+            // This ignores the selection made from code in the constructor, of the node already
+            // current. The action can't tell it: Mono reports a mouse click as Unknown too.
+            if( e.Node==this.currentNode ) return;
 
             // Group headers are plain TreeNodes, so the cast yields null and no editor is shown. A
             // user selection starts the editor with no base item.
