@@ -2233,6 +2233,42 @@ namespace GsgUi.Translation
     {
       return Translate("SerialPortSettings");
     }
+    public static string SpoofingAssumedFixTimeout()
+    {
+      return Translate("SpoofingAssumedFixTimeout");
+    }
+    public static string SpoofingPower()
+    {
+      return Translate("SpoofingPower");
+    }
+    public static string SpoofingReceiverFix()
+    {
+      return Translate("SpoofingReceiverFix");
+    }
+    public static string SpoofingStarted()
+    {
+      return Translate("SpoofingStarted");
+    }
+    public static string SpoofingStartingScenario()
+    {
+      return Translate("SpoofingStartingScenario");
+    }
+    public static string SpoofingStartOnFix()
+    {
+      return Translate("SpoofingStartOnFix");
+    }
+    public static string SpoofingStopped()
+    {
+      return Translate("SpoofingStopped");
+    }
+    public static string SpoofingTimeOffset()
+    {
+      return Translate("SpoofingTimeOffset");
+    }
+    public static string SpoofingUseReceiver()
+    {
+      return Translate("SpoofingUseReceiver");
+    }
     public static string StartUploaderTool()
     {
       return Translate("StartUploaderTool");

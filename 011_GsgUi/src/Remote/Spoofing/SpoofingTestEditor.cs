@@ -52,14 +52,14 @@ namespace GsgUi.Remote.Spoofing
         {
             var fields = new FieldTupleControl { Dock = DockStyle.Fill };
             deviceLogic = ConnectionSelectionLineControlLogic.CreateInFieldTupleControl(fields, GsgUiTranslation.RecorderGsgUnit());
-            numericPower = fields.AddNumeric("Spoofer power, dBm", -130, -180, 0, 1);
-            numericTimeOffset = fields.AddNumeric("Time offset, ns", 1000, -1e9, 1e9, 1);
-            checkBoxUseReceiver = fields.AddCheckBox("Use receiver");
+            numericPower = fields.AddNumeric(GsgUiTranslation.SpoofingPower() + ", " + UnitsOfMeasureTranslation.UnitsDecibelMilliWatt(), -130, -180, 0, 1);
+            numericTimeOffset = fields.AddNumeric(GsgUiTranslation.SpoofingTimeOffset() + ", " + UnitsOfMeasureTranslation.UnitsNanoSeconds(), 1000, -1e9, 1e9, 1);
+            checkBoxUseReceiver = fields.AddCheckBox(GsgUiTranslation.SpoofingUseReceiver());
             fields.PushIndent();
             receiverLogic = ReceiverSelectionLogic.CreateInFieldTupleControl(fields, GsgUiTranslation.RecorderReceiver(), null);
-            checkBoxStartOnFix = fields.AddCheckBox("Start spoofing on receiver position fix");
+            checkBoxStartOnFix = fields.AddCheckBox(GsgUiTranslation.SpoofingStartOnFix());
             fields.PopIndent();
-            timeoutCtrl = fields.AddTimeSpan("Assumed position fix timeout", TimeSpan.FromSeconds(60), TimeSpan.Zero, TimeSpan.FromHours(1));
+            timeoutCtrl = fields.AddTimeSpan(GsgUiTranslation.SpoofingAssumedFixTimeout(), TimeSpan.FromSeconds(60), TimeSpan.Zero, TimeSpan.FromHours(1));
             checkBoxUseReceiver.CheckedChanged += (o, e) => UpdateControlsEnableState();
 
             textBoxLog = new TextBox { Name = "textBoxLog", Dock = DockStyle.Bottom, Height = 160, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical };
@@ -160,7 +160,7 @@ namespace GsgUi.Remote.Spoofing
             try
             {
                 unit.Connect(AppSettings.Remote.ConnectionTimeOut.Value);
-                WriteLog("Connected: " + address);
+                WriteLog(CommonTranslation.Connected() + ": " + address);
 
                 GeneralReceiver receiver = null;
                 if (settings.UseReceiver)
@@ -174,7 +174,7 @@ namespace GsgUi.Remote.Spoofing
 
                 if (unit.GetScenarioState() != GsgUnit.State.ScenarioStarted)
                 {
-                    WriteLog("Starting the scenario");
+                    WriteLog(GsgUiTranslation.SpoofingStartingScenario());
                     unit.RequestScenarioState(GsgUnit.State.ScenarioStarted, false, true);
                 }
 
@@ -201,7 +201,7 @@ namespace GsgUi.Remote.Spoofing
                 unit.SetPower(settings.SpooferPower);
                 unit.SetClockModel(spoofedClock);
                 spoofing = true;
-                WriteLog(string.Format("Spoofing: power {0} dBm, time offset {1} ns", settings.SpooferPower, settings.TimeOffsetNs));
+                WriteLog(string.Format(GsgUiTranslation.SpoofingStarted(), settings.SpooferPower, settings.TimeOffsetNs));
 
                 while (!stopRequested)
                 {
@@ -222,7 +222,7 @@ namespace GsgUi.Remote.Spoofing
                     {
                         unit.SetClockModel(originalClock);
                         unit.SetPower(originalPower);
-                        WriteLog("Spoofing stopped");
+                        WriteLog(GsgUiTranslation.SpoofingStopped());
                     }
                 }
                 catch (Exception ex)
@@ -250,7 +250,7 @@ namespace GsgUi.Remote.Spoofing
                     fix = gga.FixQuality;
             }
             if (fix != previous)
-                WriteLog("Receiver fix: " + fix);
+                WriteLog(string.Format(GsgUiTranslation.SpoofingReceiverFix(), fix));
             return fix;
         }
     }
