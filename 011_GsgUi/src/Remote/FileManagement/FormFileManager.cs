@@ -86,6 +86,10 @@ namespace GsgUi.Remote.FileManagement {
 				// Edit works only for a single selection in the PC panel.
 				buttonEdit.Enabled = GetActivePanel() == _panelPc && lSelected.Count == 1;
 				buttonRename.Enabled = lSelected.Count == 1;
+				// Mono begins a label edit in the mouse-down on a selected item, and a BeforeLabelEdit
+				// that cancels it pumps messages there (the mouse-up runs inside, ItemsMouseDown then
+				// fails); so the lists edit labels only while Rename is possible.
+				listViewDev.LabelEdit = listViewPc.LabelEdit = buttonRename.Enabled;
 				buttonDelete.Enabled = lSelected.Count > 0;
 				buttonCopy.Enabled = lSelected.Count > 0;
 				// Copying in either direction needs a device connection.
