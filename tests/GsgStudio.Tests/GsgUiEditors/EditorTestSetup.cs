@@ -30,15 +30,15 @@ namespace GsgStudio.Tests.GsgUiEditors
         }
 
         /// <summary>
-        /// Runs answer once on the next shown dialog of type T, from a timer that ticks inside the
-        /// dialog's own message loop.
+        /// Runs answer once on the next shown dialog of type T (and of the type named, if given), from
+        /// a timer that ticks inside the dialog's own message loop.
         /// </summary>
-        public static void AnswerDialog<T>(Action<T> answer) where T : Form
+        public static void AnswerDialog<T>(Action<T> answer, string typeName = null) where T : Form
         {
             var timer = new Timer { Interval = 50 };
             timer.Tick += (o, e) =>
             {
-                var dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                var dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (typeName == null || f.GetType().Name == typeName));
                 if (dialog == null)
                     return;
                 timer.Stop();

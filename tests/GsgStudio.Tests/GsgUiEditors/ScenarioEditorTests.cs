@@ -1,6 +1,8 @@
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using global::GsgUi.Editors.ScenarioEditor;
+using global::GsgUi.Editors.ScenarioEditor.Tabs.CommonControls;
 using GsgStudio.Tests.GsgUi;
 using WelleVia.Editors.Scenario;
 using Xunit;
@@ -40,6 +42,39 @@ namespace GsgStudio.Tests.GsgUiEditors
             Assert.Equal(25, read.Temperature.Value);
             // The side panel shows the text that was saved.
             Assert.Equal(read.Serialize().Replace("\r\n", "\n"), panel.Replace("\r\n", "\n"));
+        }
+
+        [Fact]
+        public void NavigationFileDeletedInTheFilesDialogIsGoneFromTheSavedScenario()
+        {
+            EditorTestSetup.Prepare();
+            string path = EditorTestSetup.TempPath(".scen");
+            var written = new ScenParamsManager();
+            written.Navdata.ParamType = ScenNavData.Filename;
+            written.Navdata.Files = "brdc0010.24n,brdc0010.24g";
+            Assert.True(written.Save(path));
+
+            var editor = new FormScenarioEditor();
+            editor.Show();
+            Assert.True(editor.Open(path));
+            var tabs = EditorTestSetup.Find<TabControl>(editor, "tabControl");
+            tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(page => page.Controls.Find("buttonNavdataEdit", true).Length > 0);
+            // Files > Edit: select the GLONASS file in the tree, "<< Delete", OK.
+            EditorTestSetup.AnswerDialog<Form>(dialog =>
+            {
+                var tree = EditorTestSetup.Find<EphemerisFilesView>(dialog, "tvFiles");
+                tree.SelectedNode = tree.Nodes.Find("brdc0010.24g", true)[0];
+                EditorTestSetup.Find<Button>(dialog, "buttonRemove").PerformClick();
+                EditorTestSetup.Find<Button>(dialog, "buttonOk").PerformClick();
+            }, "FormScenFiles");
+            EditorTestSetup.Find<Button>(editor, "buttonNavdataEdit").PerformClick();
+            Assert.True(editor.Save());
+            editor.Close();
+
+            var read = new ScenParamsManager();
+            read.Load(path);
+            File.Delete(path);
+            Assert.Equal("brdc0010.24n", read.Navdata.Files);
         }
     }
 }

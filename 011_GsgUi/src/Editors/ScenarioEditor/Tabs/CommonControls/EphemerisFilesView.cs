@@ -125,7 +125,7 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.CommonControls
             // passed to Add.
             TreeNode[] nodes = this.Nodes.Find(file, true);
             foreach (TreeNode item in nodes)
-                this.Nodes.Remove(item);
+                item.Remove();
         }
 
         public bool Contains(string name)
