@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using TalriTiaAppUtilities.Translation;
 
@@ -14,7 +15,8 @@ namespace TalriTiaAppControls.Forms
     {
         /// <summary>
         /// Starts the worker unless it already runs, then waits for it to complete. A null worker
-        /// (nothing to do) returns at once.
+        /// (nothing to do) returns at once. An exception of the work is rethrown here once the
+        /// window has closed.
         /// </summary>
         public static void CompleteExecution(BackgroundWorker worker)
         {
@@ -56,8 +58,10 @@ namespace TalriTiaAppControls.Forms
 
                 // Completion may be reported on another thread, so the window is closed through
                 // its own thread; work that ends before the window shows is caught when it shows.
+                Exception error = null;
                 RunWorkerCompletedEventHandler onCompleted = (sender, e) =>
                 {
+                    error = e.Error;
                     if (form.IsHandleCreated)
                     {
                         form.BeginInvoke(new Action(form.Close));
@@ -82,6 +86,10 @@ namespace TalriTiaAppControls.Forms
                 finally
                 {
                     worker.RunWorkerCompleted -= onCompleted;
+                }
+                if (error != null)
+                {
+                    ExceptionDispatchInfo.Capture(error).Throw();
                 }
             }
         }

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using GsgStudio.Tests.WelleViaRemote;
@@ -21,6 +23,11 @@ namespace GsgStudio.Tests.GsgUiRemote
 
         public int ClosedMessageBoxes { get; private set; }
 
+        /// <summary>
+        /// The texts of the message boxes closed (Mono's message box keeps it in a field).
+        /// </summary>
+        public readonly List<string> MessageBoxTexts = new List<string>();
+
         public WindowTestUtils(string fsRoot = "")
         {
             // As the program starts: no registration required, so the windows are not expired.
@@ -36,6 +43,7 @@ namespace GsgStudio.Tests.GsgUiRemote
                 if (box != null)
                 {
                     ClosedMessageBoxes++;
+                    MessageBoxTexts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
                     box.Close();
                 }
             };
