@@ -116,11 +116,13 @@ namespace TalriTiaAppControls.Controls
         }
 
         /// <summary>
-        /// Selects the item whose key text is the given text. An unlisted text may still be
-        /// accepted through AddAutoItemFromText, which then joins the list.
+        /// Selects the item whose key text is the given text. The list is refilled first, so items
+        /// configured after it was filled (e.g. loaded from the settings) are found. An unlisted
+        /// text may still be accepted through AddAutoItemFromText, which then joins the list.
         /// </summary>
         protected bool TrySetAsCurrentItemByText(string text)
         {
+            UpdateComboItemsList();
             var listed = combo.Items.Cast<object>().FirstOrDefault(item => GetItemAsText(item) == text);
             if (listed != null)
             {
