@@ -308,7 +308,8 @@ namespace WelleVia.Remote.Device.Control
         }
 
         /// <summary>
-        /// The log is recorded as read, and its sentences give the unit's position and satellites.
+        /// The log's sentences are recorded one a line, as the receiver's are, and give the unit's
+        /// position and satellites.
         /// </summary>
         private void ReadNmeaLog()
         {
@@ -316,11 +317,12 @@ namespace WelleVia.Remote.Device.Control
             if (string.IsNullOrEmpty(log))
                 return;
 
-            nmeaRecordingSession.Write(log);
-
             var lines = new List<string>();
             if (nmeaLinesExtractor.Feed(log, lines))
+            {
+                nmeaRecordingSession.Write(NmeaLinesExtractor.JoinNmeaStrings(lines));
                 nmeaTrackers.FeedNmeaSentences(lines);
+            }
         }
 
         private void OnStopping()
