@@ -1,7 +1,7 @@
 // Stands in for a GSG signal-generator unit (a device this machine lacks): what it puts out. The
 // satellites of its scenario (GPS, GLONASS and Galileo on nominal circular orbits), NMEA sentences
 // of its position, RTCM 3 frames of its base station, and a GNSS receiver fed by it that writes
-// NMEA to a serial device once a second.
+// NMEA to a serial device at the unit's output epochs.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -270,7 +270,8 @@ namespace GsgUnitStub
     /// <summary>
     /// A GNSS receiver at the vehicle. It tracks the satellites in view whose C/N0 is 25 dB-Hz or
     /// more while a scenario runs, gets a fix 3 s after it first tracks four of them, and takes any
-    /// bytes sent to it as a cold restart. Once a second it writes GGA, RMC and GSV.
+    /// bytes sent to it as a cold restart. It writes GGA, RMC and GSV of each output epoch of the
+    /// unit just after it, and once a second while no scenario runs.
     /// </summary>
     internal sealed class Receiver
     {
@@ -313,8 +314,8 @@ namespace GsgUnitStub
         {
             while (true)
             {
-                Thread.Sleep(1000 - DateTime.UtcNow.Millisecond);
-                byte[] text = Encoding.ASCII.GetBytes(string.Concat(Epoch().Select(s => s + "\r\n")));
+                ReceiverView view = unit.Observe();
+                byte[] text = Encoding.ASCII.GetBytes(string.Concat(Epoch(view).Select(s => s + "\r\n")));
                 try
                 {
                     output.Write(text, 0, text.Length);
@@ -325,12 +326,12 @@ namespace GsgUnitStub
                     Console.Error.WriteLine("receiver output: " + e.Message);
                     return;
                 }
+                Thread.Sleep(view.Running ? (int)(view.UntilNextEpoch * 1000) + 10 : 1000 - DateTime.UtcNow.Millisecond);
             }
         }
 
-        private IEnumerable<string> Epoch()
+        private IEnumerable<string> Epoch(ReceiverView view)
         {
-            ReceiverView view = unit.Observe();
             var tracked = view.Satellites.Where(s => s.CarrierToNoise >= TrackingThreshold).ToList();
             DateTime now = DateTime.UtcNow;
             lock (this)

@@ -66,6 +66,11 @@ namespace GsgUnitStub
         private readonly Queue<string> rsgLog = new Queue<string>(), satLog = new Queue<string>();
         private long recordId;
         private string rtcm = string.Empty;
+        // The output epoch, each whole second of scenario time: its time and the vehicle and
+        // satellites then. The NMEA log and the receiver both report the last one.
+        private double epochTime;
+        private Motion epochMotion = new Motion();
+        private List<Sat> epochSatellites = new List<Sat>();
 
         public Unit(UnitFiles files)
         {
@@ -592,13 +597,18 @@ namespace GsgUnitStub
                 .Concat(Geo.ToEcef(motion.Lat, motion.Lon, motion.Alt)).ToArray();
         }
 
+        private DateTime EpochUtc
+        {
+            get { return scenarioStart.AddSeconds(epochTime - LeapSeconds); }
+        }
+
         private string[] NmeaLog()
         {
-            DateTime utc = ScenarioGps.AddSeconds(-LeapSeconds);
+            Motion m = epochMotion;
             return new[]
             {
-                Nmea.Rmc(utc, true, motion.Lat, motion.Lon, motion.Speed, motion.Heading),
-                Nmea.Gga(utc, true, motion.Lat, motion.Lon, motion.Alt, SatellitesInView().Count(v => v.System == 'G'))
+                Nmea.Rmc(EpochUtc, true, m.Lat, m.Lon, m.Speed, m.Heading),
+                Nmea.Gga(EpochUtc, true, m.Lat, m.Lon, m.Alt, epochSatellites.Count(v => v.System == 'G'))
             };
         }
 
@@ -617,8 +627,11 @@ namespace GsgUnitStub
                 Enqueue(rsgLog, string.Format("{0},{1},{2},{3}", ++recordId, type, times, values));
             if (Math.Abs(elapsed - Math.Round(elapsed)) > 1e-6)
                 return;
+            epochTime = elapsed;
+            epochMotion = motion.Clone();
+            epochSatellites = SatellitesInView();
             double[] rx = Geo.ToEcef(motion.Lat, motion.Lon, motion.Alt), vel = Geo.EnuToEcef(motion.EnuVelocity(), motion.Lat, motion.Lon);
-            foreach (Sat sat in SatellitesInView())
+            foreach (Sat sat in epochSatellites)
             {
                 Func<double, double> range = dt => Geo.Distance(Orbits.Position(sat.System, sat.Prn, gps.AddSeconds(dt)),
                     rx.Select((p, i) => p + vel[i] * dt).ToArray());
@@ -665,8 +678,9 @@ namespace GsgUnitStub
         }
 
         /// <summary>
-        /// What a receiver at the vehicle gets: whether a signal is generated, the scenario UTC
-        /// time, the vehicle's state and the C/N0 of each satellite in view (null while off).
+        /// What a receiver at the vehicle gets at the last output epoch: whether a signal is
+        /// generated, the epoch's UTC time, the vehicle's state and the C/N0 of each satellite in
+        /// view (null while off), and the seconds to the next epoch.
         /// </summary>
         public ReceiverView Observe()
         {
@@ -676,9 +690,10 @@ namespace GsgUnitStub
                 return new ReceiverView
                 {
                     Running = Running,
-                    Utc = ScenarioGps.AddSeconds(-LeapSeconds),
-                    Motion = motion.Clone(),
-                    Satellites = Running ? SatellitesInView().Select(s => { s.CarrierToNoise = LevelOf(s.System).HasValue
+                    Utc = EpochUtc,
+                    Motion = epochMotion.Clone(),
+                    UntilNextEpoch = epochTime + 1 - elapsed,
+                    Satellites = Running ? epochSatellites.Select(s => { s.CarrierToNoise = LevelOf(s.System).HasValue
                         ? CarrierToNoise(LevelOf(s.System).Value) : (double?)null; return s; }).ToList() : new List<Sat>()
                 };
             }
@@ -691,6 +706,7 @@ namespace GsgUnitStub
     {
         public bool Running;
         public DateTime Utc;
+        public double UntilNextEpoch;
         public Motion Motion;
         public List<Sat> Satellites;
     }
