@@ -178,7 +178,7 @@ namespace GsgUi.Editors.Trajectory.GoogleMaps
       this.tableLayoutPanel8.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
       this.tableLayoutPanel8.Controls.Add(this.textBoxSrcPath, 0, 0);
       this.tableLayoutPanel8.Controls.Add(this.buttonSrcPath, 1, 0);
-      this.tableLayoutPanel8.Dock = System.Windows.Forms.DockStyle.Fill;
+      this.tableLayoutPanel8.Dock = System.Windows.Forms.DockStyle.Top;
       this.tableLayoutPanel8.Location = new System.Drawing.Point(3, 16);
       this.tableLayoutPanel8.Name = "tableLayoutPanel8";
       this.tableLayoutPanel8.RowCount = 1;
@@ -234,7 +234,7 @@ namespace GsgUi.Editors.Trajectory.GoogleMaps
       this.tableLayoutPanel9.Controls.Add(this.buttonDestPath, 1, 1);
       this.tableLayoutPanel9.Controls.Add(this.textBoxDstPath, 0, 1);
       this.tableLayoutPanel9.Controls.Add(this.comboBoxAction, 0, 0);
-      this.tableLayoutPanel9.Dock = System.Windows.Forms.DockStyle.Fill;
+      this.tableLayoutPanel9.Dock = System.Windows.Forms.DockStyle.Top;
       this.tableLayoutPanel9.Location = new System.Drawing.Point(3, 16);
       this.tableLayoutPanel9.Name = "tableLayoutPanel9";
       this.tableLayoutPanel9.RowCount = 2;
@@ -279,7 +279,6 @@ namespace GsgUi.Editors.Trajectory.GoogleMaps
       // 
       // comboPresets
       // 
-      this.tableLayoutPanelFiles.SetColumnSpan(this.comboPresets, 2);
       this.comboPresets.Dock = System.Windows.Forms.DockStyle.Fill;
       this.comboPresets.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
       this.comboPresets.FormattingEnabled = true;
@@ -416,7 +415,7 @@ namespace GsgUi.Editors.Trajectory.GoogleMaps
       this.tableLayoutPanelDownsampling.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 5F));
       this.tableLayoutPanelDownsampling.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
       this.tableLayoutPanelDownsampling.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
-      this.tableLayoutPanelDownsampling.Controls.Add(this.comboBoxDownsamplingErrorType, 0, 0);
+      this.tableLayoutPanelDownsampling.Controls.Add(this.comboBoxDownsamplingErrorType, 1, 0);
       this.tableLayoutPanelDownsampling.Controls.Add(this.numericUpDownMaxError, 4, 0);
       this.tableLayoutPanelDownsampling.Controls.Add(this.labelDownsamplingErrorType, 0, 0);
       this.tableLayoutPanelDownsampling.Controls.Add(this.checkBoxUseMaxSpeedChangeCheck, 0, 1);
@@ -564,7 +563,7 @@ namespace GsgUi.Editors.Trajectory.GoogleMaps
       this.tableLayoutPanel7.Name = "tableLayoutPanel7";
       this.tableLayoutPanel7.RowCount = 2;
       this.tableLayoutPanel7.RowStyles.Add(new System.Windows.Forms.RowStyle());
-      this.tableLayoutPanel7.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 50F));
+      this.tableLayoutPanel7.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
       this.tableLayoutPanel7.Size = new System.Drawing.Size(609, 215);
       this.tableLayoutPanel7.TabIndex = 1;
       // 
@@ -968,7 +967,7 @@ namespace GsgUi.Editors.Trajectory.GoogleMaps
       this.tableLayoutPanel3.RowCount = 3;
       this.tableLayoutPanel3.RowStyles.Add(new System.Windows.Forms.RowStyle());
       this.tableLayoutPanel3.RowStyles.Add(new System.Windows.Forms.RowStyle());
-      this.tableLayoutPanel3.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 20F));
+      this.tableLayoutPanel3.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
       this.tableLayoutPanel3.Size = new System.Drawing.Size(609, 215);
       this.tableLayoutPanel3.TabIndex = 2;
       // 
