@@ -83,7 +83,7 @@ namespace GsgUi.Remote.Transmission
             foreach (var checkBox in new[] { checkBoxSerialPort, checkBoxNtrip, checkBoxFile })
                 checkBox.CheckedChanged += (o, e) => UpdateControlsEnableState();
 
-            baseStationSettings = new BaseStationSettings { Dock = DockStyle.Right, Width = 360 };
+            baseStationSettings = new BaseStationSettings { Dock = DockStyle.Right };
             baseStationSettings.Localize();
 
             buttonStartStop = new Button { Name = "buttonStartStop", Width = 100, Dock = DockStyle.Right };
@@ -97,7 +97,7 @@ namespace GsgUi.Remote.Transmission
             Controls.Add(baseStationSettings);
             Controls.Add(bottom);
             Text = GsgUiTranslation.TitleRtcmTransmission();
-            ClientSize = new Size(880, 480);
+            ClientSize = new Size(1020, 480);
             FormClosing += (o, e) => Stop();
         }
 
