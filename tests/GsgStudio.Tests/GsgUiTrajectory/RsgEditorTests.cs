@@ -118,5 +118,33 @@ namespace GsgStudio.Tests.GsgUiTrajectory
                 Assert.Equal(12.0, RsgModel.GetCommandArgumentsList(editor.Model.GetItem(0))[0].Value, 6);
             }
         }
+
+        [Fact]
+        public void CommandTreeKeepsItsRoomWhenParametersAreShown()
+        {
+            TrajectoryTestSetup.Prepare();
+            using (var editor = new RsgEditor())
+            {
+                editor.Show();
+                int shown = 0, speed = 0, turn = 0, minimum = 0;
+                EditorTestSetup.AnswerDialog<CommandEditorControl>(dialog =>
+                {
+                    var tree = EditorTestSetup.Find<TreeView>(dialog, "treeViewCommands");
+                    var nodes = tree.Nodes.Cast<TreeNode>().SelectMany(g => g.Nodes.Cast<TreeNode>()).ToList();
+                    shown = tree.Parent.Height;
+                    minimum = tree.Parent.MinimumSize.Height;
+                    // A one-field editor fits the parameters group's minimum height; the turn maneuver is taller.
+                    tree.SelectedNode = nodes.First(n => n.Text.StartsWith("SPEed"));
+                    speed = tree.Parent.Height;
+                    tree.SelectedNode = nodes.First(n => n.Text == "Turn maneuver");
+                    turn = tree.Parent.Height;
+                    ((Button)dialog.CancelButton).PerformClick();
+                });
+                EditorTestSetup.Find<ToolStrip>(editor, "toolStrip").Items["toolItemAdd"].PerformClick();
+
+                Assert.Equal(shown, speed);
+                Assert.InRange(turn, minimum + 1, shown);
+            }
+        }
     }
 }

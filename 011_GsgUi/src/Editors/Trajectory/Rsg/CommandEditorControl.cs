@@ -378,9 +378,10 @@ namespace GsgUi.Editors.Trajectory.Rsg {
 
             this.groupBoxCommandParams.Controls.Add( control );
 
-            // Dock Fill makes the editor take the whole parameters group.
+            // Dock Top gives the editor the group's width and its own height: Mono's auto-sized
+            // group box would grow by its caption at each layout with an editor docked Fill.
             control.Anchor = AnchorStyles.None;
-            control.Dock = DockStyle.Fill;
+            control.Dock = DockStyle.Top;
         }
 
         /// <summary>
@@ -526,7 +527,7 @@ namespace GsgUi.Editors.Trajectory.Rsg {
             this.groupBoxCommandTime.TabStop = false;
             this.groupBoxCommandTime.Text = "Time to apply command";
             // 
-            // tableLayoutPanel3
+            // tableLayoutPanel3: docked at the top, as its group box grows with a child docked Fill under Mono
             // 
             this.tableLayoutPanel3.AutoSize = true;
             this.tableLayoutPanel3.AutoSizeMode = AutoSizeMode.GrowAndShrink;
@@ -537,7 +538,7 @@ namespace GsgUi.Editors.Trajectory.Rsg {
             this.tableLayoutPanel3.Controls.Add( this.radioButtonNow, 0, 1 );
             this.tableLayoutPanel3.Controls.Add( this.radioButtonSinceStart, 0, 0 );
             this.tableLayoutPanel3.Controls.Add( this.commandTime, 1, 0 );
-            this.tableLayoutPanel3.Dock = DockStyle.Fill;
+            this.tableLayoutPanel3.Dock = DockStyle.Top;
             this.tableLayoutPanel3.Location = new Point( 3, 16 );
             this.tableLayoutPanel3.Name = "tableLayoutPanel3";
             this.tableLayoutPanel3.RowCount = 3;

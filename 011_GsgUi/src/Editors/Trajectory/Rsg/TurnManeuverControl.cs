@@ -274,7 +274,7 @@ namespace GsgUi.Editors.Trajectory.Rsg
             this.groupBoxAdvanced.Name = "groupBoxAdvanced";
             this.groupBoxAdvanced.Text = "<Advanced parameters>";
             // 
-            // tableLayoutPanelAdvanced
+            // tableLayoutPanelAdvanced: docked at the top, as its group box grows with a child docked Fill under Mono
             // 
             this.tableLayoutPanelAdvanced.AutoSize = true;
             this.tableLayoutPanelAdvanced.ColumnCount = 2;
@@ -284,7 +284,7 @@ namespace GsgUi.Editors.Trajectory.Rsg
             this.tableLayoutPanelAdvanced.Controls.Add(this.numericInitialSpeed, 1, 0);
             this.tableLayoutPanelAdvanced.Controls.Add(this.checkBoxFinalSpeed, 0, 1);
             this.tableLayoutPanelAdvanced.Controls.Add(this.numericFinalSpeed, 1, 1);
-            this.tableLayoutPanelAdvanced.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanelAdvanced.Dock = System.Windows.Forms.DockStyle.Top;
             this.tableLayoutPanelAdvanced.Name = "tableLayoutPanelAdvanced";
             this.tableLayoutPanelAdvanced.RowCount = 2;
             // 
