@@ -76,5 +76,32 @@ namespace GsgStudio.Tests.GsgUiEditors
             File.Delete(path);
             Assert.Equal("brdc0010.24n", read.Navdata.Files);
         }
+
+        [Fact]
+        public void NavigationTabShowsTheNavigationDataGroupWhole()
+        {
+            EditorTestSetup.Prepare();
+            var editor = new FormScenarioEditor();
+            editor.Show();
+            var page = SelectTabOf(editor, "groupBoxNavdata");
+            // In a window of the editor's own size the group of Files > Edit lies within the tab.
+            Assert.True(Shows(page, EditorTestSetup.Find<GroupBox>(editor, "groupBoxNavdata")));
+            editor.Close();
+        }
+
+        private static TabPage SelectTabOf(FormScenarioEditor editor, string name)
+        {
+            var tabs = EditorTestSetup.Find<TabControl>(editor, "tabControl");
+            tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(page => page.Controls.Find(name, true).Length > 0);
+            return tabs.SelectedTab;
+        }
+
+        /// <summary>
+        /// Whether control lies whole within the client area of area.
+        /// </summary>
+        private static bool Shows(Control area, Control control)
+        {
+            return area.ClientRectangle.Contains(area.RectangleToClient(control.RectangleToScreen(control.ClientRectangle)));
+        }
     }
 }

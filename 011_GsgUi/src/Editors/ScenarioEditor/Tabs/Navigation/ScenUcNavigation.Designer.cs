@@ -686,7 +686,6 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.Navigation
             // 
             // groupBoxEnvironment
             // 
-            this.groupBoxEnvironment.AutoSize = true;
             this.groupBoxEnvironment.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.groupBoxEnvironment.Controls.Add(this.tableLayoutPanel2);
             this.groupBoxEnvironment.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -814,7 +813,6 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.Navigation
             // 
             // groupBoxVehicle
             // 
-            this.groupBoxVehicle.AutoSize = true;
             this.groupBoxVehicle.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.groupBoxVehicle.Controls.Add(this.tableLayoutPanel3);
             this.groupBoxVehicle.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -959,7 +957,6 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.Navigation
             // 
             // groupBoxNavdata
             // 
-            this.groupBoxNavdata.AutoSize = true;
             this.groupBoxNavdata.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.groupBoxNavdata.Controls.Add(this.tableEphemeris);
             this.groupBoxNavdata.Dock = System.Windows.Forms.DockStyle.Fill;
