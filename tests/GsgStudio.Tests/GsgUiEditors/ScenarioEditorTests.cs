@@ -89,6 +89,35 @@ namespace GsgStudio.Tests.GsgUiEditors
             editor.Close();
         }
 
+        [Fact]
+        public void SignalsTabShowsTheInterferenceAndMultipathListsWhole()
+        {
+            EditorTestSetup.Prepare();
+            var editor = new FormScenarioEditor();
+            editor.Show();
+            var page = SelectTabOf(editor, "propGridInt");
+            foreach (var name in new[] { "propGridInt", "propGridMps" })
+            {
+                var grid = EditorTestSetup.Find<PropertyGrid>(editor, name);
+                Assert.True(Shows(grid.Parent, grid), name);
+                Assert.True(Shows(page, grid.Parent), name);
+            }
+            editor.Close();
+        }
+
+        [Fact]
+        public void SignalsTabShowsTheGnssSignalsBelowTheirCaption()
+        {
+            EditorTestSetup.Prepare();
+            var editor = new FormScenarioEditor();
+            editor.Show();
+            SelectTabOf(editor, "signalsGroupBox");
+            var group = EditorTestSetup.Find<GroupBox>(editor, "signalsGroupBox");
+            var gps = EditorTestSetup.Find<Control>(editor, "signalsGpsCount");
+            Assert.True(group.DisplayRectangle.Contains(group.RectangleToClient(gps.RectangleToScreen(gps.ClientRectangle))));
+            editor.Close();
+        }
+
         private static TabPage SelectTabOf(FormScenarioEditor editor, string name)
         {
             var tabs = EditorTestSetup.Find<TabControl>(editor, "tabControl");

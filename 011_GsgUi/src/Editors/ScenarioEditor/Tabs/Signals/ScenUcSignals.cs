@@ -528,7 +528,7 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.Signals
             // 
             // tableLayoutPanel6
             // 
-            this.tableLayoutPanel6.Anchor = AnchorStyles.Left;
+            this.tableLayoutPanel6.Anchor = AnchorStyles.Top | AnchorStyles.Left;
             this.tableLayoutPanel6.AutoSize = true;
             this.tableLayoutPanel6.ColumnCount = 11;
             this.tableLayoutPanel6.ColumnStyles.Add(new ColumnStyle());
@@ -1196,7 +1196,6 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.Signals
             // 
             // groupBoxPropagationEnvironment
             // 
-            this.groupBoxPropagationEnvironment.AutoSize = true;
             this.groupBoxPropagationEnvironment.Controls.Add(this.propagationEnvironmentEditor);
             this.groupBoxPropagationEnvironment.Dock = DockStyle.Fill;
             this.groupBoxPropagationEnvironment.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(204)));
