@@ -84,7 +84,7 @@ namespace GsgUi.Remote.RsgPlayer
 			// tableLayoutPanel4
 			// 
 			this.tableLayoutPanel4.AutoSize = true;
-			this.tableLayoutPanel4.ColumnCount = 2;
+			this.tableLayoutPanel4.ColumnCount = 1;
 			this.tableLayoutPanel4.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
 			this.tableLayoutPanel4.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
 			this.tableLayoutPanel4.Controls.Add(this.btnPlayerState, 0, 0);
@@ -99,7 +99,6 @@ namespace GsgUi.Remote.RsgPlayer
 			// btnPlayerState
 			// 
 			this.btnPlayerState.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-			this.tableLayoutPanel4.SetColumnSpan(this.btnPlayerState, 2);
 			this.btnPlayerState.Dock = System.Windows.Forms.DockStyle.Top;
 			this.btnPlayerState.Image = GsgUi.Properties.Resources.icoStart.ToBitmap();
 			this.btnPlayerState.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -113,7 +112,6 @@ namespace GsgUi.Remote.RsgPlayer
 			// groupBoxOutput
 			// 
 			this.groupBoxOutput.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-			this.groupBoxOutput.AutoSize = true;
 			this.groupBoxOutput.Controls.Add(this.tableLayoutPanel3);
 			this.groupBoxOutput.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.groupBoxOutput.Location = new System.Drawing.Point(3, 96);
@@ -170,7 +168,6 @@ namespace GsgUi.Remote.RsgPlayer
 			// groupBoxSource
 			// 
 			this.groupBoxSource.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-			this.groupBoxSource.AutoSize = true;
 			this.groupBoxSource.Controls.Add(this.tableSourcePanel);
 			this.groupBoxSource.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.groupBoxSource.Location = new System.Drawing.Point(3, 3);
