@@ -69,11 +69,12 @@ namespace TalriTiaAppControls.Controls
 
         /// <summary>
         /// The size of the rows: the table's preferred size and the padding. Mono leaves the width
-        /// of a control docked at the top out of its container's preferred size.
+        /// of a control docked at the top out of its container's preferred size, and its table
+        /// fills any width proposed, so none is passed on.
         /// </summary>
         public override Size GetPreferredSize(Size proposedSize)
         {
-            return table.GetPreferredSize(proposedSize) + Padding.Size;
+            return table.GetPreferredSize(Size.Empty) + Padding.Size;
         }
 
         /// <summary>

@@ -1268,7 +1268,6 @@ namespace GsgUi.Remote.Recorder
 			// fieldTupleControl1
 			// 
 			this.fieldTupleControl1.AutoSize = true;
-			this.fieldTupleControl1.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.fieldTupleControl1.EmbeddedScrollsEnabled = false;
 			this.fieldTupleControl1.Location = new System.Drawing.Point(3, 3);
 			this.fieldTupleControl1.Name = "fieldTupleControl1";
@@ -1278,7 +1277,6 @@ namespace GsgUi.Remote.Recorder
 			// fieldTupleControl2
 			// 
 			this.fieldTupleControl2.AutoSize = true;
-			this.fieldTupleControl2.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.fieldTupleControl2.EmbeddedScrollsEnabled = false;
 			this.fieldTupleControl2.Location = new System.Drawing.Point(9, 3);
 			this.fieldTupleControl2.Name = "fieldTupleControl2";
