@@ -327,7 +327,8 @@ namespace TalriTiaAppControls.Controls
         private void ApplyIndent(Control control, int level)
         {
             var margin = control.Margin;
-            margin.Left = 3 + level * indentWidth;
+            // .NET takes a negative margin (an indent popped below zero) as zero; Mono does not.
+            margin.Left = Math.Max(0, 3 + level * indentWidth);
             control.Margin = margin;
         }
 
