@@ -26,10 +26,21 @@ namespace GsgUi.Common
 
 		readonly WebBrowser browser;
 		readonly StringBuilder body = new StringBuilder();
+		/// <summary>
+		/// Mono's web browser has no engine and shows nothing, so there the log's text is shown in
+		/// this box in the browser's place; null under .NET.
+		/// </summary>
+		readonly TextBox monoText;
 
 		public HtmlLogLogic(WebBrowser browser)
 		{
 			this.browser = browser;
+			if (Type.GetType("Mono.Runtime") != null)
+			{
+				monoText = new TextBox { Name = "textBoxLog", Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill };
+				browser.Parent.Controls.Add(monoText);
+				browser.Visible = false;
+			}
 			UpdateBrowser();
 		}
 
@@ -41,12 +52,14 @@ namespace GsgUi.Common
 			string tag = paraType == HtmlParaType.H1 ? "h1" : "p";
 			string encoded = WebUtility.HtmlEncode(text ?? string.Empty).Replace("\r\n", "\n").Replace("\n", "<br/>");
 			body.AppendFormat("<{0} class=\"{1}\">{2}</{0}>", tag, type.ToString().ToLowerInvariant(), encoded).AppendLine();
+			monoText?.AppendText(text + Environment.NewLine);
 			UpdateBrowser();
 		}
 
 		public void AddSeparator()
 		{
 			body.AppendLine("<hr/>");
+			monoText?.AppendText(new string('-', 40) + Environment.NewLine);
 			UpdateBrowser();
 		}
 
@@ -62,6 +75,7 @@ namespace GsgUi.Common
 		public void Clear()
 		{
 			body.Clear();
+			monoText?.Clear();
 			UpdateBrowser();
 		}
 
