@@ -6,6 +6,8 @@ using GsgStudio.Tests.DeviceTools;
 using GsgStudio.Tests.WelleViaRemote;
 using GsgUi.Remote.ECall;
 using TalriTiaAppUtilities.ComPort;
+using WelleVia.Remote;
+using WelleVia.Remote.Connection;
 using WelleVia.Remote.ECall;
 using WelleVia.Remote.Receiver;
 using WelleVia.Utils.Settings;
@@ -20,7 +22,7 @@ namespace GsgStudio.Tests.GsgUiRemote
         /// The settings as a restart reads them: the receivers list holds "Rx1" on the port, and
         /// the eCall window had it chosen with the static test. Gives the receivers list.
         /// </summary>
-        private static AllReceiversConfig LoadSavedSettings(string port)
+        private static AllReceiversConfig LoadSavedSettings(string port, params string[] more)
         {
             var ports = new ComPortSettingsCollection();
             ports.SetPortSettings(port, new ComPortSettings());
@@ -31,7 +33,7 @@ namespace GsgStudio.Tests.GsgUiRemote
             receivers.ConfigRoot.Receivers.Add(receiver);
 
             string file = Path.GetTempFileName();
-            File.WriteAllLines(file, new[] { "ECallTestEditor.ReceiverSelectionLogic=Rx1", "ECallTestEditor.TestECallStatic=1" });
+            File.WriteAllLines(file, new[] { "ECallTestEditor.ReceiverSelectionLogic=Rx1", "ECallTestEditor.TestECallStatic=1" }.Concat(more));
             AppSettings.Load(file);
             AppSettings.Receivers.ReceiversConfigStringBase64Xml.Value = receivers.SaveToBase64XmlString();
             return receivers;
@@ -85,6 +87,43 @@ namespace GsgStudio.Tests.GsgUiRemote
                     Assert.Contains(utils.MessageBoxTexts, text => text.Contains("Failed to start test procedure")
                         && text.Contains("Option ECL (eCall scenarios) is required"));
                     form.Close();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Against the stand-in unit a run writes its header to the Status log; Mono's web
+        /// browser shows nothing, so the lines show in a text box in its place.
+        /// </summary>
+        [Fact]
+        public void RunAgainstTheUnitShowsItsLogInTheWindow()
+        {
+            using (var unit = new UnitStub())
+            {
+                AllReceiversConfig.GlobalConfig.LoadFromXmlString(LoadSavedSettings(unit.ReceiverPort,
+                    "ECallTestEditor.ConnectionSelectionLogic=" + unit.Resource).SaveToXmlString());
+                using (var utils = new WindowTestUtils())
+                {
+                    // The stand-in unit, known to the connection manager, instead of the emulator.
+                    EmulatorSetup.Use(false);
+                    RemoteClassFactory.UnInitialize();
+                    RemoteClassFactory.Initialize();
+                    RemoteClassFactory.GetConnectionManager().Add(new ConnectionInfo("unit", unit.Resource));
+                    using (var form = new ECallTestEditor(ECallStandard.ECall))
+                    {
+                        form.Show();
+                        Application.DoEvents();
+                        var start = WindowTestUtils.Find<Button>(form, "buttonStartStop");
+                        var log = WindowTestUtils.Find<TextBox>(form, "textBoxLog");
+                        start.PerformClick();
+                        // The run is going once the button offers Stop; the header is written by then.
+                        Assert.True(WindowTestUtils.PumpUntil(() => start.Text == "Stop"), string.Join("|", utils.MessageBoxTexts));
+                        Assert.True(log.Visible);
+                        Assert.Contains("GSG unit ID: OBNEVEL,GSG-STUB", log.Text);
+                        start.PerformClick();
+                        Assert.Contains("Interrupted by user request", log.Text);
+                        form.Close();
+                    }
                 }
             }
         }
