@@ -8,12 +8,15 @@ namespace TalriTiaAppControls.Simple
 
         /// <summary>
         /// Selects the whole text and then focuses the control; a null argument is ignored.
+        /// Called from Enter: the control already active is not selected again, as Mono raises
+        /// Enter again for it (and so without end).
         /// </summary>
         public static void SelectContent(object numeric)
         {
             var nud = (NumericUpDown) numeric;
             nud?.Select(0, nud.Text.Length);
-            nud?.Select();
+            if (nud?.Parent?.GetContainerControl()?.ActiveControl != nud)
+                nud?.Select();
         }
 
         #endregion

@@ -118,6 +118,20 @@ namespace GsgStudio.Tests.GsgUiEditors
             editor.Close();
         }
 
+        [Fact]
+        public void DurationFieldTakesTheFocusOfAClickAndItsWholeTextIsSelected()
+        {
+            EditorTestSetup.Prepare();
+            var editor = new FormScenarioEditor();
+            editor.Show();
+            var hours = EditorTestSetup.Find<NumericUpDown>(editor, "numericDurHours");
+            // A click focuses the field's text box, as Mono does (it raised Enter over and over).
+            hours.Controls.OfType<TextBox>().Single().Focus();
+            Assert.True(hours.ContainsFocus);
+            Assert.Equal(hours.Text.Length, hours.Controls.OfType<TextBox>().Single().SelectionLength);
+            editor.Close();
+        }
+
         private static TabPage SelectTabOf(FormScenarioEditor editor, string name)
         {
             var tabs = EditorTestSetup.Find<TabControl>(editor, "tabControl");
