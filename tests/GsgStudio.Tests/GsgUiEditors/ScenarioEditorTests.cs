@@ -132,6 +132,29 @@ namespace GsgStudio.Tests.GsgUiEditors
             editor.Close();
         }
 
+        [Fact]
+        public void MinutesTypedIntoTheDurationAreSaved()
+        {
+            EditorTestSetup.Prepare();
+            string path = EditorTestSetup.TempPath(".scen");
+            Assert.True(new ScenParamsManager().Save(path));
+            var editor = new FormScenarioEditor();
+            editor.Show();
+            Assert.True(editor.Open(path));
+            // Click in Minutes, type 7 over the selected 0, then click in Hours.
+            var minutes = EditorTestSetup.Find<NumericUpDown>(editor, "numericDurMinutes").Controls.OfType<TextBox>().Single();
+            minutes.Focus();
+            minutes.Text = "7";
+            EditorTestSetup.Find<NumericUpDown>(editor, "numericDurHours").Controls.OfType<TextBox>().Single().Focus();
+            Assert.True(editor.Save());
+            editor.Close();
+
+            var read = new ScenParamsManager();
+            read.Load(path);
+            File.Delete(path);
+            Assert.Equal(7, read.Duration.Minutes);
+        }
+
         private static TabPage SelectTabOf(FormScenarioEditor editor, string name)
         {
             var tabs = EditorTestSetup.Find<TabControl>(editor, "tabControl");

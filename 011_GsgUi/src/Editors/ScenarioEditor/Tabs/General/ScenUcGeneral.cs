@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using TalriTiaAppControls.Controls;
 using TalriTiaAppControls.PropGridEx;
 using TalriTiaAppControls.PropGridEx.Base;
 using TalriTiaAppControls.PropGridEx.Items;
@@ -304,9 +305,9 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.General
         public Label labelDurDays;
         public Label labelDurHours;
         public Label labelDurMinutes;
-        public NumericUpDown numericDurDays;
-        public NumericUpDown numericDurHours;
-        public NumericUpDown numericDurMinutes;
+        public NumericCtrl numericDurDays;
+        public NumericCtrl numericDurHours;
+        public NumericCtrl numericDurMinutes;
         public RadioButton radioOnce;
         public RadioButton radioLooping;
         public RadioButton radioForever;
@@ -326,9 +327,11 @@ namespace GsgUi.Editors.ScenarioEditor.Tabs.General
             labelDurDays = new Label();
             labelDurHours = new Label();
             labelDurMinutes = new Label();
-            numericDurDays = new NumericUpDown();
-            numericDurHours = new NumericUpDown();
-            numericDurMinutes = new NumericUpDown();
+            // NumericCtrl takes the typed text when the field is left: Mono's NumericUpDown misses
+            // a typed value that changes its text only once (one digit over the selected text).
+            numericDurDays = new NumericCtrl();
+            numericDurHours = new NumericCtrl();
+            numericDurMinutes = new NumericCtrl();
             radioOnce = new RadioButton();
             radioLooping = new RadioButton();
             radioForever = new RadioButton();
