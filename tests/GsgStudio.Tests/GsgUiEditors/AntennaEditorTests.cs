@@ -45,5 +45,40 @@ namespace GsgStudio.Tests.GsgUiEditors
             Assert.Equal(new[] { 1575420000.0, 1227600000.0 }, read.GetFrequencies());
             Assert.Equal(new[] { 1.5, -2, 3, -4 }, read.Measurements[1].Data.Select(item => item.Value));
         }
+
+        [Fact]
+        public void ValueTypedAgainAndAcceptedIsSaved()
+        {
+            EditorTestSetup.Prepare();
+            string path = EditorTestSetup.TempPath(".ant");
+            var measurement = new AntennaModel.Measurement { Frequency = 1575420000, ThetaCount = 2, PhiCount = 2 };
+            measurement.Data.AddRange(new[]
+            {
+                new AntennaModel.Item(0, 0, 1.5), new AntennaModel.Item(90, 0, -2),
+                new AntennaModel.Item(0, 90, 3), new AntennaModel.Item(90, 90, -4),
+            });
+            Assert.True(AntennaFileWriter.TryWriteAntennaModel(path, new AntennaModel(new List<AntennaModel.Measurement> { measurement })));
+            var editor = new AntennaPatternEditor();
+            editor.Show();
+            Assert.True(editor.Open(path));
+
+            // Phi and theta 0 to 0: Value 5 typed, Accept clicked, then 6 typed, Accept clicked.
+            var value = EditorTestSetup.Find<NumericUpDown>(editor, "numericValue").Controls.OfType<TextBox>().Single();
+            var accept = EditorTestSetup.Find<Button>(editor, "btnAccept");
+            foreach (var typed in new[] { "5", "6" })
+            {
+                value.Focus();
+                value.Text = typed;
+                accept.Focus();
+                accept.PerformClick();
+            }
+            Assert.True(editor.Save());
+            editor.Close();
+
+            var read = new AntennaModel();
+            Assert.True(AntennaFileReader.TryReadAntennaModel(path, read));
+            File.Delete(path);
+            Assert.Equal(new[] { 6.0, -2, 3, -4 }, read.Measurements[0].Data.Select(item => item.Value));
+        }
     }
 }

@@ -10,6 +10,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using TalriTiaAppControls.Controls;
 using TalriTiaAppControls.Utils;
 using TalriTiaAppControls.General;
 using static WelleVia.Editors.Antenna.AntennaModel.Measurement;
@@ -54,11 +55,11 @@ namespace GsgUi.Editors.AntennaEditor
         private Label lblPhiTo;
         private Label lblThetaTo;
         private Label lblValue;
-        private NumericUpDown numericPhiMin;
-        private NumericUpDown numericPhiMax;
-        private NumericUpDown numericThetaMax;
-        private NumericUpDown numericThetaMin;
-        private NumericUpDown numericValue;
+        private NumericCtrl numericPhiMin;
+        private NumericCtrl numericPhiMax;
+        private NumericCtrl numericThetaMax;
+        private NumericCtrl numericThetaMin;
+        private NumericCtrl numericValue;
         private Button btnAccept;
         private ComboBoxAntennaFrequency cboxMeasurement;
         private DataGridViewTextBoxColumn ColumnTheta;
@@ -455,11 +456,13 @@ namespace GsgUi.Editors.AntennaEditor
             this.lblPhiTo = new Label();
             this.lblThetaTo = new Label();
             this.lblValue = new Label();
-            this.numericPhiMin = new NumericUpDown();
-            this.numericPhiMax = new NumericUpDown();
-            this.numericThetaMax = new NumericUpDown();
-            this.numericThetaMin = new NumericUpDown();
-            this.numericValue = new NumericUpDown();
+            // NumericCtrl takes the typed text when the field is left: Mono's NumericUpDown misses
+            // a typed value that changes its text only once (one digit over the selected text).
+            this.numericPhiMin = new NumericCtrl();
+            this.numericPhiMax = new NumericCtrl();
+            this.numericThetaMax = new NumericCtrl();
+            this.numericThetaMin = new NumericCtrl();
+            this.numericValue = new NumericCtrl();
             this.btnAccept = new Button();
             this.cboxMeasurement = new ComboBoxAntennaFrequency();
             this.tableLayoutPanel.SuspendLayout();
