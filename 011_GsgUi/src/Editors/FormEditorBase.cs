@@ -357,6 +357,12 @@ namespace GsgUi.Editors
 
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
+            // Mono's Application.Exit asks every form it listed, also an editor that closed with
+            // its main frame just before: asked again, its prompt failed on the disposed editor
+            // and the exit stopped (View > Language left no window).
+            if (IsDisposed)
+                return;
+
             // Settings are saved before the prompt, so they persist even if the close is
             // cancelled.
             SettingsSave();

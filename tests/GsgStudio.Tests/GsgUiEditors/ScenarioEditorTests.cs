@@ -1,6 +1,9 @@
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using global::GsgUi.Common;
 using global::GsgUi.Editors.ScenarioEditor;
 using global::GsgUi.Editors.ScenarioEditor.Tabs.CommonControls;
 using GsgStudio.Tests.GsgUi;
@@ -153,6 +156,34 @@ namespace GsgStudio.Tests.GsgUiEditors
             read.Load(path);
             File.Delete(path);
             Assert.Equal(7, read.Duration.Minutes);
+        }
+
+        [Fact]
+        public void ModifiedEditorLeftUnsavedOnExitIsAskedOnceAndTheExitGoesOn()
+        {
+            EditorTestSetup.Prepare();
+            var frame = GsgUiServices.GetMainForm();
+            frame.IsMdiContainer = true;
+            frame.Show();
+            var editor = new FormScenarioEditor { MdiParent = frame };
+            editor.Show();
+            EditorTestSetup.Find<NumericUpDown>(editor, "numericDurHours").Value = 3;
+            // A form after them refuses to close, so the exit ends there (no quit is posted).
+            var keeper = new Form();
+            keeper.FormClosing += (o, e) => e.Cancel = true;
+            keeper.Show();
+            // "Save the changes?" is answered No, as View > Language does it (Application.Exit).
+            EditorTestSetup.AnswerDialog<Form>(box => Buttons(box).Single(b => b.Text == "No").PerformClick(), "MessageBoxForm");
+            var exit = new CancelEventArgs();
+            Application.Exit(exit);
+            Assert.True(editor.IsDisposed);
+            Assert.True(exit.Cancel);
+            keeper.Dispose();
+        }
+
+        private static IEnumerable<Button> Buttons(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Buttons(c))).OfType<Button>();
         }
 
         private static TabPage SelectTabOf(FormScenarioEditor editor, string name)
