@@ -1,9 +1,8 @@
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
-using global::GsgUi.Common;
 using global::GsgUi.Editors.ScenarioEditor;
 using global::GsgUi.Editors.ScenarioEditor.Tabs.CommonControls;
 using GsgStudio.Tests.GsgUi;
@@ -162,23 +161,19 @@ namespace GsgStudio.Tests.GsgUiEditors
         public void ModifiedEditorLeftUnsavedOnExitIsAskedOnceAndTheExitGoesOn()
         {
             EditorTestSetup.Prepare();
-            var frame = GsgUiServices.GetMainForm();
-            frame.IsMdiContainer = true;
+            var frame = new Form { IsMdiContainer = true };
             frame.Show();
             var editor = new FormScenarioEditor { MdiParent = frame };
             editor.Show();
             EditorTestSetup.Find<NumericUpDown>(editor, "numericDurHours").Value = 3;
-            // A form after them refuses to close, so the exit ends there (no quit is posted).
-            var keeper = new Form();
-            keeper.FormClosing += (o, e) => e.Cancel = true;
-            keeper.Show();
-            // "Save the changes?" is answered No, as View > Language does it (Application.Exit).
+            // View > Language calls Application.Exit. Mono's closes the main frame, whose editor
+            // is asked to save ("No"), then asks every form it listed, the closed editor too.
             EditorTestSetup.AnswerDialog<Form>(box => Buttons(box).Single(b => b.Text == "No").PerformClick(), "MessageBoxForm");
-            var exit = new CancelEventArgs();
-            Application.Exit(exit);
+            frame.Close();
             Assert.True(editor.IsDisposed);
-            Assert.True(exit.Cancel);
-            keeper.Dispose();
+            var cancel = typeof(Form).GetMethod("FireClosingEvents", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(editor, new object[] { CloseReason.ApplicationExitCall, false });
+            Assert.Equal(false, cancel);
         }
 
         private static IEnumerable<Button> Buttons(Control parent)
