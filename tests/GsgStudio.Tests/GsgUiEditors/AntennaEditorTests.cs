@@ -80,5 +80,37 @@ namespace GsgStudio.Tests.GsgUiEditors
             File.Delete(path);
             Assert.Equal(new[] { 6.0, -2, 3, -4 }, read.Measurements[0].Data.Select(item => item.Value));
         }
+
+        [Fact]
+        public void AddedFrequencyFillsTheTableAndAcceptsQuickly()
+        {
+            EditorTestSetup.Prepare();
+            string path = EditorTestSetup.TempPath(".ant");
+            var measurement = new AntennaModel.Measurement { Frequency = 1575420000, ThetaCount = 1, PhiCount = 1 };
+            measurement.Data.Add(new AntennaModel.Item(0, 0, 1.5));
+            Assert.True(AntennaFileWriter.TryWriteAntennaModel(path, new AntennaModel(new List<AntennaModel.Measurement> { measurement })));
+            var editor = new AntennaPatternEditor();
+            editor.Show();
+            Assert.True(editor.Open(path));
+            EditorTestSetup.AnswerDialog<AddMeasurementControl>(dialog =>
+            {
+                EditorTestSetup.Find<NumericUpDown>(dialog, "numericFrequency").Value = 1227600000;
+                EditorTestSetup.Find<RadioButton>(dialog, "radioFill").Checked = true;
+                EditorTestSetup.Find<Button>(dialog, "buttonOk").PerformClick();
+            });
+
+            // A new frequency is 37 phi by 37 theta: 1369 rows, filled again by Accept.
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            EditorTestSetup.Find<Button>(editor, "btnAddFrequency").PerformClick();
+            EditorTestSetup.Find<Button>(editor, "btnAccept").PerformClick();
+            watch.Stop();
+            var table = EditorTestSetup.Find<DataGridView>(editor, "tvAntenna");
+            Assert.Equal(1369, table.Rows.Count);
+            Assert.StartsWith("360", (string)table.Rows[1368].Cells[1].Value);
+            Assert.True(editor.Save());
+            editor.Close();
+            File.Delete(path);
+            Assert.True(watch.ElapsedMilliseconds < 5000, watch.ElapsedMilliseconds + " ms");
+        }
     }
 }

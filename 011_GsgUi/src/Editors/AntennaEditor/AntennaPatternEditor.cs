@@ -238,12 +238,16 @@ namespace GsgUi.Editors.AntennaEditor
                 return;
             }
 
+            // Mono sizes the AllCells columns again after every added row, measuring all their
+            // cells, so they are sized once, after the fill.
+            ColumnTheta.AutoSizeMode = ColumnPhi.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
             foreach (AntennaModel.Item item in measurement.Data)
             {
                 var thetaWithUnits = UnitsUtils.CombineWithUnits(item.Theta.ToString(), UnitsOfMeasure.Degrees);
                 var phiWithUnits = UnitsUtils.CombineWithUnits(item.Phi.ToString(), UnitsOfMeasure.Degrees);
                 tvAntenna.Rows.Add(thetaWithUnits, phiWithUnits, item.Value);
             }
+            ColumnTheta.AutoSizeMode = ColumnPhi.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
         }
 
         private bool IsTooBigToBeShown(AntennaModel.Measurement measurement)
