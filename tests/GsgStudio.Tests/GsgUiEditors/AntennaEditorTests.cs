@@ -12,12 +12,13 @@ namespace GsgStudio.Tests.GsgUiEditors
     [Collection(GsgUiStateCollection.Name)]
     public class AntennaEditorTests
     {
-        [Fact]
-        public void FrequencyAddedAsACopyThroughTheAddDialogIsSaved()
+        /// <summary>
+        /// The editor shown with a small 2 x 2 pattern opened from a file (quick to fill).
+        /// </summary>
+        private static AntennaPatternEditor OpenSmallPattern(out string path)
         {
             EditorTestSetup.Prepare();
-            string path = EditorTestSetup.TempPath(".ant");
-            // A small 2 x 2 pattern keeps the table quick to fill.
+            path = EditorTestSetup.TempPath(".ant");
             var measurement = new AntennaModel.Measurement { Frequency = 1575420000, ThetaCount = 2, PhiCount = 2 };
             measurement.Data.AddRange(new[]
             {
@@ -25,10 +26,17 @@ namespace GsgStudio.Tests.GsgUiEditors
                 new AntennaModel.Item(0, 90, 3), new AntennaModel.Item(90, 90, -4),
             });
             Assert.True(AntennaFileWriter.TryWriteAntennaModel(path, new AntennaModel(new List<AntennaModel.Measurement> { measurement })));
-
             var editor = new AntennaPatternEditor();
             editor.Show();
             Assert.True(editor.Open(path));
+            return editor;
+        }
+
+        [Fact]
+        public void FrequencyAddedAsACopyThroughTheAddDialogIsSaved()
+        {
+            string path;
+            var editor = OpenSmallPattern(out path);
             EditorTestSetup.AnswerDialog<AddMeasurementControl>(dialog =>
             {
                 EditorTestSetup.Find<NumericUpDown>(dialog, "numericFrequency").Value = 1227600000;
@@ -49,18 +57,8 @@ namespace GsgStudio.Tests.GsgUiEditors
         [Fact]
         public void ValueTypedAgainAndAcceptedIsSaved()
         {
-            EditorTestSetup.Prepare();
-            string path = EditorTestSetup.TempPath(".ant");
-            var measurement = new AntennaModel.Measurement { Frequency = 1575420000, ThetaCount = 2, PhiCount = 2 };
-            measurement.Data.AddRange(new[]
-            {
-                new AntennaModel.Item(0, 0, 1.5), new AntennaModel.Item(90, 0, -2),
-                new AntennaModel.Item(0, 90, 3), new AntennaModel.Item(90, 90, -4),
-            });
-            Assert.True(AntennaFileWriter.TryWriteAntennaModel(path, new AntennaModel(new List<AntennaModel.Measurement> { measurement })));
-            var editor = new AntennaPatternEditor();
-            editor.Show();
-            Assert.True(editor.Open(path));
+            string path;
+            var editor = OpenSmallPattern(out path);
 
             // Phi and theta 0 to 0: Value 5 typed, Accept clicked, then 6 typed, Accept clicked.
             var value = EditorTestSetup.Find<NumericUpDown>(editor, "numericValue").Controls.OfType<TextBox>().Single();
