@@ -35,10 +35,7 @@ namespace GsgStudio.Tests.DeviceTools
                     ptys[i++] = m.Groups[1].Value;
             }
             ReceiverPort = ptys[1];
-            string exe = Path.Combine(Path.GetDirectoryName(typeof(UnitStub).Assembly.Location), "GsgUnitStub.exe");
-            unit = Start("mono", string.Format("\"{0}\" 0 \"{1}\" {2}", exe, Root, ptys[0]), false);
-            string line = unit.StandardOutput.ReadLine();
-            Resource = string.Format("TCPIP0::127.0.0.1::{0}::SOCKET", line.Substring(line.LastIndexOf(':') + 1));
+            unit = StartUnit(Root, ptys[0], out Resource);
 
             EmulatorSetup.Use(false);
             RemoteClassFactory.UnInitialize();
@@ -68,6 +65,18 @@ namespace GsgStudio.Tests.DeviceTools
             foreach (string command in commands)
                 gsg.WriteCommand(command);
             gsg.Disconnect();
+        }
+
+        /// <summary>
+        /// Starts a stand-in unit on a free port, its files in root; resource reaches it.
+        /// </summary>
+        public static Process StartUnit(string root, string serialDevice, out string resource)
+        {
+            string exe = Path.Combine(Path.GetDirectoryName(typeof(UnitStub).Assembly.Location), "GsgUnitStub.exe");
+            Process unit = Start("mono", string.Format("\"{0}\" 0 \"{1}\" {2}", exe, root, serialDevice), false);
+            string line = unit.StandardOutput.ReadLine();
+            resource = string.Format("TCPIP0::127.0.0.1::{0}::SOCKET", line.Substring(line.LastIndexOf(':') + 1));
+            return unit;
         }
 
         private static Process Start(string file, string args, bool stderr)

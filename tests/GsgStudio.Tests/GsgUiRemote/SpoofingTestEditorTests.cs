@@ -1,15 +1,21 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using GsgStudio.Tests.DeviceTools;
 using GsgStudio.Tests.Translation;
 using GsgUi.Remote.Spoofing;
 using TalriTiaAppControls.Controls;
 using TalriTiaAppUtilities.Translation;
+using WelleVia.Editors.Scenario;
 using WelleVia.Remote;
 using WelleVia.Remote.Connection;
+using WelleVia.Remote.Device.Control;
+using WelleVia.Remote.Device.Core;
 using WelleVia.Utils.Security;
 using Xunit;
 
@@ -53,6 +59,67 @@ namespace GsgStudio.Tests.GsgUiRemote
             {
                 LoadTranslations(SupportedLanguages.English);
                 manager.Remove(connection);
+            }
+        }
+
+        [Fact]
+        public void StopWhileTheUnitStartsTheScenarioAnswersAtOnceAndSetsNothing()
+        {
+            SecurityManager.SetRegistrationRequired(false);
+            // A second unit with no scenario loaded: it starts none, so the test waits for it.
+            string root = Path.Combine(unit.Root, "second");
+            string resource;
+            Process second = UnitStub.StartUnit(root, "", out resource);
+            var manager = RemoteClassFactory.GetConnectionManager();
+            var connection = new ConnectionInfo("second", resource);
+            manager.Add(connection);
+            manager.SetActiveConnection(resource);
+            var gsg = new GsgRealUnit(resource);
+            try
+            {
+                gsg.Connect(3000);
+                Func<Tuple<double, ClockModelParams>> settings = () =>
+                {
+                    ClockModelParams clock;
+                    TimeSpan time;
+                    double bias;
+                    gsg.GetClockModel(out clock, out time, out bias);
+                    return Tuple.Create(gsg.GetPower(), clock);
+                };
+                var before = settings();
+                var form = new SpoofingTestEditor();
+                form.Show();
+                Controls(form).OfType<TimeSpanCtrl>().Single().Interval = TimeSpan.Zero;
+                var button = WindowTestUtils.Find<Button>(form, "buttonStartStop");
+                var log = WindowTestUtils.Find<TextBox>(form, "textBoxLog");
+                // Stop, then Start again and close the window, each while the unit starts the scenario.
+                foreach (bool close in new[] { false, true })
+                {
+                    button.PerformClick();
+                    Assert.True(WindowTestUtils.PumpUntil(() => log.Lines.Length > 2), log.Text);
+                    Thread.Sleep(500);
+                    var watch = Stopwatch.StartNew();
+                    if (close)
+                        form.Close();
+                    else
+                        button.PerformClick();
+                    Assert.InRange(watch.ElapsedMilliseconds, 0, 1000);
+                    Assert.Equal(close ? CommonTranslation.Stop() : CommonTranslation.Start(), button.Text);
+                }
+
+                // The scenario starts: the stopped tests end without spoofing.
+                Assert.True(new ScenParamsManager().Save(Path.Combine(root, "scenarios", "s.scen")));
+                gsg.GsgUnit.WriteCommand("SOUR:SCEN:LOAD s.scen");
+                gsg.RequestScenarioState(GsgUnit.State.ScenarioStarted, false, true);
+                WindowTestUtils.PumpUntil(() => false, 3);
+                Assert.Equal(before, settings());
+            }
+            finally
+            {
+                gsg.Disconnect();
+                manager.Remove(connection);
+                second.Kill();
+                second.WaitForExit();
             }
         }
 

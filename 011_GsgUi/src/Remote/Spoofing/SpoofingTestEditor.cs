@@ -45,8 +45,15 @@ namespace GsgUi.Remote.Spoofing
         private Button buttonStartStop;
         private TextBox textBoxLog;
 
-        private Thread worker;
-        private volatile bool stopRequested;
+        /// <summary>
+        /// The running test; Stop sets it to null, which tells that worker to stop.
+        /// </summary>
+        private volatile Thread worker;
+        /// <summary>
+        /// The worker once it changes the unit's power and clock model.
+        /// </summary>
+        private volatile Thread spoofingWorker;
+        private readonly SynchronizationContext ui;
 
         public SpoofingTestEditor() : base(true)
         {
@@ -72,6 +79,7 @@ namespace GsgUi.Remote.Spoofing
             Text = GsgUiTranslation.TitleSpoofingTest();
             ClientSize = new Size(520, 480);
             FormClosing += (o, e) => StopWorker();
+            ui = SynchronizationContext.Current;
 
             var connection = RemoteClassFactory.GetConnectionManager().GetActiveConnection();
             if (connection != null)
@@ -82,6 +90,11 @@ namespace GsgUi.Remote.Spoofing
         private bool IsRunning
         {
             get { return worker != null; }
+        }
+
+        private bool StopRequested
+        {
+            get { return worker != Thread.CurrentThread; }
         }
 
         private SpoofingSettings GetSettings()
@@ -124,7 +137,6 @@ namespace GsgUi.Remote.Spoofing
             }
 
             textBoxLog.Clear();
-            stopRequested = false;
             worker = new Thread(() => RunTest(address, settings, receiver)) { IsBackground = true };
             worker.Start();
             UpdateControlsEnableState();
@@ -132,22 +144,22 @@ namespace GsgUi.Remote.Spoofing
 
         private void StopWorker()
         {
-            if (worker == null)
+            Thread running = worker;
+            if (running == null)
                 return;
-            stopRequested = true;
-            // The worker logs through BeginInvoke, so waiting here cannot block it.
-            worker.Join();
             worker = null;
+            // A worker still connecting or starting the scenario (the unit may take minutes) is left
+            // to end by itself: once stopped it sets nothing on the unit. One that spoofs is waited
+            // for, so power and clock are back when Stop returns; it logs by posting, so it is not blocked.
+            if (spoofingWorker == running)
+                running.Join();
         }
 
         private void WriteLog(string text)
         {
-            if (InvokeRequired)
-            {
-                BeginInvoke(new Action<string>(WriteLog), text);
-                return;
-            }
-            textBoxLog.AppendText(string.Format("{0:HH:mm:ss} {1}{2}", DateTime.Now, text, Environment.NewLine));
+            // Posted to the window's thread, which sees whether the window was closed meanwhile.
+            string line = string.Format("{0:HH:mm:ss} {1}{2}", DateTime.Now, text, Environment.NewLine);
+            ui.Post(o => { if (!IsDisposed) textBoxLog.AppendText(line); }, null);
         }
 
         private void RunTest(string address, SpoofingSettings settings, ReceiverConfig receiverConfig)
@@ -181,7 +193,7 @@ namespace GsgUi.Remote.Spoofing
                 // Without a fix from the receiver, the fix is assumed once the timeout has passed.
                 DateTime assumedFix = DateTime.UtcNow + settings.AssumedPositionFixTimeout;
                 FixQuality? fix = null;
-                while (!stopRequested && DateTime.UtcNow < assumedFix)
+                while (!StopRequested && DateTime.UtcNow < assumedFix)
                 {
                     if (receiver != null)
                         fix = ReadFix(receiver, fix);
@@ -189,8 +201,9 @@ namespace GsgUi.Remote.Spoofing
                         break;
                     Thread.Sleep(200);
                 }
-                if (stopRequested)
+                if (StopRequested)
                     return;
+                spoofingWorker = Thread.CurrentThread;
 
                 originalPower = unit.GetPower();
                 TimeSpan queryTime;
@@ -203,7 +216,7 @@ namespace GsgUi.Remote.Spoofing
                 spoofing = true;
                 WriteLog(string.Format(GsgUiTranslation.SpoofingStarted(), settings.SpooferPower, settings.TimeOffsetNs));
 
-                while (!stopRequested)
+                while (!StopRequested)
                 {
                     if (receiver != null)
                         fix = ReadFix(receiver, fix);
@@ -232,8 +245,8 @@ namespace GsgUi.Remote.Spoofing
                 unit.Disconnect();
                 if (port != null)
                     port.Close();
-                if (!stopRequested)
-                    BeginInvoke(new Action(() => { worker = null; UpdateControlsEnableState(); }));
+                Thread current = Thread.CurrentThread;
+                ui.Post(o => { if (worker == current) { worker = null; UpdateControlsEnableState(); } }, null);
             }
         }
 
