@@ -70,23 +70,31 @@ namespace GsgStudio.Tests.TortaNia
         }
 
         [Fact]
-        public void NmeaLogWithGgaBeforeRmcOfAnotherDayReadsEverySecond()
+        public void NmeaLogWithGgaBeforeRmcOfAnotherDayReadsAsWithRmcFirst()
         {
-            // Each second a GGA (no date: today is assumed), then the RMC dated 23 March 1994.
+            // Each second a GGA (no date) and the RMC dated 23 March 1994, in either order; the
+            // altitude rises by a metre a second.
             Func<string, string> sentence = body => "$" + body + "*" + body.Aggregate(0, (c, ch) => c ^ ch).ToString("X2");
-            string path = TempFile(".nmea");
-            File.WriteAllLines(path, Enumerable.Range(0, 5).SelectMany(i => new[]
+            Func<bool, IList<GisWaypoint>> read = ggaBeforeRmc =>
             {
-                sentence($"GPGGA,12000{i}.00,4807.0{i}000,N,01131.00000,E,1,08,0.9,545.4,M,46.9,M,,"),
-                sentence($"GPRMC,12000{i}.00,A,4807.0{i}000,N,01131.00000,E,0.0,0.0,230394,,"),
-            }));
+                string path = TempFile(".nmea");
+                File.WriteAllLines(path, Enumerable.Range(0, 5).SelectMany(i =>
+                {
+                    string gga = sentence($"GPGGA,12000{i}.00,4807.0{i}000,N,01131.00000,E,1,08,0.9,10{i}.0,M,47.0,M,,");
+                    string rmc = sentence($"GPRMC,12000{i}.00,A,4807.0{i}000,N,01131.00000,E,36.0,0.0,230394,,");
+                    return ggaBeforeRmc ? new[] { gga, rmc } : new[] { rmc, gga };
+                }));
+                IList<GisWaypoint> points = new GisNmeaWptReader().Read(path, null);
+                File.Delete(path);
+                return points;
+            };
 
-            IList<GisWaypoint> read = new GisNmeaWptReader().Read(path, null);
-            File.Delete(path);
-
-            Assert.Equal(5, read.Count);
-            Assert.Equal(TimeSpan.FromSeconds(4), read[4].Time);
-            Assert.Equal(48 + 7.04 / 60, read[4].Latitude, 9);
+            IList<GisWaypoint> ggaFirst = read(true), rmcFirst = read(false);
+            Assert.Equal(5, ggaFirst.Count);
+            Assert.Equal(147, ggaFirst[0].Altitude, 6);
+            Assert.Equal(TimeSpan.FromSeconds(4), ggaFirst[4].Time);
+            Assert.Equal(rmcFirst.Select(p => Tuple.Create(p.Time, p.Latitude, p.Longitude, p.Altitude, p.Speed)),
+                ggaFirst.Select(p => Tuple.Create(p.Time, p.Latitude, p.Longitude, p.Altitude, p.Speed)));
         }
 
         [Fact]

@@ -9,6 +9,7 @@ using TortaNia.Services.Converters;
 using TortaNia.Services.GisMath;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace TortaNia.Formats.Nmea
 {
@@ -40,6 +41,10 @@ namespace TortaNia.Formats.Nmea
 			// Iterate file and group GGA and RMC messages together 
 			// according to message time
 			NmeaTimeTracker nmeaTimeTracker = new NmeaTimeTracker();
+			// GGA carries no date: those before the first RMC take its date.
+			NmeaMsgRmc firstDatedRmc = messages.OfType<NmeaMsgRmc>().FirstOrDefault(rmc => rmc.Date != null);
+			if (firstDatedRmc != null)
+				nmeaTimeTracker.DefaultDate = firstDatedRmc.Date.Date;
 			// When the time tracker invalidates its time, points collected so far are discarded,
 			// so only points after the last invalidation are returned.
 			nmeaTimeTracker.Invalidated += (o, e) =>  nmeaPoints.Clear();
