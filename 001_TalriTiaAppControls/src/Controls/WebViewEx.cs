@@ -30,7 +30,7 @@ namespace TalriTiaAppControls.Controls
                 // The capture finishes later, so this message draws the snapshot from an earlier
                 // request, and the new one is only ready for the next print.
                 CoreWebView2.CapturePreviewAsync(CoreWebView2CapturePreviewImageFormat.Png, strm)
-                    .ContinueWith(ScreenshotContinuation, TaskScheduler.Current);
+                    .ContinueWith(ScreenshotContinuation, TaskScheduler.FromCurrentSynchronizationContext());
                 if (lastImage != null)
                 {
                     Rectangle r = new Rectangle(0, 0, Width, Height);
@@ -60,7 +60,7 @@ namespace TalriTiaAppControls.Controls
             {
                 try
                 {
-                    lastImage = Image.FromStream(strm);
+                    lastImage = Image.FromStream(new System.IO.MemoryStream(strm.ToArray(), 0, (int)strm.Position));
                 }
                 catch (Exception)
                 {
