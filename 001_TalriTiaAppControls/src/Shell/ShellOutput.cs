@@ -67,7 +67,7 @@ namespace TalriTiaAppControls.Shell
                 if (TxtBox.Lines[line].StartsWith(Prompt))
                     lineStart += Prompt.Length;
                 TxtBox.SelectionStart = lineStart;
-                TxtBox.SelectionLength = select ? selPos - TxtBox.SelectionStart : 0;
+                TxtBox.SelectionLength = select ? Math.Max(0, selPos - TxtBox.SelectionStart) : 0;
             }
         }
 
