@@ -98,8 +98,7 @@ namespace TalriTiaAppControls.Simple
             int actPos = RichText.SelectionStart;
             int actLen = RichText.SelectionLength;
             
-            // Built as raw RTF; line text is inserted as is, so backslashes or braces in it are
-            // read as RTF control words.
+            // Built as raw RTF; line text is escaped before it is inserted.
             string code = "{\\rtf1\\ansi\\deff0";
 
             //font table
@@ -138,6 +137,7 @@ namespace TalriTiaAppControls.Simple
                     rulesCode.Append(Environment.NewLine);
                 }
                 string str2 = str;
+                string[] colors = new string[str.Length];
                 bool matched = false;
                 foreach (MatchingExpression rule in ColorRules)
                 {
@@ -146,10 +146,15 @@ namespace TalriTiaAppControls.Simple
                         evaluator = (Match m) =>
                         {
                             matched = true; //any match will cause the whole rule to be evaluated as matching
-                            return String.Format("{0}{1}\\cf0 ", rule.ColorExpression, m.Value); //reset foreground color
+                            for (int i = m.Index; i < m.Index + m.Length; i++)
+                            {
+                                if (colors[i] == null)
+                                    colors[i] = rule.ColorExpression;
+                            }
+                            return m.Value;
                         };
-                    // Each rule runs against the text already rewritten by earlier rules, so a
-                    // later pattern can also match the RTF codes added before it.
+                    // Each rule runs against the original line text; characters already coloured
+                    // by an earlier rule keep that colour.
                     str2 = Regex.Replace(str2, rule.Expression, evaluator,
                         RegexOptions.Multiline | RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
                     // Stops after the first rule that matched anything in this line, when that
@@ -159,7 +164,7 @@ namespace TalriTiaAppControls.Simple
                         break;
                     }
                 }
-                rulesCode.Append(str2);
+                rulesCode.Append(ToRtfLine(str2, colors));
                 startedBefore = true;
             }
             string rulesString = rulesCode.ToString();
@@ -176,6 +181,30 @@ namespace TalriTiaAppControls.Simple
 
             RichText.SelectionStart = actPos;
             RichText.SelectionLength = actLen;
+        }
+
+        private static string ToRtfLine(string text, string[] colors)
+        {
+            StringBuilder sb = new StringBuilder();
+            string current = null;
+            for (int i = 0; i < text.Length; i++)
+            {
+                if (colors[i] != current)
+                {
+                    sb.Append(colors[i] ?? "\\cf0 ");
+                    current = colors[i];
+                }
+                char c = text[i];
+                if (c == '\\' || c == '{' || c == '}')
+                    sb.Append('\\').Append(c);
+                else if (c > 127)
+                    sb.Append("\\u").Append((int)(short)c).Append('?');
+                else
+                    sb.Append(c);
+            }
+            if (current != null)
+                sb.Append("\\cf0 ");
+            return sb.ToString();
         }
     }
 }
