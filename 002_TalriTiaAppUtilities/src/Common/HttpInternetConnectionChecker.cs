@@ -21,14 +21,18 @@ namespace TalriTiaAppUtilities.Common
                 request.Method = "HEAD";
                 request.Timeout = 10000;
 
-                HttpWebResponse resp = (HttpWebResponse)request.GetResponse();
-                return resp.StatusCode == HttpStatusCode.NotFound;
+                using (HttpWebResponse resp = (HttpWebResponse)request.GetResponse())
+                {
+                    return resp.StatusCode == HttpStatusCode.NotFound;
+                }
             }
             catch (WebException ex)
             {
                 // GetResponse throws for 404, so the status is read from the exception.
-                var response = (HttpWebResponse)ex.Response;
-                return response != null && response.StatusCode == HttpStatusCode.NotFound;
+                using (var response = (HttpWebResponse)ex.Response)
+                {
+                    return response != null && response.StatusCode == HttpStatusCode.NotFound;
+                }
             }
             catch
             {
