@@ -61,10 +61,11 @@ namespace TalriTiaAppUtilities.Common {
 
             //no more subscribers remain
             if (listenersCount == 0 && checkerThread != null && checkerThread.IsBusy()) {
-                // Cancel then Wait blocks the caller until the check stops; clearing the field
-                // lets the next AddListener start a new one.
+                // Cancel stops the check; a caller without a SynchronizationContext also waits
+                // for it to end. Clearing the field lets the next AddListener start a new one.
                 checkerThread.Cancel();
-                checkerThread.Wait();
+                if (System.Threading.SynchronizationContext.Current == null)
+                    checkerThread.Wait();
 
                 checkerThread = null;
             }
