@@ -36,7 +36,7 @@ namespace TalriTiaAppUtilities.Converters
             if (numDigits == 0)
             {
                 // Math.Round rounds halves to even here, so 2.5 gives "2" and 3.5 gives "4".
-                return string.Format(CultureInfo.InvariantCulture, "{0}", (int)Math.Round(value));
+                return string.Format(CultureInfo.InvariantCulture, "{0:0}", Math.Round(value) + 0.0);
             }
 
             var prefixChar = forcePrecision ? '0' : '#';
