@@ -26,7 +26,7 @@ namespace TalriTiaAppUtilities.Converters
                 {
                     return false;
                 }
-                value = (int)temp;
+                value = checked((int)temp);
                 return true;
             }
             catch (Exception)
