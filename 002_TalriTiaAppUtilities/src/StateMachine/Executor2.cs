@@ -188,9 +188,10 @@ namespace TalriTiaAppUtilities.StateMachine
         {
             if (suspended)
             {
-                // Assigning null here also clears a state parked earlier, since nextPendingState
+                // A null result means "stay" and keeps a state parked earlier, since nextPendingState
                 // keeps one value only.
-                nextPendingState.Value = newState;
+                if (newState != null)
+                    nextPendingState.Value = newState;
                 return;
             }
 
