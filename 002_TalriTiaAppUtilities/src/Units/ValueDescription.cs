@@ -87,9 +87,10 @@ namespace TalriTiaAppUtilities.Units {
 
 		public static bool CheckValueInRange(double value, ValueDescription valueDesc) {
 			// Inclusive bounds are rounded to the display precision, e.g. a maximum of 0.125 at
-			// precision 2 accepts up to 0.13. Exclusive bounds are compared unrounded.
-			var maxRounded = valueDesc.IncludingMax && valueDesc.Precision >= 0 ? Math.Round(valueDesc.MaxValue, valueDesc.Precision, MidpointRounding.AwayFromZero) : valueDesc.MaxValue;
-			var minRounded = valueDesc.IncludingMin && valueDesc.Precision >= 0 ? Math.Round(valueDesc.MinValue, valueDesc.Precision, MidpointRounding.AwayFromZero) : valueDesc.MinValue;
+			// precision 2 accepts up to 0.13; the bound itself is always accepted. Exclusive bounds are
+			// compared unrounded.
+			var maxRounded = valueDesc.IncludingMax && valueDesc.Precision >= 0 ? Math.Max(valueDesc.MaxValue, Math.Round(valueDesc.MaxValue, valueDesc.Precision, MidpointRounding.AwayFromZero)) : valueDesc.MaxValue;
+			var minRounded = valueDesc.IncludingMin && valueDesc.Precision >= 0 ? Math.Min(valueDesc.MinValue, Math.Round(valueDesc.MinValue, valueDesc.Precision, MidpointRounding.AwayFromZero)) : valueDesc.MinValue;
 			var tooLow     = valueDesc.IncludingMin ? value < minRounded : value <= minRounded;
 			var tooHigh    = valueDesc.IncludingMax ? value > maxRounded : value >= maxRounded;
 			return !tooLow && !tooHigh;
