@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 
 namespace TalriTiaAppUtilities.Units {
@@ -33,9 +34,9 @@ namespace TalriTiaAppUtilities.Units {
                 // Negative precision prints every significant digit.
                 return value.ToString(CultureInfo.InvariantCulture.NumberFormat);
             } else if(valueDescription.Precision == 0) {
-                // Adds 0.5 and truncates, so 2.5 gives 3, but -2.7 gives -2.
-                var intValue = (int)(value + 0.5);
-                return intValue.ToString(CultureInfo.InvariantCulture.NumberFormat);
+                // Rounds halves away from zero, so 2.5 gives 3 and -2.7 gives -3; adding 0.0 turns -0 into 0.
+                var intValue = Math.Round(value, MidpointRounding.AwayFromZero) + 0.0;
+                return intValue.ToString("0", CultureInfo.InvariantCulture.NumberFormat);
             } else {
                 // "{0:0." is five characters, so padding to 5 + precision adds one '#' per
                 // decimal: precision 2 gives "{0:0.##}".
