@@ -70,9 +70,10 @@ namespace TortaNia.Formats.Gpx
 		{
 			firstPointDateTime = DateTime.MinValue;
 
-			// The file type is chosen only by the name of the root's last child. A file whose last
-			// element is, say, metadata or extensions is rejected even if it has points.
-			var rootChildName = gpx.LastChild.Name;
+			// The file type is chosen by the name of the root's last point element (rte, trk or wpt);
+			// elements after it, such as extensions, are passed over.
+			var rootChildName = gpx.ChildNodes.Cast<XmlNode>().Select(child => child.Name)
+				.LastOrDefault(name => name == "rte" || name == "trk" || name == "wpt") ?? gpx.LastChild.Name;
 			// Route point (rte) of a gpx file
 			if (rootChildName.Equals("rte"))
 				return ReadRte(gpx, progress);
