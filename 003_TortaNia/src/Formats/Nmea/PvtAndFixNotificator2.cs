@@ -217,7 +217,7 @@ namespace TortaNia.Formats.Nmea
                             // Clamps values such as a very large speed from a near-zero time step
                             // to 299792458 m/s.
                             speed = Math.Min(speed, 299792458.0);   // Speed of light is upper limit!
-                            ExtendedPositionNotification?.Invoke(new PvtPoint(prev3dPoint.Time, prev3dPoint.Pos, speed, heading), speedAvailable);
+                            ExtendedPositionNotification?.Invoke(new PvtPoint(prev3dPoint.Time, prev3dPoint.Pos, speed, heading), false);
                         }
 
                         // Stored only after it has been used as the end point, so the next epoch
