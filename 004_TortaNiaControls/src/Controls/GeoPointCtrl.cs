@@ -114,7 +114,8 @@ namespace TortaNiaControls.Controls
             tablePanel.AutoSizeMode = AutoSizeMode.GrowAndShrink;
             tablePanel.AutoSize = true;
 
-            ShowAltitude(isAltitudeVisible);
+            isAltitudeVisible = !isAltitudeVisible;
+            ShowAltitude(!isAltitudeVisible);
         }
 
         public void ShowAltitude(bool show)
@@ -334,7 +335,7 @@ namespace TortaNiaControls.Controls
             }
             catch (Exception)
             {
-                coord = coord.ChangedValue(0);
+                ctrl.Text = lastText;
             }
 
             // Rewrite both input boxes, the read-only views and the last-text fields in the
