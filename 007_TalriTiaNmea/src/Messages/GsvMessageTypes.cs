@@ -162,12 +162,12 @@ namespace TalriTiaNmea.Messages
             AddSatelliteInfoFromGsvFields(fields, 12);
             AddSatelliteInfoFromGsvFields(fields, 16);
 
-            // With four satellite groups the fields run to index 19. Index 20 is read as the
-            // signal id only when at least 22 fields exist, which leaves room for the trailing
-            // element.
-            if (fields.Length >= 22)
+            // With four satellite groups the fields run to index 19. The field right after the
+            // last satellite group, when present, is the signal id (the checksum is not a field).
+            int signalIdIndex = 4 + 4 * satellites.Count;
+            if (fields.Length > signalIdIndex)
             {
-                signalId = NmeaInt.TryParse(fields[20], 0);
+                signalId = NmeaInt.TryParse(fields[signalIdIndex], 0);
             }
         }
 
