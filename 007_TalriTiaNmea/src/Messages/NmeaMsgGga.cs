@@ -21,9 +21,9 @@ namespace TalriTiaNmea.Messages
         /// </summary>
         public double? GetHaeAltitude()
         {
-            // With no altitude this returns 0 rather than null, despite the nullable return type.
+            // With no altitude this returns null.
             if (!MslAltitude.HasValue)
-                return 0;
+                return null;
 
             // A missing geoid height counts as 0. For example, MSL 100.0 plus geoid 47.5 gives
             // 147.5.
