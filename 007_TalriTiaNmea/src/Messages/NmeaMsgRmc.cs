@@ -75,9 +75,9 @@ namespace TalriTiaNmea.Messages
             string cogStr = !CourseOverGround.HasValue ? string.Empty :
                 NmeaDouble.Format("{0:0.00}", CourseOverGround.Value);
 
-            // The validity flag is always written as "A", whatever Validity holds. The trailing
+            // The validity flag is written as "A" when Validity holds and "V" otherwise. The trailing
             // empty fields leave magnetic variation blank.
-            var msg = $"{talkerId}RMC,{UtcTime},A,{GeoPoint},{sogknStr}," +
+            var msg = $"{talkerId}RMC,{UtcTime},{(Validity ? "A" : "V")},{GeoPoint},{sogknStr}," +
                 $"{cogStr},{Date},,";
 
             return FinaliseMessage(msg);

@@ -150,6 +150,7 @@ namespace TortaNia.Formats.Nmea
 			_rmc.GeoPoint = pos;
 			_rmc.UtcTime = new NmeaTime(pointDate);
 			_rmc.Date = new NmeaDate(pointDate);
+			_rmc.Validity = true;
 
 			if (wpNext != null)
 			{
