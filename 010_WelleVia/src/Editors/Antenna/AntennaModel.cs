@@ -312,11 +312,14 @@ namespace WelleVia.Editors.Antenna
             private void SimplifyThetaTo(int thetaCount)
             {
                 // Each pass roughly halves the theta count while keeping the end samples,
-                // repeating until at or below the target. A target of 0 or below never stops,
-                // since the ends are always kept.
+                // repeating until at or below the target, or until a pass no longer reduces
+                // the count, since the ends are always kept.
                 while (this.thetaCount > thetaCount)
                 {
+                    int before = this.thetaCount;
                     SimplifyTheta();
+                    if (this.thetaCount >= before)
+                        break;
                 }
             }
 
@@ -356,11 +359,14 @@ namespace WelleVia.Editors.Antenna
 
             private void SimplifyPhiTo(int phiCount)
             {
-                // Same halving as for theta but across phi rows; a target of 0 or below never
-                // stops.
+                // Same halving as for theta but across phi rows; stops once a pass no longer
+                // reduces the count.
                 while (this.phiCount > phiCount)
                 {
+                    int before = this.phiCount;
                     SimplifyPhi();
+                    if (this.phiCount >= before)
+                        break;
                 }
             }
 
