@@ -60,11 +60,11 @@ namespace WelleVia.Editors.Scenario.Parameters.ComplexSignals
           continue;
         }
         var sig = CreateNewSignal();
-        // Reading restarts at the line where the signal stopped; -1 ends the whole loop, so a
-        // header with no readable lines after it drops all later signals.
-        curr = sig.UnSerialize(parameters, curr + 1);
-        if (curr > 0)
-          Signals.Add(sig);
+        // Reading restarts at the line where the signal stopped; a header with no readable lines
+        // after it keeps its defaults and reading goes on from the next line.
+        var next = sig.UnSerialize(parameters, curr + 1);
+        curr = next > 0 ? next : curr + 1;
+        Signals.Add(sig);
       }
 
       // Always true; the signal count line and the min/max range are not checked against the list.
