@@ -31,7 +31,7 @@ namespace WelleVia.Editors.Scenario.Parameters
         public override bool UnSerialize(string parameter)
         {
             if (!parameter.StartsWith(OldName)) return base.UnSerialize(parameter);
-            parameter = parameter.Replace(OldName, Name);
+            parameter = Name + " " + parameter.Substring(OldName.Length);
             return base.UnSerialize(parameter);
         }
 
