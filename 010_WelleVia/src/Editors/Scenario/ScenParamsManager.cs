@@ -144,8 +144,8 @@ namespace WelleVia.Editors.Scenario
             GpsL1CA.Value = 1;
             // Lets the interference parameter run its own steps right before and right after a
             // save.
-            OnPrepareSaving += Interference.FirePrepareSaving;
-            OnSavingDone += Interference.FireSavingDone;
+            OnPrepareSaving += () => Interference.FirePrepareSaving();
+            OnSavingDone += () => Interference.FireSavingDone();
         }
 
         ScenParamSatelliteSeries CreateScenParamSatelliteSeries(ref List<ScenParamSatelliteSeries> paramsList, string label, string keyword, SatelliteConstellation constellation)
@@ -163,6 +163,8 @@ namespace WelleVia.Editors.Scenario
         public void InitializeDefaultConfiguration()
         {
             _params.Clear();
+            ScenParamGpsSv.Clear();
+            ScenParamGlonassSv.Clear();
             constellationGps    = SatelliteConstellation.CreateDefaultGpsConstellation();
             constellationGlonass = SatelliteConstellation.CreateDefaultGlonassConstellation();
 
