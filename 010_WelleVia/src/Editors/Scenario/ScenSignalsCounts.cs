@@ -484,12 +484,12 @@ namespace WelleVia.Editors.Scenario
         private bool CheckParams()
         {
             var currentCnt = GetGalGloGpsMaxCount();
-            currentCnt -= _params.Gps;
-            currentCnt -= _params.Glonass;
-            currentCnt -= _params.Galileo;
-            currentCnt -= _params.Beidou;
-            currentCnt -= _params.Qzss;
-            currentCnt -= _params.Irnss;
+            currentCnt -= _params.GpsAuto ? 0 : _params.Gps;
+            currentCnt -= _params.GlonassAuto ? 0 : _params.Glonass;
+            currentCnt -= _params.GalileoAuto ? 0 : _params.Galileo;
+            currentCnt -= _params.BeidouAuto ? 0 : _params.Beidou;
+            currentCnt -= _params.QzssAuto ? 0 : _params.Qzss;
+            currentCnt -= _params.IrnssAuto ? 0 : _params.Irnss;
             if (currentCnt < 0)
             {
                 return false;
