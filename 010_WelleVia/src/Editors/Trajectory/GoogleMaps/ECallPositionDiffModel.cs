@@ -89,11 +89,11 @@ namespace WelleVia.Editors.Trajectory.GoogleMaps
             // 6335439 m.
             double M = SemiMajorAxisM * (1 - EccentricitySquared) / Math.Pow(1 - EccentricitySquared * Math.Sin(latitude)*Math.Sin(latitude), 1.5);
 
-            // One arc second is pi/(180*3600) = pi/1296000 radians.
+            // One arc second is pi/(180*3600) = pi/648000 radians; this is half of that angle.
             double latitudeArcSecondsInRads = Math.PI / 1296000 * latitudeArcSeconds;
 
-            // The result is twice the arc length M*angle, so 1 arc second at the equator gives
-            // about 61.4 m rather than 30.7 m.
+            // Twice M times the half angle is the arc length, so 1 arc second at the equator
+            // gives about 30.7 m.
             return 2 * M * latitudeArcSecondsInRads;
         }
 
@@ -240,11 +240,12 @@ namespace WelleVia.Editors.Trajectory.GoogleMaps
             double lowerNumber = count * (BelowPercent / 100d);
             double upperNumber = count * (ExceedPercent / 100d);
 
-            // Nearest-rank by flooring: with 20 samples the 5% index is 1 and the 95% index is 19.
+            // Lower index by flooring, upper by ceiling minus one: with 20 samples the 5% index is 1
+            // and the 95% index is 18.
             int lowerIndex = (int)Math.Floor(lowerNumber);
-            int upperIndex = (int)Math.Floor(upperNumber);
+            int upperIndex = (int)Math.Ceiling(upperNumber) - 1;
 
-            // upperIndex is floor(0.95*count), always below count once count >= 20, so this guard
+            // upperIndex is ceil(0.95*count)-1, always below count once count >= 20, so this guard
             // only catches inconsistent constants.
             if (lowerIndex < 0 || upperIndex >= count)
             {
