@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Security.Permissions;
 using TalriTiaAppUtilities.ObnevelLog;
@@ -100,7 +101,7 @@ namespace WelleVia.Editors.Trajectory.GoogleMaps
                 WaypointDefaultsRequestHandler(waypointDefaults);
             // Returned as "altitude speed" separated by one space, e.g. "0 10" when no subscriber
             // changes the values. The page has to split on that space.
-            return (string.Format("{0} {1}", waypointDefaults.Altitude, waypointDefaults.Speed));
+            return (string.Format(CultureInfo.InvariantCulture, "{0} {1}", waypointDefaults.Altitude, waypointDefaults.Speed));
         }
 
         /// <summary>
@@ -116,7 +117,7 @@ namespace WelleVia.Editors.Trajectory.GoogleMaps
             };
             if (JammerDefaultsRequestHandler != null)
                 JammerDefaultsRequestHandler(jammerDefaults);
-            return (string.Format("{0} {1}", jammerDefaults.Altitude, jammerDefaults.Radius));
+            return (string.Format(CultureInfo.InvariantCulture, "{0} {1}", jammerDefaults.Altitude, jammerDefaults.Radius));
         }
 
         /// <summary>
