@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Runtime.InteropServices;
 using WelleVia.Utils.Settings;
 using TalriTiaAppUtilities.ObnevelLog;
@@ -81,10 +82,10 @@ namespace WelleVia.Editors.Trajectory.GoogleMaps
 			// afterwards are returned. With no subscriber the page gets "0 10".
 			WaypointDefaultsRequestHandler?.Invoke(defaults);
 
-			// Formatted with the current culture, e.g. Altitude 0 and Speed 12.5 give "0 12.5",
-			// but a comma-decimal culture gives "0 12,5". Any script that splits on the space and
+			// Formatted with the invariant culture, e.g. Altitude 0 and Speed 12.5 give "0 12.5",
+			// whatever the current culture is. Any script that splits on the space and
 			// parses a number depends on this.
-			return string.Format("{0} {1}", defaults.Altitude, defaults.Speed);
+			return string.Format(CultureInfo.InvariantCulture, "{0} {1}", defaults.Altitude, defaults.Speed);
 		}
 		public string GetJammerDefaults()
 		{
@@ -93,7 +94,7 @@ namespace WelleVia.Editors.Trajectory.GoogleMaps
 			// page gets "0 1000".
 			JammerDefaultsRequestHandler?.Invoke(defaults);
 
-			return string.Format("{0} {1}", defaults.Altitude, defaults.Radius);
+			return string.Format(CultureInfo.InvariantCulture, "{0} {1}", defaults.Altitude, defaults.Radius);
 		}
 
 		/// <summary>
