@@ -193,6 +193,8 @@ namespace WelleVia.Editors.Trajectory.Rsg
 
             public RsgStateInfo LoadHistory( TimeSpan time )
             {
+                // A new trace begins here, so points left in the buffer by a cancelled trace are dropped.
+                points.Clear();
                 int historyIndex = FindStateInHistory( stateHistory, time );
                 RsgStateInfo info = historyIndex < 0 ? null : stateHistory[historyIndex];
                 return info;
@@ -443,6 +445,7 @@ namespace WelleVia.Editors.Trajectory.Rsg
                     {
                         if (doWorkArgs != null)
                             doWorkArgs.Cancel = true;
+                        backend.ClearHistoryAfter( historyTime );
                         return;
                     }
                 }
