@@ -526,21 +526,17 @@ namespace WelleVia.Remote.Device.Control
                 leapSeconds = 0;
                 return null;
             }
-            // The raw reply read from the pipe is discarded. The returned value comes from a
-            // separate SOURCE:NTPDATETIME? query made in ParseNtpDateTimeReply.
-            directRw.ReadString();
-            return ParseNtpDateTimeReply(out leapSeconds);
+            // The reply read from the pipe is the one parsed.
+            return ParseNtpDateTimeReply(directRw.ReadString(), out leapSeconds);
         }
 
-        private DateTime? ParseNtpDateTimeReply(out int leapSeconds)
+        private DateTime? ParseNtpDateTimeReply(string replyString, out int leapSeconds)
         {
             if (!features.scenarioForcedNtpSyncSupported)
             {
                 leapSeconds = 0;
                 return null;
             }
-
-            string replyString = gsg.Query("SOURCE:NTPDATETIME?");
 
             FormatException exception = new FormatException(string.Format("Wrong reply for NTP datetime request: {0}", replyString));
 
