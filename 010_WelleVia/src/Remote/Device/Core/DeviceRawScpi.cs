@@ -240,9 +240,23 @@ namespace WelleVia.Remote.Device.Core
         {
             byte[] buf = new byte[size];
 
-            // The read result is ignored, so the array always has the requested size and any bytes
-            // not received stay zero.
-            reader.BaseStream.Read(buf, 0, buf.Length);
+            // Reads until the requested size is filled or the stream ends; the array is trimmed to
+            // the bytes actually received.
+            int total = 0;
+            while (total < buf.Length)
+            {
+                int count = reader.BaseStream.Read(buf, total, buf.Length - total);
+                if (count <= 0)
+                {
+                    break;
+                }
+                total += count;
+            }
+
+            if (total < buf.Length)
+            {
+                Array.Resize(ref buf, total);
+            }
 
             return buf;
         }
