@@ -99,9 +99,9 @@ namespace WelleVia.Remote.Device.Core
                 resource = null;
                 sessionContext = SessionManager.Instance.OpenSession(rsrc, timeout);
                 this.ClearErrors();
-                resource = rsrc;
                 var idn = QueryString("*IDN?", false);
-                version.Initialize(resource, idn);
+                version.Initialize(rsrc, idn);
+                resource = rsrc;
                 TalriTiaAppUtilities.ObnevelLog.Log.Print(String.Format("Connected to the GSG unit: {0}", rsrc));
                 TalriTiaAppUtilities.ObnevelLog.Log.Print(String.Format("*IDN? returns: {0}", idn));
             }
