@@ -149,9 +149,9 @@ namespace WelleVia.Remote.Receiver
 			var result = true;
 			if (!string.IsNullOrWhiteSpace(text))
 			{
-				// In wildcard mode the text is escaped, so it matches as a literal substring and
-				// no wildcard characters are expanded.
-				var pattern = isRegexp ? text : Regex.Escape(text);
+				// In wildcard mode the text is escaped, so it matches as a substring where '*'
+				// stands for any run of characters and '?' for any single character.
+				var pattern = isRegexp ? text : Regex.Escape(text).Replace(@"\*", ".*").Replace(@"\?", ".");
 
 				try
 				{
