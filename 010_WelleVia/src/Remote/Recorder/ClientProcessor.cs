@@ -154,15 +154,15 @@ namespace WelleVia.Remote.Recorder
                 // NTRIP Source Table can't be larger than 1k BEWARE!!!!!!!
                 string sourceTableResponseData = $"STR;{ntripMountPoint};{ntripMountPointName};RTCM 3.3;{string.Join(", ", _Messages)};3;GPS+GLONASS+GALILEO+BEIDOU+QZSS+NAVIC;{ntripNetwork};{ntripCountry};{coords};0;0;{ntripReceiver};none;B;N;1500;https://www.simulators.example/products/gnss-simulation/gpsgnss-simulators";
 
-                writer.WriteLine("SOURCETABLE 200 OK\r\n");
-                writer.WriteLine("Server: NTRIP NtripCaster 0.1.5/1.0\r\n");
-                writer.WriteLine("Content-Type: text/plain\r\n");
+                writer.Write("SOURCETABLE 200 OK\r\n");
+                writer.Write("Server: NTRIP NtripCaster 0.1.5/1.0\r\n");
+                writer.Write("Content-Type: text/plain\r\n");
                 // Content-Length counts chars, which equals bytes under code page 28591.
-                writer.WriteLine(string.Format("Content-Length: {0}\r\n", sourceTableResponseData.Length));
-                writer.WriteLine("\r\n");
-                writer.WriteLine(sourceTableResponseData);
-                writer.WriteLine("\r\n");
-                writer.WriteLine("ENDSOURCETABLE\r\n");
+                writer.Write(string.Format("Content-Length: {0}\r\n", sourceTableResponseData.Length));
+                writer.Write("\r\n");
+                writer.Write(sourceTableResponseData);
+                writer.Write("\r\n");
+                writer.Write("ENDSOURCETABLE\r\n");
             }
             else if (clientRequest.Length >= 2 && clientRequest[0] == "GET" && clientRequest[1] == "/STUDIOVIEW")
             {
