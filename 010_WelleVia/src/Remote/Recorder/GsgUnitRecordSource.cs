@@ -227,8 +227,8 @@ namespace WelleVia.Remote.Recorder
                                     // A second timeout on the state query is treated as the unit
                                     // being gone; other errors there are dropped and polling goes
                                     // on.
-                                    vex = (NiVisaException) e2.InnerException;
-                                    if (vex.ErrorCode == NiVisaException.ViErrorTimeOut)
+                                    vex = e2.InnerException as NiVisaException;
+                                    if (vex != null && vex.ErrorCode == NiVisaException.ViErrorTimeOut)
                                     {
                                         throw GsgUnitCommunicationError.CreateUnitDisconnectedError(deviceVisaAddress,
                                             vex);
