@@ -213,6 +213,11 @@ namespace WelleVia.Remote.Recorder
                 StopRedirectOutputToSerialPort();
                 return false;
             }
+            catch (Exception)
+            {
+                StopRedirectOutputToSerialPort();
+                throw;
+            }
 
             return true;
         }
