@@ -93,9 +93,9 @@ namespace WelleVia.Utils.Parameters
           if (first.Equals(Name, System.StringComparison.InvariantCultureIgnoreCase))
           {
             var val_raw = parameter.Substring(Name.Length);
-            // The character right after the name must be the main separator; a tab after a
-            // space-named parameter is rejected here although IsMatch accepted it.
-            if (val_raw.Length > 0 && val_raw[0] == Separator)
+            // The character right after the name must be one of the accepted separators, as in
+            // IsMatch.
+            if (val_raw.Length > 0 && separators.Contains(val_raw[0]))
               value_str = val_raw.Substring(1).Trim();
           }
         }
