@@ -35,7 +35,7 @@ namespace GsgUi.Editors.Calculator
             fieldTupleControl.AddControl("Date and time", calendar);
             //
             // "Calculate Julian day" button
-            var btnConvert = new Button();
+            var btnConvert = new Button { Text = "Calculate Julian day", AutoSize = true };
             // A null label gives the button a row without a caption.
             fieldTupleControl.AddControl(null, btnConvert);
             btnConvert.Click += (o, e) => OnButtonClick();
