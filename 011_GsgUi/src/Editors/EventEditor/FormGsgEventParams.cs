@@ -370,8 +370,8 @@ namespace GsgUi.Editors.EventEditor
 
             // The box is checked before ViewToEvent reads it through
             // GetSelectedSatelliteIdInstanceType.
-            if (activeEvent.IsSatelliteIdTarget() && activeEvent.IsSatelliteIdTargetSupported())
-                checkBoxSatelliteIdDuplicate.Checked = true;
+            if (activeEvent.IsSatelliteIdTarget() && !activeEvent.IsDuplicateSatelliteIdSupported())
+                checkBoxSatelliteIdDuplicate.Checked = false;
 
             ViewToEvent();
             EventToView();
