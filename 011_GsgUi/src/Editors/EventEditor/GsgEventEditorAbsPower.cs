@@ -92,6 +92,7 @@ namespace GsgUi.Editors.EventEditor
             // The mode is tested first. During construction the combo holds On or Off, so
             // eventAbsPower, which is still null, is never read.
             checkBoxDontAdjustNoise.Enabled = AbsPowerType == AbsPowerType.Value &&
+                                              eventAbsPower != null &&
                                               (eventAbsPower.IsChannelTarget() || eventAbsPower.IsSatelliteIdTarget());
         }
 
