@@ -382,6 +382,8 @@ namespace GsgUi.Editors
                 }
             }
 
+            base.OnFormClosing(e);
+
             // The id is released only when the close proceeds. Otherwise an open editor would lose
             // its number and the same name could be handed out twice.
             if (!e.Cancel && namers.ContainsKey(editObjectName))
