@@ -346,7 +346,7 @@ namespace GsgUi.Editors.Trajectory.Charts
                 if (overDiff > 0 || overDiff < -maximumDiff)
                 {
                     // do not enlarge too frequently, but just to occupy at most 10% of area
-                    chartArea.AxisX.Maximum = xmax + maximumDiff * Math.Sign(overDiff);
+                    chartArea.AxisX.Maximum = xmax + maximumDiff;
                 }
 
                 // shrink as needed
