@@ -208,6 +208,10 @@ namespace GsgUi.Editors.Trajectory.Charts
                 // Other change types such as ItemChanged are ignored, so edited values are not
                 // redrawn.
                 DoClearAllItemsOnChart();
+                for(int item = 0; item < bindingDataSource.Count; item++)
+                {
+                    DoAddItemToChart(item);
+                }
             }
         }
 
@@ -462,6 +466,7 @@ namespace GsgUi.Editors.Trajectory.Charts
             // A plain list raises no change events, so it is rebound in full on each refresh.
             if(bindingDataSource == null && dataSource != null)
             {
+                chartControl.DataSource = dataSource;
                 chartControl.DataBind();
             }
 
