@@ -79,7 +79,7 @@ namespace GsgUi.Editors.Trajectory.GoogleMaps
         {
             // drop dependence between model and view
             JammerModel oldModel = GetModelById(modelId);
-            if (oldModel != null) {
+            if (oldModel != null && oldModel != jammerModel) {
                 connector.DisconnectModel(oldModel);
             }
 
