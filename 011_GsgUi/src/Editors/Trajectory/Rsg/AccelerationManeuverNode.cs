@@ -119,6 +119,10 @@ namespace GsgUi.Editors.Trajectory.Rsg
                         control.Displacement == 0,
                         GsgUiTranslation.RsgEditorManeuverDisplacementMustNotBeZero());
 
+                    ValidateUserInput(
+                        control.Duration <= TimeSpan.Zero,
+                        GsgUiTranslation.RsgEditorTurnManeuverErrorDurationCantBeZero());
+
                     duration = control.Duration;
                     acceleration = control.Acceleration;
 
@@ -293,14 +297,14 @@ namespace GsgUi.Editors.Trajectory.Rsg
             else
             {
                 // a = (v2^2 - v1^2) / (2 S)
-                var acceleration = (finalSpeed * finalSpeed - initialSpeed * initialSpeed) / (2 * distance);
+                var acceleration = (finalSpeed * finalSpeed - initialSpeed * initialSpeed) / (2 * distance * (initialSpeed < 0 ? -1 : 1));
 
                 // t1 = (v2 - v1) / a
                 double x = (finalSpeed - initialSpeed) / acceleration;
 
                 // if acc = 0, there is no intersect with velocity,
                 // therefore velocity will be equal to intial all distance
-                double y = distance / initialSpeed;
+                double y = distance / Math.Abs(initialSpeed);
 
                 // Equal speeds give a = 0 and a NaN time. In that case the time is distance /
                 // speed instead; for example, v = 5 and S = 10 give 2 s.
