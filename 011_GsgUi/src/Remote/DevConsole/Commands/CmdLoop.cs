@@ -82,12 +82,22 @@ namespace GsgUi.Remote.DevConsole.Commands
                 {
                     CmdErr.ReportError(ex, output);
                 }
-                // Runs even when the exchange failed, so device-side errors are reported on every
-                // tick.
-                CmdErr.CheckDeviceErrorQueue(Dev, output);
-                // Cleared only after the error check, so the next tick cannot start while the
-                // queue is still being read.
-                isBusy = false;
+                try
+                {
+                    // Runs even when the exchange failed, so device-side errors are reported on every
+                    // tick.
+                    CmdErr.CheckDeviceErrorQueue(Dev, output);
+                }
+                catch (Exception ex)
+                {
+                    CmdErr.ReportError(ex, output);
+                }
+                finally
+                {
+                    // Cleared only after the error check, so the next tick cannot start while the
+                    // queue is still being read.
+                    isBusy = false;
+                }
             }, null, 0, _rate);
 
             // Blocks the calling command for as long as the loop runs, checking for cancellation
