@@ -1194,7 +1194,7 @@ namespace GsgUi.Remote.ECall
                 {
                     double erro = pointPair.GetECallLongitudeErrorMeters(info.DeterminedLatitudeRad);
                     double erra = pointPair.GetECallLatitudeErrorMeters(info.DeterminedLatitudeRad);
-                    var msgText = string.Format(positionErrorStringFormat, erro, erra);
+                    var msgText = string.Format(positionErrorStringFormat, erra, erro);
                     msgText += "      ";
                     AddLogMessage(HtmlLogLogic.MessageType.Info, logDateTime, msgText, pointPair.Time);
                 }
