@@ -93,6 +93,11 @@ namespace GsgUi.Remote.RsgPlayer
             {
                 // Fires for both check and uncheck. Unchecking the file source passes null, which
                 // clears the model. Checking it reloads the file named in the box.
+                if (this.radioButtonFileSource.Checked)
+                {
+                    this.ConnectEditor(null);
+                }
+
                 this.OpenSourceFile(this.radioButtonFileSource.Checked ? this.textBoxInputFile.Text : null);
             }
             else if (ReferenceEquals(this.radioButtonEditorSource, sender) && this.radioButtonEditorSource.Checked)
@@ -322,6 +327,7 @@ namespace GsgUi.Remote.RsgPlayer
                 this.recordTask.TaskBegin -= this.OnRecordTaskStarted;
                 this.recordTask.TaskEnd -= this.OnRecordTaskCompleted;
                 this.recordTask.DataReceived -= this.OnRecordTaskDataReceived;
+                this.playerRecordSource.ThreadCommandSent -= this.OnThreadPlayerCommandSent;
                 this.recordTask.Stop();
             }
 
@@ -332,6 +338,8 @@ namespace GsgUi.Remote.RsgPlayer
         private RsgEditor connectedEditor;
 
         private RecordTask recordTask;
+
+        private PlayerRecordSource playerRecordSource;
 
         private void btnPlayerState_Click(object sender, EventArgs e)
         {
@@ -349,6 +357,7 @@ namespace GsgUi.Remote.RsgPlayer
                 // no connection was chosen.
                 var playerRecordSource = new PlayerRecordSource(this.textBoxDevice.Text.Trim());
                 playerRecordSource.SetRsgModel(this.model);
+                this.playerRecordSource = playerRecordSource;
 
                 // Sent-command indices are forwarded only when an editor is linked, because
                 // CommandSent is meant for that editor.
