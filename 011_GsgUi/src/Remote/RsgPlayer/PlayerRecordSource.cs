@@ -149,7 +149,7 @@ namespace GsgUi.Remote.RsgPlayer
                             // Splitting on 'd', ':' and '.' turns a "days d hh:mm:ss.fff" reply
                             // into five parts; any other count leaves curTime at -1 and the reply
                             // is ignored.
-                            string[] strTimeArray = timeString.Split(new char[] { 'd', ':', '.' });
+                            string[] strTimeArray = timeString.Split(new char[] { 'd', ':', '.' }, StringSplitOptions.RemoveEmptyEntries);
                             if (strTimeArray.Length == 5)
                             {
                                 int nDays = int.Parse(strTimeArray[0]);
@@ -223,7 +223,7 @@ namespace GsgUi.Remote.RsgPlayer
                                     // A second timeout on the state query is reported as a lost
                                     // device. Other errors from that query are swallowed and the
                                     // loop keeps polling.
-                                    if (viException.ErrorCode == NiVisaException.ViErrorTimeOut)
+                                    if (viException != null && viException.ErrorCode == NiVisaException.ViErrorTimeOut)
                                     {
                                         throw GsgUnitCommunicationError
                                             .CreateUnitDisconnectedError(deviceVisaAddress, viException);
