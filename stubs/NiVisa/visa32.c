@@ -1,6 +1,6 @@
 /*
  * Stand-in for the NI-VISA library (visa32), which can't be had here. A native shared library
- * (libvisa32.so) exporting only the vi* functions that TalriTiaNiVisa's Module1 calls, with the
+ * (libvisa32.so) exporting only the vi* functions that TalriTiaNiVisa's NiVisaLibrary calls, with the
  * VISA signatures and status codes. It does real TCP work for the resources
  * TCPIP[n]::host::port::SOCKET and TCPIP[n]::host[::name][::INSTR] (instrument port 5025).
  * TCP carries no VISA END indicator, so here a read ends at '\n' (VI_SUCCESS_TERM_CHAR) and a

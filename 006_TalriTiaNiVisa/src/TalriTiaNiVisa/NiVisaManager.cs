@@ -15,18 +15,18 @@ namespace TalriTiaNiVisa
 		/// </summary>
 		public bool Initialize()
 		{
-			Module1.CloseResourceManager();
-			return Module1.cc();
+			NiVisaLibrary.CloseResourceManager();
+			return NiVisaLibrary.OpenResourceManager();
 		}
 
 		public void UnInitialize()
 		{
-			Module1.CloseResourceManager();
+			NiVisaLibrary.CloseResourceManager();
 		}
 
 		public bool IsValid()
 		{
-			return Module1.IsResourceManagerValid();
+			return NiVisaLibrary.IsResourceManagerValid();
 		}
 
 		public unsafe string[] Find(string expression)
@@ -35,7 +35,7 @@ namespace TalriTiaNiVisa
 			sbyte* ptr = (sbyte*)intPtr.ToPointer();
 			// The count comes back before the list is read, and the ANSI copy is freed right after
 			// this call.
-			int num = (int)Module1.ch(ptr, 0);
+			int num = (int)NiVisaLibrary.FindResources(ptr, 0);
 			IntPtr intPtr2 = new IntPtr(ptr);
 			Marshal.FreeHGlobal(intPtr2);
 			string[] array = new string[num];
@@ -44,8 +44,8 @@ namespace TalriTiaNiVisa
 			// advances to the next one.
 			if (0 < num) {
 				do {
-					array[num2] = new string(Module1.cg());
-					Module1.ci(0);
+					array[num2] = new string(NiVisaLibrary.GetFoundResource());
+					NiVisaLibrary.FindNextResource(0);
 					num2++;
 				} while (num2 < num);
 			}

@@ -8,7 +8,7 @@ namespace TalriTiaNiVisa
 	public class NiVisaOpenException : NiVisaException
 	{
 		public NiVisaOpenException(string rsrc, int viStatus)
-			: base(Module1.FormatStatusMessage(rsrc, viStatus), viStatus)
+			: base(NiVisaLibrary.FormatStatusMessage(rsrc, viStatus), viStatus)
 		{
 		}
 	}

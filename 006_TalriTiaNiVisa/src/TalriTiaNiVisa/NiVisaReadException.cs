@@ -8,7 +8,7 @@ namespace TalriTiaNiVisa
 	public class NiVisaReadException : NiVisaException
 	{
 		public NiVisaReadException(int viStatus)
-			: base(Module1.FormatStatusMessage("Read error", viStatus), viStatus)
+			: base(NiVisaLibrary.FormatStatusMessage("Read error", viStatus), viStatus)
 		{
 		}
 	}

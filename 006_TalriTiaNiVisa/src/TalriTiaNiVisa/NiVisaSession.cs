@@ -38,12 +38,12 @@ namespace TalriTiaNiVisa
 		public unsafe void Close()
 		{
 			if (isValid) {
-				Module1.cr(viSession, 0u);
+				NiVisaLibrary.CloseObject(viSession, 0u);
 			}
 			sbyte* ptr = rwBuffer;
 			if (ptr != null) {
 				sbyte* ptr2 = null;
-				Module1.delete(ptr);
+				NiVisaLibrary.delete(ptr);
 				rwBuffer = ptr2;
 			}
 			rwBufferSize = 0u;
@@ -70,11 +70,11 @@ namespace TalriTiaNiVisa
 			if (size > rwBufferSize) {
 				sbyte* ptr = rwBuffer;
 				if (ptr != null) {
-					Module1.delete(ptr);
+					NiVisaLibrary.delete(ptr);
 				}
 				rwBufferSize = size;
 				// For example, size 1024 allocates 1025 bytes.
-				rwBuffer = (sbyte*)Module1.@new(size + 1);
+				rwBuffer = (sbyte*)NiVisaLibrary.@new(size + 1);
 			}
 		}
 

@@ -8,7 +8,7 @@ namespace TalriTiaNiVisa
 	public class NiVisaSetAttributeException : NiVisaException
 	{
 		public NiVisaSetAttributeException(int attribute, int viStatus)
-			: base(Module1.FormatAttributeMessage(attribute, viStatus), viStatus)
+			: base(NiVisaLibrary.FormatAttributeMessage(attribute, viStatus), viStatus)
 		{
 		}
 	}

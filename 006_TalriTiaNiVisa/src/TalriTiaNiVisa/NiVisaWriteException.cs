@@ -8,7 +8,7 @@ namespace TalriTiaNiVisa
 	public class NiVisaWriteException : NiVisaException
 	{
 		public NiVisaWriteException(string text, int viStatus)
-			: base(Module1.FormatStatusMessage(text, viStatus), viStatus)
+			: base(NiVisaLibrary.FormatStatusMessage(text, viStatus), viStatus)
 		{
 		}
 	}

@@ -19,7 +19,7 @@ namespace TalriTiaNiVisa
 		public void Open(string rsrc, AccessModes mode, int timeout)
 		{
 			uint session;
-			int status = Module1.viOpen(Module1.GetResourceManager(), rsrc, (uint)mode, (uint)timeout, out session);
+			int status = NiVisaLibrary.viOpen(NiVisaLibrary.GetResourceManager(), rsrc, (uint)mode, (uint)timeout, out session);
 			if (status < 0) {
 				throw new NiVisaOpenException(rsrc, status);
 			}
@@ -33,7 +33,7 @@ namespace TalriTiaNiVisa
 		{
 			// Attributes narrower than 64 bits fill the low bytes.
 			ulong value = 0;
-			int status = Module1.viGetAttribute(viSession, attribute, &value);
+			int status = NiVisaLibrary.viGetAttribute(viSession, attribute, &value);
 			if (status < 0) {
 				throw new NiVisaGetAttributeException((int)attribute, status);
 			}
@@ -42,7 +42,7 @@ namespace TalriTiaNiVisa
 
 		public void SetAttribute(uint attribute, ulong value)
 		{
-			int status = Module1.viSetAttribute(viSession, attribute, new UIntPtr(value));
+			int status = NiVisaLibrary.viSetAttribute(viSession, attribute, new UIntPtr(value));
 			if (status < 0) {
 				throw new NiVisaSetAttributeException((int)attribute, status);
 			}
@@ -67,7 +67,7 @@ namespace TalriTiaNiVisa
 			int status;
 			do {
 				uint count;
-				status = Module1.viRead(viSession, rwBuffer + total, size - total, out count);
+				status = NiVisaLibrary.viRead(viSession, rwBuffer + total, size - total, out count);
 				if (status < 0) {
 					throw new NiVisaReadException(status);
 				}
@@ -88,7 +88,7 @@ namespace TalriTiaNiVisa
 			int status;
 			do {
 				uint count;
-				status = Module1.viRead(viSession, rwBuffer, rwBufferSize, out count);
+				status = NiVisaLibrary.viRead(viSession, rwBuffer, rwBufferSize, out count);
 				if (status < 0) {
 					throw new NiVisaReadException(status);
 				}
@@ -103,7 +103,7 @@ namespace TalriTiaNiVisa
 		public unsafe void WriteString(string text)
 		{
 			SetBufferSize((uint)text.Length);
-			Module1.CopyStringToBuffer(text, rwBuffer, text.Length);
+			NiVisaLibrary.CopyStringToBuffer(text, rwBuffer, text.Length);
 			Write((uint)text.Length, text);
 		}
 
@@ -117,7 +117,7 @@ namespace TalriTiaNiVisa
 		private unsafe void Write(uint count, string text)
 		{
 			uint written;
-			int status = Module1.viWrite(viSession, rwBuffer, count, out written);
+			int status = NiVisaLibrary.viWrite(viSession, rwBuffer, count, out written);
 			if (status < 0) {
 				throw new NiVisaWriteException(text, status);
 			}

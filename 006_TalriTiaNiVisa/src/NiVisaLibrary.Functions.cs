@@ -3,11 +3,11 @@ using System.IO;
 using System.Runtime.InteropServices;
 
 /// <summary>
-/// The VISA library half of Module1: the library handle, the default resource manager, the
+/// The VISA library half of NiVisaLibrary: the library handle, the default resource manager, the
 /// current find list, and the vi* functions of visa32, bound by name from the loaded library
 /// (visa32.dll on Windows; elsewhere libvisa32.so, built from stubs/NiVisa, beside the assembly).
 /// </summary>
-internal partial class Module1
+internal partial class NiVisaLibrary
 {
 	private const string VisaLibrary = "visa32";
 
@@ -16,14 +16,14 @@ internal partial class Module1
 	/// <summary>
 	/// Library handle; null or -1 while not loaded.
 	/// </summary>
-	private static unsafe void* ar;
+	private static unsafe void* library;
 
 	/// <summary>
-	/// Set while r holds an open default resource manager.
+	/// Set while resourceManager holds an open default resource manager.
 	/// </summary>
-	private static bool s;
+	private static bool resourceManagerOpen;
 
-	private static uint r;
+	private static uint resourceManager;
 
 	private static uint findList;
 
@@ -84,10 +84,10 @@ internal partial class Module1
 	/// Loads the VISA library once and opens the default resource manager; false when either
 	/// fails.
 	/// </summary>
-	internal unsafe static bool cc()
+	internal unsafe static bool OpenResourceManager()
 	{
 		if (!IsLibraryLoaded()) {
-			ar = LoadVisaLibrary();
+			library = LoadVisaLibrary();
 			if (!IsLibraryLoaded()) {
 				return false;
 			}
@@ -102,31 +102,31 @@ internal partial class Module1
 			viSetAttribute = Bind<ViSetAttribute>("viSetAttribute");
 		}
 		uint rm;
-		s = viOpenDefaultRM(out rm) >= 0;
-		r = s ? rm : 0u;
-		return s;
+		resourceManagerOpen = viOpenDefaultRM(out rm) >= 0;
+		resourceManager = resourceManagerOpen ? rm : 0u;
+		return resourceManagerOpen;
 	}
 
 	/// <summary>
 	/// Closes a VISA object; the second value is not used.
 	/// </summary>
-	internal static int cr(uint vi, uint p1)
+	internal static int CloseObject(uint vi, uint p1)
 	{
 		return viClose(vi);
 	}
 
 	/// <summary>
 	/// Looks up resources matching the VISA expression; returns their count and keeps the list,
-	/// whose first match cg() then holds. The second value is not used.
+	/// whose first match GetFoundResource() then holds. The second value is not used.
 	/// </summary>
-	internal unsafe static uint ch(sbyte* expression, int p1)
+	internal unsafe static uint FindResources(sbyte* expression, int p1)
 	{
 		if (findList != 0u) {
 			viClose(findList);
 			findList = 0u;
 		}
 		uint count;
-		if (viFindRsrc(r, expression, out findList, out count, findDescription) < 0) {
+		if (viFindRsrc(resourceManager, expression, out findList, out count, findDescription) < 0) {
 			findList = 0u;
 			return 0u;
 		}
@@ -136,15 +136,15 @@ internal partial class Module1
 	/// <summary>
 	/// The current match of the find list.
 	/// </summary>
-	internal unsafe static sbyte* cg()
+	internal unsafe static sbyte* GetFoundResource()
 	{
 		return findDescription;
 	}
 
 	/// <summary>
-	/// Moves cg() to the next match; the value is not used.
+	/// Moves GetFoundResource() to the next match; the value is not used.
 	/// </summary>
-	internal unsafe static int ci(int p0)
+	internal unsafe static int FindNextResource(int p0)
 	{
 		return viFindNext(findList, findDescription);
 	}
@@ -163,7 +163,7 @@ internal partial class Module1
 		if (IsWindows()) {
 			return LoadLibrary(VisaLibrary + ".dll");
 		}
-		string folder = Path.GetDirectoryName(new Uri(typeof(Module1).Assembly.CodeBase).LocalPath);
+		string folder = Path.GetDirectoryName(new Uri(typeof(NiVisaLibrary).Assembly.CodeBase).LocalPath);
 		string path = Path.Combine(folder, "lib" + VisaLibrary + ".so");
 		// RTLD_NOW
 		return dlopen(File.Exists(path) ? path : "lib" + VisaLibrary + ".so", 2);
@@ -174,7 +174,7 @@ internal partial class Module1
 	/// </summary>
 	private unsafe static T Bind<T>(string name)
 	{
-		void* function = IsWindows() ? GetProcAddress(ar, name) : dlsym(ar, name);
+		void* function = IsWindows() ? GetProcAddress(library, name) : dlsym(library, name);
 		if (function == null) {
 			throw new EntryPointNotFoundException(name);
 		}

@@ -2,7 +2,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Security;
 
-internal partial class Module1
+internal partial class NiVisaLibrary
 {
 	/// <summary>
 	/// Allocates p0 bytes of unmanaged memory (the session's read/write buffer).
@@ -18,26 +18,26 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Closes the session held in r only while s is set, then clears both so a second call does
-	/// nothing.
+	/// Closes the resource manager held in resourceManager only while resourceManagerOpen is set,
+	/// then clears both so a second call does nothing.
 	/// </summary>
 	internal static void CloseResourceManager()
 	{
-		if (s) {
-			cr(r, 0u);
+		if (resourceManagerOpen) {
+			CloseObject(resourceManager, 0u);
 		}
-		s = false;
-		r = 0u;
+		resourceManagerOpen = false;
+		resourceManager = 0u;
 	}
 
 	internal static bool IsResourceManagerValid()
 	{
-		return (IsLibraryLoaded() && s) ? true : false;
+		return (IsLibraryLoaded() && resourceManagerOpen) ? true : false;
 	}
 
 	internal static uint GetResourceManager()
 	{
-		return r;
+		return resourceManager;
 	}
 
 	/// <summary>
@@ -78,6 +78,6 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static bool IsLibraryLoaded()
 	{
-		return ar != null && ar != (void*)(-1) ? true : false;
+		return library != null && library != (void*)(-1) ? true : false;
 	}
 }
