@@ -104,7 +104,7 @@ namespace GsgUnitStub
             Get("SOURce:SCENario:ELAP?", (s, a) =>
             {
                 TimeSpan t = TimeSpan.FromSeconds(elapsed);
-                return string.Format(Inv, "{0}d {1:00}:{2:00}:{3:00}.{4:000}", t.Days, t.Hours, t.Minutes, t.Seconds, t.Milliseconds);
+                return string.Format(Inv, "{0}d:{1:00}:{2:00}:{3:00}.{4:000}", t.Days, t.Hours, t.Minutes, t.Seconds, t.Milliseconds);
             });
             Set("SOURce:SCENario:CLKMDL", (s, a) => clockModel = Numbers(a, 4));
             Get("SOURce:SCENario:CLKMDL?", (s, a) =>
