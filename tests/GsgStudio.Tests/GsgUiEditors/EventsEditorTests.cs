@@ -88,6 +88,8 @@ namespace GsgStudio.Tests.GsgUiEditors
             read.Load(path);
             File.Delete(path);
             Assert.Equal(5, read.Events.OfType<GsgEventMultipath>().Single().SatelliteId.Prn);
+            // The new event's main satellite stays the main one when its type is changed.
+            Assert.False(read.Events.OfType<GsgEventMultipath>().Single().SatelliteId.IsDuplicate());
         }
     }
 }

@@ -47,6 +47,26 @@ namespace GsgStudio.Tests.GsgUiEditors
         }
 
         [Fact]
+        public void PanelShowsATrajectoryFileNameWithBackslashesAndBracesWhole()
+        {
+            EditorTestSetup.Prepare();
+            string path = EditorTestSetup.TempPath(".scen");
+            var written = new ScenParamsManager();
+            written.TrajUser.ParamType = ScenTraj.Filename;
+            written.TrajUser.FileName = @"C:\traj\{a}.nmea";
+            Assert.True(written.Save(path));
+
+            var editor = new FormScenarioEditor();
+            editor.Show();
+            Assert.True(editor.Open(path));
+            string panel = EditorTestSetup.Find<RichTextBox>(editor, "textScenario").Text;
+            editor.Close();
+            File.Delete(path);
+
+            Assert.Contains(@"UserTrajectory C:\traj\{a}.nmea", panel);
+        }
+
+        [Fact]
         public void NavigationFileDeletedInTheFilesDialogIsGoneFromTheSavedScenario()
         {
             EditorTestSetup.Prepare();

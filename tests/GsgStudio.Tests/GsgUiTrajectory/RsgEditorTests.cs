@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using TalriTiaAppControls.Controls;
 using TortaNia.BaseTypes;
@@ -94,6 +95,19 @@ namespace GsgStudio.Tests.GsgUiTrajectory
             {
                 File.Delete(path);
             }
+        }
+
+        [Fact]
+        public void ReverseAccelerationOverAPathDistanceTakesAPositiveTime()
+        {
+            // The maneuver's path-distance mode: from -5 m/s to -10 m/s over 75 m.
+            var calcAccValue = typeof(RsgEditor).Assembly.GetType("GsgUi.Editors.Trajectory.Rsg.AccelerationManeuverNode")
+                .GetMethod("CalcAccValue", BindingFlags.NonPublic | BindingFlags.Static, null,
+                    new[] { typeof(double), typeof(double), typeof(double), typeof(TimeSpan).MakeByRefType() }, null);
+            var args = new object[] { -5.0, -10.0, 75.0, null };
+
+            Assert.Equal(-0.5, (double)calcAccValue.Invoke(null, args), 9);
+            Assert.Equal(TimeSpan.FromSeconds(10), args[3]);
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Reflection;
 using System.Windows.Forms;
 using TalriTiaAppControls.Shell;
 using TalriTiaAppControls.Shell.Commands;
@@ -30,6 +31,27 @@ namespace GsgStudio.Tests.TalriTiaAppControls
                 Application.DoEvents();
             }
             Assert.False(shell.IsBusy);
+        }
+
+        [Fact]
+        public void ShiftHomeWithTheCaretInsideThePromptSelectsNothing()
+        {
+            using (var form = new Form())
+            {
+                var shell = new AcShell { Dock = DockStyle.Fill };
+                form.Controls.Add(shell);
+                form.Show();
+                var box = (RichTextBox)shell.Controls[0];
+                Assert.EndsWith("> ", box.Text);
+                // The caret between the prompt's '>' and its space.
+                box.SelectionStart = box.Text.Length - 1;
+
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(box, new object[] { new KeyEventArgs(Keys.Home | Keys.Shift) });
+
+                Assert.Equal(box.Text.Length, box.SelectionStart);
+                Assert.Equal(0, box.SelectionLength);
+            }
         }
 
         [Fact]

@@ -35,6 +35,23 @@ namespace GsgStudio.Tests.TalriTiaNmea
         }
 
         [Fact]
+        public void GgaWithoutAltitudeHasNoHeight()
+        {
+            var gga = (NmeaMsgGga)parser.TryParse("$GPGGA,123519.00,4807.03800,N,01131.00000,E,1,08,0.9,,M,46.9,M,,*47");
+
+            Assert.Null(gga.GetHaeAltitude());
+        }
+
+        [Fact]
+        public void VoidRmcIsWrittenBackVoid()
+        {
+            var rmc = (NmeaMsgRmc)parser.TryParse("$GPRMC,123519.00,V,4807.03800,N,01131.00000,E,022.4,084.4,230394,003.1,W*53");
+
+            Assert.False(rmc.Validity);
+            Assert.Equal("$GPRMC,123519.00,V,4807.03800,N,01131.00000,E,22.40,84.40,230394,,*28", rmc.ToString());
+        }
+
+        [Fact]
         public void SentenceWithWrongChecksumIsRefused()
         {
             Assert.Null(parser.TryParse("$GPGGA,123519.00,4807.03800,N,01131.00000,E,1,08,0.9,545.4,M,46.9,M,,*68"));

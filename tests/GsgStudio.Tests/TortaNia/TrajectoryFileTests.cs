@@ -55,6 +55,23 @@ namespace GsgStudio.Tests.TortaNia
             }
         }
 
+        [Fact]
+        public void GpxTrackFollowedByExtensionsIsReadAsATrack()
+        {
+            string path = TempFile(".gpx");
+            File.WriteAllText(path, "<?xml version=\"1.0\"?><gpx version=\"1.1\" creator=\"t\"><wpt lat=\"48.1\" lon=\"11.5\"/>" +
+                "<trk><trkseg><trkpt lat=\"48.137154\" lon=\"11.576124\"><ele>519.5</ele></trkpt>" +
+                "<trkpt lat=\"48.138001\" lon=\"11.577302\"><ele>521.25</ele></trkpt></trkseg></trk><extensions/></gpx>");
+
+            IList<GisWaypoint> read = new GisGpxWptReader().Read(path, null);
+            File.Delete(path);
+
+            // The track is the trajectory; the waypoint before it is not one of its points.
+            Assert.Equal(2, read.Count);
+            Assert.Equal(48.137154, read[0].Latitude, 9);
+            Assert.Equal(521.25, read[1].Altitude, 6);
+        }
+
         [Theory]
         [InlineData(".kml")]
         [InlineData(".kmz")]

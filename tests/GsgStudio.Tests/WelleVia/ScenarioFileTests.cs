@@ -41,5 +41,15 @@ namespace GsgStudio.Tests.WelleVia
             Assert.Equal(20, manager.Temperature.Value);
             Assert.Contains("Temperature - Temperature hot", file.GetContents());
         }
+
+        [Fact]
+        public void OlderNavigationDataTagAndATabAfterTheNameAreRead()
+        {
+            var manager = new ScenParamsManager();
+            manager.LoadScenarioFileContents("StartTime 01/01/2020 00:00:00 0\nDuration 0 0 10 0\nNavigationData Download\nTemperature\t31");
+
+            Assert.True(manager.Navdata.IsDownload());
+            Assert.Equal(31, manager.Temperature.Value);
+        }
     }
 }

@@ -23,6 +23,7 @@ namespace GsgStudio.Tests.WelleViaRemote
 
         private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, Port);
         private readonly Task server;
+        private TcpClient client;
 
         public LoopbackScpiInstrument()
         {
@@ -34,7 +35,7 @@ namespace GsgStudio.Tests.WelleViaRemote
 
         private void Serve()
         {
-            using (TcpClient client = listener.AcceptTcpClient())
+            using (client = listener.AcceptTcpClient())
             {
                 var reader = new StreamReader(client.GetStream());
                 var writer = new StreamWriter(client.GetStream()) { NewLine = "\n", AutoFlush = true };
@@ -51,6 +52,14 @@ namespace GsgStudio.Tests.WelleViaRemote
                         writer.WriteLine(Replies[line]);
                 }
             }
+        }
+
+        /// <summary>
+        /// Drops the connection, as a unit that is switched off.
+        /// </summary>
+        public void HangUp()
+        {
+            client.Close();
         }
 
         public void Dispose()

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Threading;
 using TalriTiaAppUtilities.StateMachine;
 using TalriTiaAppUtilities.Time;
@@ -98,6 +99,19 @@ namespace GsgStudio.Tests.WelleViaRemoteB
             Assert.Equal(FixQuality.SinglePointFix, fix.Fix.FixQuality);
             Assert.True(fix.IsSolutionAvailableAndActual());
             Assert.NotNull(position);
+        }
+
+        [Fact]
+        public void LineFilterWildcardsStandForAnyRunAndAnyOneCharacter()
+        {
+            Regex re;
+            Assert.True(ReceiverConfig.GetLineFilterRegex("G*GA,", false, out re));
+            Assert.Matches(re, FixLines[0]);
+            Assert.DoesNotMatch(re, FixLines[1]);
+
+            Assert.True(ReceiverConfig.GetLineFilterRegex("GP?MC", false, out re));
+            Assert.Matches(re, FixLines[1]);
+            Assert.DoesNotMatch(re, FixLines[0]);
         }
 
         [Fact]

@@ -39,6 +39,7 @@ namespace GsgStudio.Tests.WelleViaTrajectory
                 Assert.Equal(3, converter.Destination.PointsCount);
                 var lines = File.ReadAllLines(nmea);
                 Assert.Equal(3, lines.Count(l => l.StartsWith("$") && l.Contains("RMC")));
+                Assert.All(lines.Where(l => l.Contains("RMC")), l => Assert.Equal("A", l.Split(',')[2]));
                 Assert.Equal(3, lines.Count(l => l.StartsWith("$") && l.Contains("GGA")));
                 Assert.Contains(lines, l => l.Contains("5530.0000") || l.Contains("5530.000"));
             }
