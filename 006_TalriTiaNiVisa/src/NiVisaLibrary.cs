@@ -32,7 +32,7 @@ internal partial class NiVisaLibrary
 
 	internal static bool IsResourceManagerValid()
 	{
-		return (IsLibraryLoaded() && resourceManagerOpen) ? true : false;
+		return IsLibraryLoaded() && resourceManagerOpen;
 	}
 
 	internal static uint GetResourceManager()
@@ -78,6 +78,6 @@ internal partial class NiVisaLibrary
 	/// </summary>
 	internal unsafe static bool IsLibraryLoaded()
 	{
-		return library != null && library != (void*)(-1) ? true : false;
+		return library != null && library != (void*)(-1);
 	}
 }
