@@ -51,8 +51,7 @@ namespace GsgStudioView.App.Settings
         public override void Load()
         {
             _itemMaxEpochs.Value = AppSettings.Trajectory.MaxEpochs.Value;
-            // The stored setting is passed to SetSelectedItem as is, so it has to match one of the
-            // listed labels.
+            // The stored setting is the index of the listed label, as NmeaOptions numbers them.
             _itemNmeaOption.SetSelectedItem(AppSettings.Trajectory.NmeaOption.Value);
         }
 
