@@ -114,6 +114,8 @@ namespace TortaNiaControls.Controls
             tablePanel.AutoSizeMode = AutoSizeMode.GrowAndShrink;
             tablePanel.AutoSize = true;
 
+            // ShowAltitude lays the altitude out only when its visibility changes, so the flag is
+            // flipped first to have it lay the altitude out again for the new layout.
             isAltitudeVisible = !isAltitudeVisible;
             ShowAltitude(!isAltitudeVisible);
         }
