@@ -4,7 +4,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Net;
 using TalriTiaAppUtilities.Common;
-using Syrolio.LZW;
+using ICSharpCode.SharpZipLib.Lzw;
 
 namespace TortaNia.Navdata.Downloader
 {
