@@ -208,10 +208,7 @@ namespace GsgUi.Editors.Trajectory.Charts
                 // Other change types such as ItemChanged are ignored, so edited values are not
                 // redrawn.
                 DoClearAllItemsOnChart();
-                for(int item = 0; item < bindingDataSource.Count; item++)
-                {
-                    DoAddItemToChart(item);
-                }
+                FillForBindingDataSource();
             }
         }
 
