@@ -104,12 +104,10 @@ namespace TalriTiaAppUtilities.Common
 			if (this.busy != busy) {
 				this.busy = busy;
 				if (busy) {
-					if (TaskBegin != null) {
-						// The canceled flag is cleared only when a TaskBegin handler is attached;
-						// with none, a previous cancel survives into the new run.
-						canceled = false;
+					// A new run starts uncanceled, whether or not a TaskBegin handler is attached.
+					canceled = false;
+					if (TaskBegin != null)
 						TaskBegin();
-					}
 				} else {
 					// The stored exception is never cleared here, so it carries over to the next
 					// run unless SetException(null) is called.

@@ -25,6 +25,8 @@ namespace GsgStudio.Tests.WelleViaRemote
                 Rsrcs = new List<string> { "TCPIP0::127.0.0.1::INSTR" },
                 SelectScenarioAfterUpload = true
             };
+            // A cancel from an earlier run does not cancel this one.
+            upload.Cancel();
             upload.Start();
             upload.Wait();
 
