@@ -46,14 +46,19 @@ namespace TalriTiaAppUtilities.StateMachine
                 {
                     this.worker.PostAction(() =>
                     {
-                        var time = this.timeProvider.Time;
-
-                        if (intervalTracker.CheckInterval(time, true))
+                        try
                         {
-                            ProcessOnTimer(time);
-                        }
+                            var time = this.timeProvider.Time;
 
-                        inProcess = false;
+                            if (intervalTracker.CheckInterval(time, true))
+                            {
+                                ProcessOnTimer(time);
+                            }
+                        }
+                        finally
+                        {
+                            inProcess = false;
+                        }
                     });
                 }
             };
