@@ -63,7 +63,9 @@ namespace WelleVia.Remote.Uploader
 
                     this.UploadWrite(unit.Device);
 
-                    this.OnUploadEnd(unit);
+                    // After a cancel some files may be missing, so nothing that rests on them runs.
+                    if (!_devFs.IsCanceled())
+                        this.OnUploadEnd(unit);
                 }
                 else
                     this.NotEnoughFreeSpace(rsrc, this.GetTotalFilesSize(), _devFs.MemoryFreeBytes);
