@@ -35,9 +35,15 @@ namespace WelleVia.Remote.Device.Core
         }
         public void Lock()
         {
-            // Blocks with no timeout; an abandoned mutex from a process that died while holding it
-            // surfaces here as AbandonedMutexException.
-            mutex.WaitOne();
+            // Blocks with no timeout. A mutex abandoned by a process that died while holding it is
+            // still taken by this wait, so its AbandonedMutexException only reports that.
+            try
+            {
+                mutex.WaitOne();
+            }
+            catch (AbandonedMutexException)
+            {
+            }
         }
         public void Unlock()
         {
