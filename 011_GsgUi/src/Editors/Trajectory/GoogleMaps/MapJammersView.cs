@@ -79,7 +79,7 @@ namespace GsgUi.Editors.Trajectory.GoogleMaps
         {
             // drop dependence between model and view
             JammerModel oldModel = GetModelById(modelId);
-            if (oldModel != null && oldModel != jammerModel) {
+            if (oldModel != null && !models.ContainsValue(jammerModel)) {
                 connector.DisconnectModel(oldModel);
             }
 

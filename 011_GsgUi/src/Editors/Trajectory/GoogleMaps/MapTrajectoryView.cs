@@ -117,7 +117,7 @@ namespace GsgUi.Editors.Trajectory.GoogleMaps
         {
             // drop dependence between model and view
             WaypointModel oldModel = GetModelById(modelId);
-            if (oldModel != null && oldModel != trajectoryModel) {
+            if (oldModel != null && !models.ContainsValue(trajectoryModel)) {
                 connector.DisconnectModel(oldModel);
             }
 
