@@ -892,6 +892,7 @@ namespace GsgUi.Remote.Recorder
 				if (targetDevice == null)
 				{
 					MsgBox.Error(this, GsgUiTranslation.RecorderErrDeviceNotSelectedForRsgRetranslation());
+					recordSource.StopRedirectOutputToSerialPort();
 					return false;
 				}
 
@@ -901,6 +902,7 @@ namespace GsgUi.Remote.Recorder
 				if (targetDevice == sourceDevice)
 				{
 					MsgBox.Error(this, GsgUiTranslation.RecorderErrSourceUnitCantBeRsgRedirectionTarget());
+					recordSource.StopRedirectOutputToSerialPort();
 					return false;
 				}
 
@@ -915,6 +917,7 @@ namespace GsgUi.Remote.Recorder
 				catch (Exception ex)
 				{
 					MsgBox.Error(this, ex, null);
+					recordSource.StopRedirectOutputToSerialPort();
 					return false;
 				}
 			}
